@@ -1,0 +1,63 @@
+using System;
+using System.Net;
+using System.IO;
+using System.Xml;
+using System.Xml.Serialization;
+using ArmDll.DomainModel;
+
+
+namespace ArmDll.Services.ORM
+{
+    public class UpdateManager
+    {
+        private WebProxy _proxy;
+        public UpdateManager(WebProxy proxy)
+        {
+            _proxy = proxy;
+        }
+        public Updates downloadChanges()
+        {
+            FtpWebRequest request = getFtpRequest();
+            request.Method = "RETR";
+            FtpWebResponse response = (FtpWebResponse)request.GetResponse();
+            Stream result = response.GetResponseStream();
+            return this.deserializePackage(result);
+        }
+        public void serializePackage(Updates pkg)
+        {
+            XmlWriter w = new XmlTextWriter("D:\\updates.xml", System.Text.Encoding.UTF8);
+            XmlSerializer serializer = new XmlSerializer(typeof(Updates));
+            serializer.Serialize(w, pkg);
+            w.Close();
+       
+
+
+        }
+        private Updates deserializePackage(Stream result)
+        {
+            XmlTextReader r = new XmlTextReader(result);
+            r.XmlResolver = null;
+            r.DtdProcessing = DtdProcessing.Ignore;
+            XmlSerializer serializer = new XmlSerializer(typeof(Updates));
+            Updates pkg = (Updates)serializer.Deserialize(r);
+            r.Close();
+            return pkg;
+        }
+
+        private FtpWebRequest getFtpRequest()
+        {
+            FtpWebRequest request;
+            request = (FtpWebRequest)WebRequest.Create(
+            new Uri(@"ftp://ftp.updates.example/updates.xml"));
+            request.KeepAlive = true;
+            request.UseBinary = true;
+            request.UsePassive = true;
+            request.Proxy = null;
+            request.Credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
+            request.Timeout = 60000;
+            return request;
+        }
+    }
+
+    
+}

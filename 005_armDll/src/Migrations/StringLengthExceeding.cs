@@ -1,0 +1,11 @@
+using System;
+
+namespace ArmDll.Exceptions
+{
+    internal class StringLengthExceeding : Exception
+    {
+        public StringLengthExceeding()
+        {
+        }
+    }
+}

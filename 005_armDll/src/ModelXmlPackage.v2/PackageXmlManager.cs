@@ -1,0 +1,421 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Xml;
+using System.Xml.Serialization;
+using System.IO;
+using ArmDll.Helpers;
+
+using ArmDll.ModelXmlPackage.v2;
+using ArmDll.DomainModel;
+using ArmDll.DbOperator;
+using System.Text.RegularExpressions;
+using NHibernate;
+using ArmDll.Services.ORM;
+
+namespace ArmDll.ModelXmlPackage.v2
+{
+    public class PackageXmlManager : ArmDll.ModelXmlPackage.PackageXmlManager
+    {
+        private string _folder;
+        private package _pkg;
+
+        private ISession _session;
+        public override ISession NHibernateSession { get => _session; set => _session = value; }
+        private Dictionary<long, Card> _savedCards = new Dictionary<long, Card>();
+        private string _filename = "";
+        private List<string> _territories = new List<string>();
+
+        internal PackageXmlManager()
+        {
+            NHibernateSession = ArmDll.Services.ORM.SessionManager.getSession();
+        }
+
+        /// <summary>
+        /// создает пакет для загрузки выбранных нпа
+        /// </summary>
+        /// <param name="folder">папка, в которой хранится создаваемый пакет</param>
+        public override void Init(string folder, bool changedAddInfo)
+        {
+            _pkg = new package();
+            if (changedAddInfo)
+            {
+                _pkg.actionType = "additionInfo";
+            }
+            _folder = folder;
+        }
+        /// <summary>
+        /// Вытаскивает НПА из записанного xml-файла
+        /// </summary>
+        /// <param name="name">имя xml-файла</param>
+        /// <returns>НПА из пакета</returns>
+        public override List<Card> getAllCardsFromPackage(string name)
+        {
+            if (Regex.IsMatch(name, @"\\+"))
+            {
+                return getAllCardsFromXmlPackage(name);
+            }
+            else
+            {
+                return getAllCardsFromXmlPackage(PathFinder.createPathToXmlDocument(name));
+            }
+        }
+        /// <summary>
+        /// Вытаскивает НПА из xml-файла по указанному пути
+        /// </summary>
+        /// <param name="path">путь к xml-файлу</param>
+        /// <returns>НПА из пакета</returns>
+        private List<Card> getAllCardsFromXmlPackage(string path)
+        {
+            package _pkg = deserializePackage(path);
+            return getAllCardsFromPackage(_pkg);
+        }
+
+        private List<Card> getAllCardsFromPackage(package pkg)
+        {
+            List<Card> cards = new List<Card>();
+            foreach (package.legalDocumentBlock p in pkg.legalDocument)
+            {
+                Card fragment = new Card();
+
+                Adoption a = new Adoption();
+                a.subject = new Subject();
+                a.subject.kind = new Kind();
+                a.subject.kind.type = new DomainModel.Type();
+                a.subject.territory = new Territory();
+                a.subject.territory.code = p.territory;
+
+                State _state = new State();
+                fragment.kind = new Kind();
+                fragment.kind.type = new DomainModel.Type();
+
+                a.date = p.adoptionDate;
+                a.subject.name = p.adoptionSubject;
+                a.subject.kind.name = p.adoptionKindSubject;
+                a.number = p.adoptionNumber;
+
+                fragment.name = p.name;
+                fragment.createTime = p.createTime;
+
+                fragment.isBasic = p.card.documentType2 == "0";
+
+
+                _state.conform = p.card.documentConform;
+                _state.stateNpa = p.card.documentState;
+                _state.isNormative = p.card.documentType1 == "1";
+                _state.wasSend = true;
+                _state.serverProcessed = true;
+                fragment.registryId = new Guid(p.registryId);
+                foreach (package.editionBlock items in pkg.edition)
+                {
+                    if (items.refDocID.Equals(p))
+                    {
+                        Edition edition = new Edition();
+
+                        edition.date = items.card.editionDate;
+                        edition.WriteDocumentBody(items.content.document);
+                        if (items.content.type != null)
+                            edition.fileExt = items.content.type;
+                        else
+                            edition.fileExt = ".doc";
+                        edition.signature = items.signature.document;
+                        edition.card = fragment;
+
+                        if (items.card.effectDate != Convert.ToDateTime("0001-01-01T00:00:00"))
+                            edition.effectDate = items.card.effectDate;
+                        else
+                            edition.effectDate = Convert.ToDateTime("1753-01-01T00:00:00");
+
+                        fragment.editions.Add(edition);
+
+                        foreach (package.editionBlock.LinkBlock link in items.links)
+                        {
+                            Link l = new Link();
+                            l.source = link.source;
+                            l.description = link.description;
+                            l.type = new DomainModel.Type();
+                            l.type.name = link.linkType;
+                            l.edition = edition;
+                            edition.links.Add(l);
+                        }
+                    }
+                }
+                foreach (package.additionBlock items in pkg.addition)
+                {
+                    if (items.refDocID.Equals(p))
+                    {
+                        Publication publication = new Publication();
+
+                        publication.date = items.card.date;
+                        publication.source = new Subject();
+                        publication.source.name = items.card.additionSource;
+                        publication.source.kind = new Kind();
+                        publication.source.kind.name = items.card.additionType;
+                        publication.number = string.IsNullOrEmpty(items.card.number) ?
+                            "нет" : items.card.number;
+
+                        publication.card = fragment;
+                        fragment.publications.Add(publication);
+                    }
+
+                }
+                if (p.npaKindType == null) p.npaKindType = "card";
+                fragment.kind.type.name = p.npaKindType;
+                fragment.kind.name = p.docKind;
+                a.subject.kind.type.name = p.npaKindType + "Subject";
+                _state.card = fragment;
+                a.card = fragment;
+                fragment.adoption = a;
+                fragment.state = _state;
+
+                cards.Add(fragment);
+
+            }
+            return cards;
+        }
+
+        /// <summary>
+        /// Добавляет документ в пакет
+        /// </summary>
+        /// <param name="cardToBeSave">документ для добавления в пакет</param>
+        public override void addCardToPackage(Card cardToBeSave)
+        {
+            if (_savedCards.ContainsKey(cardToBeSave.id)) return;
+            _savedCards.Add(cardToBeSave.id, cardToBeSave);
+            if (String.Compare(cardToBeSave.kind.type.name, "additionInfo", true) == 0)
+            {
+
+                List<long> sourceCards = CardORMManager.findCardBySource(cardToBeSave.id);
+
+                foreach (long item in sourceCards)
+                {
+                    Card sourceCard = CardORMManager.load(NHibernateSession, item);
+                    this.addCardToPackage(sourceCard);
+                }
+            }
+            package.refDocID doc_refDocID = new package.refDocID();
+            doc_refDocID.adoptionDate = cardToBeSave.adoption.date;
+            doc_refDocID.adoptionKindSubject =
+                cardToBeSave.adoption.subject.kind.name;
+            doc_refDocID.adoptionNumber = cardToBeSave.adoption.number;
+            doc_refDocID.adoptionSubject =
+                cardToBeSave.adoption.subject.name;
+            doc_refDocID.docKind = cardToBeSave.kind.name;
+            doc_refDocID.territory = cardToBeSave.adoption.subject.territory.code;
+            doc_refDocID.registryId = cardToBeSave.registryId.ToString();
+            package.legalDocumentBlock doc = new package.legalDocumentBlock(doc_refDocID);
+
+            doc.name = cardToBeSave.name;
+
+            doc.createTime = cardToBeSave.createTime ?? cardToBeSave.editions[0].date;
+
+            doc.npaKindType = cardToBeSave.kind.type.name;
+
+            // Меняем, дабы не было ветвлений
+            doc.card.documentType1 = cardToBeSave.state.isNormative ? "1" : "0";
+            doc.card.documentType2 = cardToBeSave.isBasic ? "0" : "1";
+
+            doc.card.documentConform = cardToBeSave.state.conform;
+            doc.card.documentState = cardToBeSave.state.stateNpa;
+
+            _pkg.legalDocument.Add(doc);
+
+            foreach (Edition edit in cardToBeSave.editions)
+            {
+                package.editionBlock xmlEdit = new package.editionBlock();
+                xmlEdit.refDocID = doc_refDocID;
+                xmlEdit.card.editionDate = edit.date;
+
+                if (edit.effectDate != Convert.ToDateTime("1753-01-01T00:00:00"))
+                    xmlEdit.card.effectDate = edit.effectDate;
+                else
+                    xmlEdit.card.effectDate = Convert.ToDateTime("0001-01-01T00:00:00");
+
+                xmlEdit.content.document = edit.wordDocument;
+                xmlEdit.content.type = edit.fileExt;
+
+                xmlEdit.signature.document = edit.signature;
+                if (DateTime.Today.AddYears(-200).CompareTo(edit.effectDate) < 0)
+                    xmlEdit.card.effectDate = edit.effectDate;
+
+                foreach (Link l in edit.links)
+                {
+                    package.editionBlock.LinkBlock link = new package.editionBlock.LinkBlock();
+                    link.description = l.description;
+                    link.source = l.source;
+                    link.linkType = l.type != null ? l.type.name : "";
+                    xmlEdit.links.Add(link);
+                    // Добавляем источник в набор выгружаемых документов
+                    if (l.type == null || string.Compare(l.type.name, "additionInfo", true) != 0) continue;
+                    string guid = StringChecker.getGuidFromUrl(link.source);
+                    Card source = CardORMManager.getDocumentFromDB(guid);
+                    if (source != null)
+                    {
+                        if (source.kind.type.name.Equals("card")) continue;
+                        this.addCardToPackage(source);
+                    }
+                }
+                _pkg.edition.Add(xmlEdit);
+                // Помогаем сборщику мусора при массовой выгрузке
+                GC.Collect();
+            }
+
+            foreach (Publication pub in cardToBeSave.publications)
+            {
+                package.additionBlock a = new package.additionBlock();
+                a.refDocID = doc_refDocID;
+
+                a.card.additionType = pub.source.kind.name;
+                a.card.additionSource = pub.source.name;
+                a.card.number = pub.number == "нет" ? "" : pub.number;
+                a.card.date = pub.date;
+                _pkg.addition.Add(a);
+            }
+
+            _filename = (cardToBeSave.adoption.subject.territory.code);
+        }
+        public override void addCardToPackage(Card cardToBeSave, int stateMode, bool withProjectEdition)
+        {
+            if (_savedCards.ContainsKey(cardToBeSave.id)) return;
+            
+            if (
+                (stateMode == 0 && cardToBeSave.state.stateNpa == "проект") 
+                || (stateMode == 1 && cardToBeSave.state.stateNpa != "проект"))
+            {
+                return;
+            }
+            _savedCards.Add(cardToBeSave.id, cardToBeSave);
+            if (String.Compare(cardToBeSave.kind.type.name, "additionInfo", true) == 0)
+            {
+
+                List<long> sourceCards = CardORMManager.findCardBySource(cardToBeSave.id);
+
+                foreach (long item in sourceCards)
+                {
+                    Card sourceCard = CardORMManager.load(NHibernateSession, item);
+                    this.addCardToPackage(sourceCard);
+                }
+            }
+            package.refDocID doc_refDocID = new package.refDocID();
+            doc_refDocID.adoptionDate = cardToBeSave.adoption.date;
+            doc_refDocID.adoptionKindSubject =
+                cardToBeSave.adoption.subject.kind.name;
+            doc_refDocID.adoptionNumber = cardToBeSave.adoption.number;
+            doc_refDocID.adoptionSubject =
+                cardToBeSave.adoption.subject.name;
+            doc_refDocID.docKind = cardToBeSave.kind.name;
+            doc_refDocID.territory = cardToBeSave.adoption.subject.territory.code;
+            doc_refDocID.registryId = cardToBeSave.registryId.ToString();
+            package.legalDocumentBlock doc = new package.legalDocumentBlock(doc_refDocID);
+
+            doc.name = cardToBeSave.name;
+
+            doc.createTime = cardToBeSave.createTime ?? cardToBeSave.editions[0].date;
+
+            doc.npaKindType = cardToBeSave.kind.type.name;
+
+            // Меняем, дабы не было ветвлений
+            doc.card.documentType1 = cardToBeSave.state.isNormative ? "1" : "0";
+            doc.card.documentType2 = cardToBeSave.isBasic ? "0" : "1";
+
+            doc.card.documentConform = cardToBeSave.state.conform;
+            doc.card.documentState = cardToBeSave.state.stateNpa;
+
+            _pkg.legalDocument.Add(doc);
+
+            foreach (Edition edit in cardToBeSave.editions)
+            {
+                package.editionBlock xmlEdit = new package.editionBlock();
+                xmlEdit.refDocID = doc_refDocID;
+                xmlEdit.card.editionDate = edit.date;
+
+                if (edit.effectDate != Convert.ToDateTime("1753-01-01T00:00:00"))
+                    xmlEdit.card.effectDate = edit.effectDate;
+                else
+                    xmlEdit.card.effectDate = Convert.ToDateTime("0001-01-01T00:00:00");
+
+                xmlEdit.content.document = edit.wordDocument;
+                xmlEdit.content.type = edit.fileExt;
+
+                xmlEdit.signature.document = edit.signature;
+                if (DateTime.Today.AddYears(-200).CompareTo(edit.effectDate) < 0)
+                    xmlEdit.card.effectDate = edit.effectDate;
+
+                foreach (Link l in edit.links)
+                {
+                    package.editionBlock.LinkBlock link = new package.editionBlock.LinkBlock();
+                    link.description = l.description;
+                    link.source = l.source;
+                    link.linkType = l.type != null ? l.type.name : "";
+                    xmlEdit.links.Add(link);
+                    // Добавляем источник в набор выгружаемых документов
+                    if (l.type == null || string.Compare(l.type.name, "additionInfo", true) != 0) continue;
+                    string guid = StringChecker.getGuidFromUrl(link.source);
+                    Card source = CardORMManager.getDocumentFromDB(guid);
+                    if (source != null)
+                    {
+                        if (source.kind.type.name.Equals("card")) continue;
+                        this.addCardToPackage(source);
+                    }
+                }
+                _pkg.edition.Add(xmlEdit);
+                // Помогаем сборщику мусора при массовой выгрузке
+                GC.Collect();
+            }
+
+            foreach (Publication pub in cardToBeSave.publications)
+            {
+                package.additionBlock a = new package.additionBlock();
+                a.refDocID = doc_refDocID;
+
+                a.card.additionType = pub.source.kind.name;
+                a.card.additionSource = pub.source.name;
+                a.card.number = pub.number == "нет" ? "" : pub.number;
+                a.card.date = pub.date;
+                _pkg.addition.Add(a);
+            }
+
+            _filename = (cardToBeSave.adoption.subject.territory.code);
+        }
+        /// <summary>
+        /// Записывает пакет на жесткий диск в формате xml
+        /// </summary>
+        public override string serializePackage()
+        {
+            string path = "";
+
+            string filename = "";
+            filename = PathFinder.GeneratePackageName(_filename);
+            path = PathFinder.createPathToXmlDocument(filename);
+            XmlWriter w = new XmlTextWriter(path, Encoding.UTF8);
+            XmlSerializer serializer = new XmlSerializer(typeof(package));
+            serializer.Serialize(w, _pkg);
+
+            w.Close();
+
+            return filename;
+        }
+        /// <summary>
+        /// десериализует файл
+        /// </summary>
+        /// <param name="path">путь к файлу</param>
+        /// <returns>Десериализованный объект пакета</returns>
+        private package deserializePackage(string path)
+        {
+            XmlTextReader r = new XmlTextReader(path);
+            r.DtdProcessing = DtdProcessing.Ignore;
+            r.XmlResolver = null;
+            XmlSerializer serializer = new XmlSerializer(typeof(package));
+
+            package pkg = (package)serializer.Deserialize(r);
+            r.Close();
+            return pkg;
+        }
+
+        public override void deleteOldPackageOnHdd(string packageName)
+        {
+            FileInfo fInfo = new FileInfo(ArmDll.Helpers.PathFinder.createPathToXmlDocument(packageName));
+            fInfo.Delete();
+        }
+    }
+}

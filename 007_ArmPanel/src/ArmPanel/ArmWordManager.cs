@@ -1,0 +1,327 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Text;
+using System.Windows.Forms;
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.Word;
+using Arm.WordCommon;
+using ArmDll;
+using ArmPanel.Toolbars;
+using ArmPanel.Helpers;
+using ArmPanel.Forms;
+using ArmDll.Controllers;
+using ArmDll.DomainModel;
+using ArmDll.Forms;
+using ArmDll.Helpers;
+using ArmDll.Services.ORM;
+using NHibernate;
+
+namespace ArmPanel
+{
+    public class ArmWordManager : WordManager
+    {
+        public ISession NHibernateSession { get; set; }
+
+        private MainToolbar _mt;
+        private StylesToolbar _st;
+        private VersionToolbar _vt;
+
+        private Microsoft.Office.Interop.Word.Document _doc;
+
+        public ArmWordManager()
+            : base(Globals.ThisAddIn.Application)
+        {
+            WordImageCreator.prepareImagesForToolBar();
+
+            Trace.WriteLine("Global session for panel:", "session_tracking");
+            NHibernateSession = ArmDll.Services.ORM.SessionManager.getSession();
+        }
+
+        
+        public void addToolbars()
+        {
+            _mt = new MainToolbar();
+            _mt.create();
+            _st = new StylesToolbar();
+            _st.create();
+            _vt = new VersionToolbar();
+            _vt.create();
+        }
+
+        public void SwithOffDefPanels()
+        {
+           _apk.CommandBars["Task Pane"].Visible = false;
+            foreach (CommandBar bar in _apk.CommandBars)
+            {
+                bar.Enabled = false;
+            }
+        }
+
+        void events_DocumentBeforeClose(Microsoft.Office.Interop.Word.Document Doc, ref bool Cancel)
+        {
+            
+        }
+
+        void NewDocument_EventHandler(Microsoft.Office.Interop.Word.Document Doc)
+        {
+            if (Doc == _doc)
+            {
+                addDocumentAsEdition(Doc, false);
+            }
+        }
+
+        void DocumentOpen_EventHandler(Microsoft.Office.Interop.Word.Document Doc)
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.AppendFormat("Document created {0}", Doc.FullName);
+            Trace.WriteLine(sb.ToString());
+
+            _mt.create();
+            _st.create();
+            _vt.create();
+        }
+
+        void DocumentChange_EventHandler()
+        {
+        }
+
+        internal void updateEditionsBtns()
+        {
+            _mt.updateEditionsBtns();
+        }
+
+        internal void addEditionSelected(CommandBarButton Ctrl, ref bool CancelDefault)
+        {
+            try
+            {
+                Card card = CurrentCard;
+
+                bool isCard = CardController.IsCard(card);
+                Edition edition = addEditionToCard(card, isCard);
+                if (edition == null) return;
+
+                CurrentEdition = edition;
+                updateEditionsBtns();
+
+                string message = "Редакция от " + edition.date.ToString() + " добавлена к карте";
+
+                if (edition.effectDate > Edition.MinDate)
+                {
+                    message += ", с датой вступления в силу " + edition.effectDate.ToString();
+                }
+
+                System.Windows.Forms.MessageBox.Show(message);
+                
+            }
+            catch (Exception ex)
+            {
+                ErrorForm.ShowDialog(ex);
+            }
+        }
+
+        internal Edition addDocumentAsEdition(Microsoft.Office.Interop.Word.Document doc, bool isCard)
+        {
+            int idCard = GetCurrentCardId();
+            if (idCard == 0) return null;
+
+            Card npaCard = CardORMManager.load(NHibernateSession, idCard);
+            
+            
+            Edition newEdition = addEditionToCard(npaCard, isCard);
+            return newEdition;   
+        }
+
+        internal Edition addEditionToCard(Card card, bool isCard)
+        {
+            addEditionForm addForm = new addEditionForm(this, card, card.state.stateNpa.Equals("проект"));
+            addForm.StartPosition = FormStartPosition.CenterScreen;
+            addForm.ShowDialog();
+
+            if (addForm.DialogResult != DialogResult.OK) return null;
+
+            DateTime dt = addForm.calEditionDate.SelectionStart;
+
+            foreach (Edition npaEd in card.editions)
+            {
+                if (dt == npaEd.date)
+                {
+                    dt = dt.AddSeconds(1);
+                }
+            }
+
+            Edition ed = new Edition(dt);
+            ed.isEdited = true;
+
+            if (addForm.checkBoxEffectDate.Checked)
+                ed.effectDate = addForm.monthCalendarEffectDate.SelectionStart;
+            else
+                ed.effectDate = System.Convert.ToDateTime("1753-01-01T00:00:00");
+
+            fillHyperlinkTableInEdition(ed);
+            ed.fileExt = Session.CurrentSession.programmSettings.fileExt;
+
+            string savedFileName;
+
+            if (_apk.Documents.Count > 0)
+            {
+                savedFileName = saveCurDoc(_apk.ActiveDocument, ed.fileExt);
+                ed.SetupDataFromFilename(savedFileName);
+
+            }
+
+            ed.card = card;
+            card.editions.Add(ed);
+
+            return ed;
+        }
+
+        public void fillHyperlinkTableInEdition(Edition ed) 
+        {
+            if (_apk.Documents.Count > 0)
+            {
+                fillHyperlinkTableInEdition(ed, _apk.ActiveDocument);
+            }        
+        }
+
+        public void fillHyperlinkTableInEdition(Edition ed, Microsoft.Office.Interop.Word.Document document) 
+        {
+            try
+            {
+                List<Link> vers = new List<Link>();
+                foreach (Link link in ed.links)
+                {
+                    if (link.type != null)
+                        vers.Add(link);
+                }
+                ed.links.Clear();
+
+                foreach (Hyperlink hlk in document.Hyperlinks)
+                {
+                    if (!string.IsNullOrEmpty(hlk.Address) && !string.IsNullOrEmpty(hlk.TextToDisplay))
+                    {
+                        Link lnk = new Link();
+                        lnk.source = StringChecker.getGuidFromUrl(hlk.Address);
+
+                        if (lnk.source != null)
+                        {
+                            lnk.description = hlk.ScreenTip;
+                            if (lnk.description == null)
+                                lnk.description = lnk.source;
+
+                            ed.links.Add(lnk);
+                            lnk.edition = ed;
+                        }
+                    }
+
+                }
+                foreach (Link lnk in vers)
+                {
+                    lnk.edition = ed;
+                    ed.links.Add(lnk);
+                }
+
+                GC.Collect();
+            }
+            catch (System.Exception exc)
+            { Trace.WriteLine(exc.ToString()); }
+        }
+
+        internal void save(Card currentNpaCard)
+        {
+            CardORMManager cardORM = new CardORMManager();
+            currentNpaCard.adoption._date = currentNpaCard.adoption.date;
+
+            if (currentNpaCard.id == 0)
+            {
+                Card item = cardORM.findCard(currentNpaCard);
+                if (item != null)
+                {
+                    cardORM.update(currentNpaCard);
+                    updateNpaLog(currentNpaCard);
+                }
+                else
+                {
+                    currentNpaCard.createTime = ArmDll.Helpers.GetCurentDateTime.GetServerDateTime();
+                    CardORMManager.save(NHibernateSession, currentNpaCard);
+                    createNpaLog(currentNpaCard);
+                }
+            }
+            else
+            {
+
+                bool needChangeState = false;
+                for (int i = 0; i < currentNpaCard.editions.Count; i++)
+                {
+                    if (currentNpaCard.editions[i].isEdited)
+                    {
+                        needChangeState = true;
+                        currentNpaCard.editions[i].isEdited = false;
+                        break;
+                    }
+                }
+
+                if (needChangeState)
+                    currentNpaCard.state.wasSend = false;
+
+                CardORMManager.save(NHibernateSession, currentNpaCard);
+                updateNpaLog(currentNpaCard);
+                for (int i = 0; i < currentNpaCard.editions.Count; i++)
+                {
+                    if (currentNpaCard.editions[i].isEdited)
+                    {
+                        
+                        currentNpaCard.editions[i].isEdited = false;
+                    }
+                }
+
+
+            }
+        }
+
+        internal void createNpaLog(Card card)
+        {
+
+
+            //создаем запись лога
+            Log log = new Log();
+            log.targetId = card.id;
+            log.userId = Session.CurrentSession.loggedUser.id;
+            log.targetType = Log.TargetTypes.card();
+            log.action = Log.Actions.create();
+
+            string description = card.kind.name + " от ";
+            description += card.adoption.date;
+            description += " №" + card.adoption.number;
+            description += " " + card.adoption.subject.name;
+            description += " ('" + card.name + "')";
+            log.description = description;
+
+            LogORMManager logORM = new LogORMManager();
+            logORM.save(log);
+
+
+        }
+
+        internal void updateNpaLog(Card card)
+        {
+
+            Log log = new Log();
+            log.targetId = card.id;
+            log.userId = Session.CurrentSession.loggedUser.id;
+            log.targetType = Log.TargetTypes.card();
+            log.action = Log.Actions.edit();
+
+
+            string description = card.kind.name + " от ";
+            description += card.adoption.date;
+            description += " №" + card.adoption.number;
+            description += " " + card.adoption.subject.name;
+            description += " ('" + card.name + "')";
+            log.description = description;
+
+            LogORMManager logORM = new LogORMManager();
+            logORM.save(log);
+        }
+    }
+}
