@@ -5,8 +5,6 @@ using System.Linq;
 using ArmDll.Helpers;
 using Microsoft.Office.Interop.Word;
 using ArmDll.DomainModel;
-using ArmDll.Domain;
-using ArmDll.DomainServices;
 using System.Text;
 
 namespace Arm.WordCommon

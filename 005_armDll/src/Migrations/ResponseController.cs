@@ -9,7 +9,6 @@ using ArmDll.Services.FtpManagers;
 using ArmDll.Forms;
 using System.Data.SqlClient;
 using System.Xml.Serialization;
-using ArmDll.Services.CryptographyManagers;
 using System.Security.Cryptography;
 using System.Threading;
 using ArmDll.Helpers;

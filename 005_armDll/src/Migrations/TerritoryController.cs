@@ -1,7 +1,5 @@
 using ArmDll.Services.ORM;
 using ArmDll.DomainModel;
-using ArmDll.Services.CryptographyManagers;
-using ArmDll.Services.CommonManagers;
 
 namespace ArmDll.Controllers
 {

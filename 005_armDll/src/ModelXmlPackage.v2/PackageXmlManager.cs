@@ -8,7 +8,6 @@ using ArmDll.Helpers;
 
 using ArmDll.ModelXmlPackage.v2;
 using ArmDll.DomainModel;
-using ArmDll.DbOperator;
 using System.Text.RegularExpressions;
 using NHibernate;
 using ArmDll.Services.ORM;

@@ -4,7 +4,6 @@ using ArmDll.DomainModel;
 using NHibernate;
 using NHibernate.Criterion;
 using System.Collections;
-using ArmDll.NHibManagers;
 using System.Linq;
 
 namespace ArmDll.Services.ORM

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ArmDll.DomainModel;
 using NHibernate;
 using NHibernate.Criterion;
-using ArmDll.NHibManagers;
 using ArmDll.Helpers;
 using System.Linq;
 

@@ -5,7 +5,6 @@ namespace ArmDll.ModelXmlPackage
     using ArmDll.Session;
     using ArmDll.Helpers;
     using System.Windows.Forms;
-    using ArmDll.Resources;
     using NHibernate;
     using ArmDll.Services.ORM;
     using ArmDll.ModelXmlPackage.v1;

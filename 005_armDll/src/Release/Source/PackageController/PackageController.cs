@@ -11,7 +11,6 @@ using ArmDll.Forms;
 using System.Threading;
 using ArmDll.Services.ORM;
 using ArmDll.DomainModel;
-using ArmDll.Services.XmlCreationAndReadingManagers;
 
 namespace ArmDll.ModelXmlPackage
 {

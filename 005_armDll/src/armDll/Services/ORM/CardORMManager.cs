@@ -12,7 +12,6 @@ using System.Linq;
 using System.Diagnostics;
 using ArmDll.Controllers;
 using ArmDll.Services.ORM.SQLQuerys;
-using ArmDll.Repository;
 
 namespace ArmDll.Services.ORM
 {

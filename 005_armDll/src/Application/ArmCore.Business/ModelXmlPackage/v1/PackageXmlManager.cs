@@ -6,7 +6,6 @@ namespace ArmDll.ModelXmlPackage.v1
     using ArmDll.Session;
     using ArmDll.Helpers;
     using System.Windows.Forms;
-    using ArmDll.Resources;
     using System.Diagnostics;
     using System.Text;
     using NHibernate;

@@ -14,6 +14,7 @@ using System.IO;
 using ArmDll.Forms;
 using System.Threading;
 using System.Diagnostics;
+using ArmDll.Helpers;
 
 namespace ArmDll.ModelXmlPackage
 {

@@ -4,7 +4,6 @@ using System.Net;
 using ArmDll.fileServer;
 using System.IO;
 using ArmDll.Helpers;
-using ArmDll.Resources;
 
 namespace ArmDll.Services.FtpManagers
 {

@@ -1,0 +1,7 @@
+namespace ArmDb
+{
+    public interface IDbScriptReader
+    {
+        string readFromFile(string sqlFileName);
+    }
+}
