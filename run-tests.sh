@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
-# Builds everything and runs the tests under an X display, with mono's registry in a temporary folder.
+# Builds everything and runs the tests under an X display. mono keeps the registry in ~/.mono:
+# the tests get a home folder of their own, so the user's settings are left alone.
 set -euo pipefail
 cd "$(dirname "$0")"
-export MONO_REGISTRY_PATH="$(mktemp -d)"
 dotnet build Arm.sln
-xvfb-run -a dotnet test Arm.sln --no-build
+export DOTNET_CLI_HOME="${DOTNET_CLI_HOME:-$HOME}" NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
+HOME="$(mktemp -d)" xvfb-run -a dotnet test Arm.sln --no-build

@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace ArmDll.Tests
+{
+    /// <summary>
+    /// Closes the modal dialogs an action opens, as a user pressing OK would, and returns their texts.
+    /// </summary>
+    static class Dialogs
+    {
+        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK, Action<Form> fill = null)
+        {
+            List<string> texts = new List<string>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    texts.Add(string.Join(" ", form.Controls.OfType<Control>().Where(c => c is Label || c is TextBox).Select(c => c.Text)));
+                    fill?.Invoke(form);
+                    form.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return texts;
+        }
+    }
+}
