@@ -1,8 +1,14 @@
 #!/usr/bin/env bash
-# Builds everything and runs the tests under an X display. mono keeps the registry in ~/.mono:
-# the tests get a home folder of their own, so the user's settings are left alone.
+# Builds everything, starts the PostgreSQL stand-in (stubs/postgres/start.sh) and runs the tests
+# under an X display. mono keeps the registry (the program's settings) in ~/.mono: the tests get a
+# home folder of their own, so the user's settings are left alone.
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build Arm.sln
+export ARM_PG_PORT="${ARM_PG_PORT:-54329}"
+pg="$(bash stubs/postgres/start.sh)"
+stop() { if [ "$(id -u)" = 0 ]; then su postgres -s /bin/bash -c "pg_ctl -D '$pg/data' stop -m fast"; else pg_ctl -D "$pg/data" stop -m fast; fi >/dev/null; }
+trap stop EXIT
+export PATH="$PATH:$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -1)"
 export DOTNET_CLI_HOME="${DOTNET_CLI_HOME:-$HOME}" NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
 HOME="$(mktemp -d)" xvfb-run -a dotnet test Arm.sln --no-build

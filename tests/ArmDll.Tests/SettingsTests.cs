@@ -12,7 +12,7 @@ namespace ArmDll.Tests
         {
             SettingsController.loadSettings();
             ProgrammSettings settings = Session.CurrentSession.programmSettings;
-            Assert.Equal("действует", settings.DefaultState);
+            Assert.Equal("действующий", settings.DefaultState);
             settings.fileServerWcfAdress = "http://127.0.0.1:8095";
             settings.fileServerWcfLogin = "armUser";
             settings.fileServerWcfPassword = "secret";

@@ -5,6 +5,6 @@ namespace ArmDll.Helpers
     /// </summary>
     public static class StateValue
     {
-        public static readonly string[] State = { "действует", "проект", "не вступил в силу", "приостановлен", "утратил силу" };
+        public static readonly string[] State = { "действующий", "проект", "не вступивший в силу", "приостановленный", "утративший силу" };
     }
 }

@@ -209,7 +209,7 @@ namespace ArmDll.Services.ORM.SQLQuerys
         private void addGroupByCard()
         {
             _query += 
-                "GROUP BY Card.id, Card.name, Card.type, Card.kindId";
+                " GROUP BY Card.id, Card.name, Card.type, Card.kindId";
         }
 
         private FindCardParameters _findCardParameters;
