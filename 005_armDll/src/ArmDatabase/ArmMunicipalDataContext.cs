@@ -15,9 +15,13 @@ namespace ArmDatabase
     {
         private readonly ISession _session;
 
+        // NHibernate's LINQ provider holds its session weakly: the latest stays referenced here
+        // while a query built from this context runs
+        private static ISession _lastSession;
+
         public ArmMunicipalDataContext(string connectionString)
         {
-            _session = SessionManager.getSession();
+            _session = _lastSession = SessionManager.getSession();
         }
 
         public IQueryable<Card> Cards
