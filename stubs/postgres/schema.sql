@@ -40,6 +40,8 @@ CREATE OPERATOR ~~ (LEFTARG = bigint, RIGHTARG = text, FUNCTION = arm_bigint_lik
 -- text inside a document: the pattern matched against the document's bytes as UTF-8
 CREATE FUNCTION arm_bytea_like(bytea, text) RETURNS boolean AS $$ SELECT $1 LIKE convert_to($2, 'UTF8') $$ LANGUAGE sql IMMUTABLE;
 CREATE OPERATOR ~~ (LEFTARG = bytea, RIGHTARG = text, FUNCTION = arm_bytea_like);
--- integer column against a string parameter (T-SQL converts the string)
+-- integer and uniqueidentifier columns against string parameters (T-SQL converts the string)
 CREATE FUNCTION arm_int_eq_text(integer, text) RETURNS boolean AS $$ SELECT $1 = $2::integer $$ LANGUAGE sql IMMUTABLE;
 CREATE OPERATOR = (LEFTARG = integer, RIGHTARG = text, FUNCTION = arm_int_eq_text);
+CREATE FUNCTION arm_uuid_eq_text(uuid, text) RETURNS boolean AS $$ SELECT $1 = $2::uuid $$ LANGUAGE sql IMMUTABLE;
+CREATE OPERATOR = (LEFTARG = uuid, RIGHTARG = text, FUNCTION = arm_uuid_eq_text);

@@ -16,7 +16,7 @@ namespace ArmDll.Tests
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && f.Modal && f.Visible).ToList())
                 {
                     texts.Add(string.Join(" ", form.Controls.OfType<Control>().Where(c => c is Label || c is TextBox).Select(c => c.Text)));
                     fill?.Invoke(form);
