@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
+using System.Data.Entity.Spatial;
 
 namespace GenerateARMMunicipalDB.DataBase
 {
     [Table("Subject")]
-    public class Subject
+    public partial class Subject
     {
         public Subject()
         {
