@@ -1,0 +1,247 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using ArmDll.Controllers;
+using ArmDll.DomainModel;
+using ArmDll.Forms;
+using ArmDll.Helpers;
+using ArmDll.ISessionExtensions;
+using ArmDll.Services.ORM;
+using ArmDll.Services.RegistryManagers;
+
+namespace Arm.UI.Domain.Services
+{
+    /// <summary>
+    /// Главное окно: документы территории по страницам, поиск, корзина, статусы, Word, портал, настройки
+    /// </summary>
+    public partial class MainForm : Arm.Form.ArmForm
+    {
+        private const int PageSize = 20;
+        private IList _cards = new List<long>();
+        private int _page;
+        private bool _trash;
+
+        public MainForm()
+        {
+            InitializeComponent();
+        }
+
+        private void MainForm_Load(object sender, EventArgs e)
+        {
+            SettingsController.loadSettings();
+            ArmDll.Session.CurrentSession.srvConnection = ServerListController.getServerConnection();
+            SessionManager.reInitSessionManager();
+            if (!signIn())
+            {
+                Close();
+                return;
+            }
+            new TerritoryORMManager().checkTerritory();
+            fillTerritories();
+        }
+
+        private bool signIn()
+        {
+            using (LoginForm login = new LoginForm(LoginManager.getLastLoggedUser()))
+            {
+                if (login.ShowDialog(this) != DialogResult.OK) return false;
+                ArmDll.Session.CurrentSession.loggedUser = login.user;
+                LoginManager.saveLoggedUser(login.user);
+                Text = "АРМ Муниципал - " + login.user.login;
+                return true;
+            }
+        }
+
+        internal void fillTerritories()
+        {
+            cbTerritory.SelectedIndexChanged -= cbTerritory_SelectedIndexChanged;
+            ISessionTerritoryExtensions.fillTerritories(cbTerritory);
+            cbTerritory.SelectedIndexChanged += cbTerritory_SelectedIndexChanged;
+            showTerritoryCards();
+        }
+
+        internal Territory currentTerritory()
+        {
+            if (cbTerritory.SelectedItem == null) return null;
+            return new TerritoryORMManager().findTerritory(((KeyValuePair<string, string>)cbTerritory.SelectedItem).Key);
+        }
+
+        internal void showTerritoryCards()
+        {
+            Territory territory = currentTerritory();
+            _trash = false;
+            showCards(territory == null ? new List<long>() : new CardORMManager().getCardsByTerritory(territory.id));
+        }
+
+        internal void showCards(IList cards)
+        {
+            _cards = cards;
+            _page = 0;
+            showPage();
+        }
+
+        private void showPage()
+        {
+            new FormFiller().fillCardRows(dgvCards, _cards, _page, PageSize);
+            int pages = Math.Max(1, (_cards.Count + PageSize - 1) / PageSize);
+            lblPage.Text = "Страница " + (_page + 1) + " из " + pages + (_trash ? ", корзина" : "") + ", документов: " + _cards.Count;
+            btnBack.Enabled = _page > 0;
+            btnForward.Enabled = _page < pages - 1;
+        }
+
+        internal List<long> selectedCards()
+        {
+            List<long> ids = new List<long>();
+            foreach (DataGridViewRow row in dgvCards.SelectedRows)
+            {
+                ids.Add((long)row.Cells["id"].Value);
+            }
+            if (ids.Count == 0) ValidationForm.ShowDialog("Выберите документы в списке");
+            return ids;
+        }
+
+        private void run(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception ex)
+            {
+                ErrorForm.ShowDialog(ex);
+            }
+        }
+
+        private void cbTerritory_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            run(showTerritoryCards);
+        }
+
+        private void btnBack_Click(object sender, EventArgs e)
+        {
+            _page--;
+            run(showPage);
+        }
+
+        private void btnForward_Click(object sender, EventArgs e)
+        {
+            _page++;
+            run(showPage);
+        }
+
+        private void miTerritoryCards_Click(object sender, EventArgs e)
+        {
+            run(showTerritoryCards);
+        }
+
+        private void miTrash_Click(object sender, EventArgs e)
+        {
+            run(() =>
+            {
+                _trash = true;
+                _cards = new CardORMManager().getDeletedNpa();
+                _page = 0;
+                showPage();
+            });
+        }
+
+        private void miSearch_Click(object sender, EventArgs e)
+        {
+            run(() =>
+            {
+                using (SearchForm search = new SearchForm())
+                {
+                    if (search.ShowDialog(this) == DialogResult.OK) showCards(search.result);
+                }
+            });
+        }
+
+        private void refreshView()
+        {
+            if (_trash) miTrash_Click(null, null);
+            else showTerritoryCards();
+        }
+
+        private void miDelete_Click(object sender, EventArgs e)
+        {
+            run(() =>
+            {
+                List<long> ids = selectedCards();
+                if (ids.Count == 0) return;
+                new CardController().delete(ids);
+                refreshView();
+            });
+        }
+
+        private void miRestore_Click(object sender, EventArgs e)
+        {
+            run(() =>
+            {
+                List<long> ids = selectedCards();
+                if (ids.Count == 0) return;
+                new CardController().restore(ids);
+                refreshView();
+            });
+        }
+
+        private void miState_Click(object sender, EventArgs e)
+        {
+            run(() =>
+            {
+                List<long> ids = selectedCards();
+                if (ids.Count == 0) return;
+                using (StateForm state = new StateForm(new CardORMManager().viewcard(ids[0]).state))
+                {
+                    if (state.ShowDialog(this) != DialogResult.OK) return;
+                    new CardController().setResponse(ids, state.conform, state.stateNpa, state.wasSend, state.serverProcessed, state.isReady);
+                }
+                refreshView();
+            });
+        }
+
+        private void miOpenInWord_Click(object sender, EventArgs e)
+        {
+            run(() =>
+            {
+                List<long> ids = selectedCards();
+                if (ids.Count > 0) new PanelController().lanchNpaPanel(ids[0]);
+            });
+        }
+
+        private void miNewCard_Click(object sender, EventArgs e)
+        {
+            run(() => new PanelController().lanchNpaPanel(0));
+        }
+
+        private void miPortal_Click(object sender, EventArgs e)
+        {
+            run(() =>
+            {
+                List<Guid> guids = new List<Guid>();
+                foreach (long id in selectedCards())
+                {
+                    guids.Add(new CardORMManager().viewcard(id).registryId);
+                }
+                if (guids.Count > 0) BrowserManager.OpenPortal(guids);
+            });
+        }
+
+        private void miSettings_Click(object sender, EventArgs e)
+        {
+            run(() =>
+            {
+                using (SettingsForm settings = new SettingsForm())
+                {
+                    settings.ShowDialog(this);
+                }
+                fillTerritories();
+            });
+        }
+
+        private void miExit_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+    }
+}

@@ -1,0 +1,35 @@
+#!/usr/bin/env bash
+# Starts the program ArmForm on the current display: builds, starts the PostgreSQL stand-in, puts
+# its NHibernate.Config (and connection provider) beside ArmDll.dll, points the Default server
+# profile (mono's registry, ~/.mono/registry) at it. The database stops when the program ends.
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build Arm.sln -v q -nologo
+out=006_ArmForm/bin/Debug/net48
+cp stubs/postgres/bin/Debug/net48/*.dll "$out/"
+cp stubs/postgres/NHibernate.Config "$out/NHibernate.Config"
+export ARM_PG_PORT="${ARM_PG_PORT:-54329}"
+pg="$(bash stubs/postgres/start.sh)"
+stop() { if [ "$(id -u)" = 0 ]; then su postgres -s /bin/bash -c "pg_ctl -D '$pg/data' stop -m fast"; else pg_ctl -D "$pg/data" stop -m fast; fi >/dev/null; }
+trap stop EXIT
+export PATH="$PWD/stubs/bin:$PATH:$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -1)"
+key="$HOME/.mono/registry/CurrentUser/software/mellelin/am/2.2/db/default"
+mkdir -p "$key"
+b64() { printf %s "$1" | base64 -w0; }
+cat > "$key/values.xml" <<XML
+<values>
+<value name="ConnectionString" type="string">$(b64 "Data Source=127.0.0.1,$ARM_PG_PORT;Initial Catalog=ArmMunicipal;User ID=armUser;Password=armUser")</value>
+<value name="ProviderName" type="string">$(b64 Npgsql)</value>
+<value name="Default" type="int">1</value>
+</values>
+XML
+# mono's machine registry (HKEY_CLASSES_ROOT) in a folder of its own, with the browser stand-in as
+# the default browser (BrowserManager.OpenPortal for several cards)
+export MONO_REGISTRY_PATH="$HOME/.mono/arm-machine-registry"
+mkdir -p "$MONO_REGISTRY_PATH/ClassesRoot/http/shell/open/command"
+cat > "$MONO_REGISTRY_PATH/ClassesRoot/http/shell/open/command/values.xml" <<XML
+<values>
+<value name="" type="string">&quot;$PWD/stubs/bin/browser.exe&quot; %1</value>
+</values>
+XML
+mono "$out/ArmForm.exe"
