@@ -5,10 +5,11 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build Arm.sln
+export MONO_REGISTRY_PATH="$(mktemp -d)"
 export ARM_PG_PORT="${ARM_PG_PORT:-54329}"
 pg="$(bash stubs/postgres/start.sh)"
 stop() { if [ "$(id -u)" = 0 ]; then su postgres -s /bin/bash -c "pg_ctl -D '$pg/data' stop -m fast"; else pg_ctl -D "$pg/data" stop -m fast; fi >/dev/null; }
 trap stop EXIT
 export PATH="$PATH:$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -1)"
 export DOTNET_CLI_HOME="${DOTNET_CLI_HOME:-$HOME}" NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
-HOME="$(mktemp -d)" xvfb-run -a dotnet test Arm.sln --no-build
+HOME="$(mktemp -d)" timeout 1800 xvfb-run -a dotnet test Arm.sln --no-build

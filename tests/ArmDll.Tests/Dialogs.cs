@@ -10,18 +10,19 @@ namespace ArmDll.Tests
     /// </summary>
     static class Dialogs
     {
-        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK, Action<Form> fill = null)
+        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK, Action<Form> fill = null, Func<Form, bool> handle = null)
         {
             List<string> texts = new List<string>();
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && f.Modal && f.Visible).ToList())
-                {
-                    texts.Add(string.Join(" ", form.Controls.OfType<Control>().Where(c => c is Label || c is TextBox).Select(c => c.Text)));
-                    fill?.Invoke(form);
-                    form.DialogResult = answer;
-                }
+                // only the topmost modal window can be answered, as for a user
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => !f.InvokeRequired && f.Modal && f.Visible);
+                if (form == null) return;
+                texts.Add(string.Join(" ", form.Controls.OfType<Control>().Where(c => c is Label || c is TextBox).Select(c => c.Text)));
+                if (handle != null && handle(form)) return;
+                fill?.Invoke(form);
+                form.DialogResult = answer;
             };
             timer.Start();
             try { action(); }

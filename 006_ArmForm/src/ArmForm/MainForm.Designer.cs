@@ -10,12 +10,12 @@ namespace Arm.UI.Domain.Services
         private System.Windows.Forms.ToolStripMenuItem miTerritoryCards;
         private System.Windows.Forms.ToolStripMenuItem miSearch;
         private System.Windows.Forms.ToolStripMenuItem miNewCard;
-        private System.Windows.Forms.ToolStripMenuItem miOpenInWord;
-        private System.Windows.Forms.ToolStripMenuItem miState;
-        private System.Windows.Forms.ToolStripMenuItem miPortal;
-        private System.Windows.Forms.ToolStripMenuItem miDelete;
-        private System.Windows.Forms.ToolStripMenuItem miTrash;
-        private System.Windows.Forms.ToolStripMenuItem miRestore;
+        internal System.Windows.Forms.ToolStripMenuItem miOpenInWord;
+        internal System.Windows.Forms.ToolStripMenuItem miState;
+        internal System.Windows.Forms.ToolStripMenuItem miPortal;
+        internal System.Windows.Forms.ToolStripMenuItem miDelete;
+        internal System.Windows.Forms.ToolStripMenuItem miTrash;
+        internal System.Windows.Forms.ToolStripMenuItem miRestore;
         private System.Windows.Forms.Panel panelTop;
         private System.Windows.Forms.Label lblTerritory;
         internal System.Windows.Forms.ComboBox cbTerritory;

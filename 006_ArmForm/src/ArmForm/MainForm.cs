@@ -124,7 +124,7 @@ namespace Arm.UI.Domain.Services
             run(showPage);
         }
 
-        private void btnForward_Click(object sender, EventArgs e)
+        internal void btnForward_Click(object sender, EventArgs e)
         {
             _page++;
             run(showPage);

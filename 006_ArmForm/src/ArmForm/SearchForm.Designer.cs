@@ -22,8 +22,8 @@ namespace Arm.UI.Domain.Services
         internal System.Windows.Forms.CheckBox chkServerProcessed;
         internal System.Windows.Forms.CheckBox chkIsReady;
         internal System.Windows.Forms.CheckBox chkIsNormative;
-        private System.Windows.Forms.Button btnFind;
-        private System.Windows.Forms.Button btnFindByDate;
+        internal System.Windows.Forms.Button btnFind;
+        internal System.Windows.Forms.Button btnFindByDate;
         private System.Windows.Forms.Button btnCancel;
 
         private void InitializeComponent()

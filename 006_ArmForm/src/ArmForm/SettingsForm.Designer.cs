@@ -13,7 +13,7 @@ namespace Arm.UI.Domain.Services
         private System.Windows.Forms.Button btnDefaultServer;
         private System.Windows.Forms.Button btnCheckFileServer;
         private System.Windows.Forms.Button btnCheckWebSearch;
-        private System.Windows.Forms.Button btnSave;
+        internal System.Windows.Forms.Button btnSave;
 
         private void InitializeComponent()
         {
