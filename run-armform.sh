@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Starts the program ArmForm on the current display: builds, starts the PostgreSQL stand-in, puts
+# Starts the program ArmForm on the current display: builds, starts the PostgreSQL and file-server
+# stand-ins, puts
 # its NHibernate.Config (and connection provider) beside ArmDll.dll, points the Default server
 # profile (mono's registry, ~/.mono/registry) at it. The database stops when the program ends.
 set -euo pipefail
@@ -10,7 +11,10 @@ cp stubs/postgres/bin/Debug/net48/*.dll "$out/"
 cp stubs/postgres/NHibernate.Config "$out/NHibernate.Config"
 export ARM_PG_PORT="${ARM_PG_PORT:-54329}"
 pg="$(bash stubs/postgres/start.sh)"
-stop() { if [ "$(id -u)" = 0 ]; then su postgres -s /bin/bash -c "pg_ctl -D '$pg/data' stop -m fast"; else pg_ctl -D "$pg/data" stop -m fast; fi >/dev/null; }
+# the file-server stand-in: http://127.0.0.1:8095, login armUser, password armUser, files in ~/arm-fileserver
+mono stubs/fileserver/bin/Debug/net48/FileServerStub.exe "$HOME/arm-fileserver" 8095 armUser armUser &
+files=$!
+stop() { kill $files; if [ "$(id -u)" = 0 ]; then su postgres -s /bin/bash -c "pg_ctl -D '$pg/data' stop -m fast"; else pg_ctl -D "$pg/data" stop -m fast; fi >/dev/null; }
 trap stop EXIT
 export PATH="$PWD/stubs/bin:$PATH:$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -1)"
 key="$HOME/.mono/registry/CurrentUser/software/mellelin/am/2.2/db/default"

@@ -472,7 +472,7 @@ namespace ArmDll.ModelXmlPackage
 
         public string[] getOldPackages()
         {
-            string[] files = Directory.GetFiles(PathFinder.createPathToXmlDocument());
+            string[] files = Directory.GetFiles(Path.GetDirectoryName(PathFinder.createPathToXmlDocument()));
             return files;
         }
 

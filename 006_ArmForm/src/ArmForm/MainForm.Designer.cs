@@ -16,6 +16,10 @@ namespace Arm.UI.Domain.Services
         internal System.Windows.Forms.ToolStripMenuItem miDelete;
         internal System.Windows.Forms.ToolStripMenuItem miTrash;
         internal System.Windows.Forms.ToolStripMenuItem miRestore;
+        private System.Windows.Forms.ToolStripMenuItem miExchange;
+        internal System.Windows.Forms.ToolStripMenuItem miExport;
+        internal System.Windows.Forms.ToolStripMenuItem miImport;
+        internal System.Windows.Forms.ToolStripMenuItem miResponses;
         private System.Windows.Forms.Panel panelTop;
         private System.Windows.Forms.Label lblTerritory;
         internal System.Windows.Forms.ComboBox cbTerritory;
@@ -44,6 +48,10 @@ namespace Arm.UI.Domain.Services
             this.miDelete = new System.Windows.Forms.ToolStripMenuItem("Удалить");
             this.miTrash = new System.Windows.Forms.ToolStripMenuItem("Корзина");
             this.miRestore = new System.Windows.Forms.ToolStripMenuItem("Восстановить из корзины");
+            this.miExchange = new System.Windows.Forms.ToolStripMenuItem("Обмен с реестром");
+            this.miExport = new System.Windows.Forms.ToolStripMenuItem("Выгрузить...");
+            this.miImport = new System.Windows.Forms.ToolStripMenuItem("Загрузить пакет из файла...");
+            this.miResponses = new System.Windows.Forms.ToolStripMenuItem("Ответы реестра");
             this.panelTop = new System.Windows.Forms.Panel();
             this.lblTerritory = new System.Windows.Forms.Label();
             this.cbTerritory = new System.Windows.Forms.ComboBox();
@@ -62,7 +70,11 @@ namespace Arm.UI.Domain.Services
             this.miDocuments.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
                 this.miTerritoryCards, this.miSearch, new System.Windows.Forms.ToolStripSeparator(), this.miNewCard, this.miOpenInWord,
                 this.miState, this.miPortal, new System.Windows.Forms.ToolStripSeparator(), this.miDelete, this.miTrash, this.miRestore });
-            this.menu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.miFile, this.miDocuments });
+            this.miExchange.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.miExport, this.miImport, this.miResponses });
+            this.menu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.miFile, this.miDocuments, this.miExchange });
+            this.miExport.Click += new System.EventHandler(this.miExport_Click);
+            this.miImport.Click += new System.EventHandler(this.miImport_Click);
+            this.miResponses.Click += new System.EventHandler(this.miResponses_Click);
             this.miSettings.Click += new System.EventHandler(this.miSettings_Click);
             this.miExit.Click += new System.EventHandler(this.miExit_Click);
             this.miTerritoryCards.Click += new System.EventHandler(this.miTerritoryCards_Click);

@@ -1,12 +1,15 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using ArmDll.Controllers;
 using ArmDll.DomainModel;
 using ArmDll.Forms;
 using ArmDll.Helpers;
 using ArmDll.ISessionExtensions;
+using ArmDll.ModelXmlPackage;
 using ArmDll.Services.ORM;
 using ArmDll.Services.RegistryManagers;
 
@@ -224,6 +227,84 @@ namespace Arm.UI.Domain.Services
                     guids.Add(new CardORMManager().viewcard(id).registryId);
                 }
                 if (guids.Count > 0) BrowserManager.OpenPortal(guids);
+            });
+        }
+
+        private void miExport_Click(object sender, EventArgs e)
+        {
+            run(() =>
+            {
+                using (PackageForm options = new PackageForm(true))
+                {
+                    if (options.ShowDialog(this) != DialogResult.OK) return;
+                    export(options);
+                }
+                refreshView();
+            });
+        }
+
+        /// <summary>
+        /// Выгрузка выбранных или не выгруженных документов территории
+        /// </summary>
+        internal void export(PackageForm options)
+        {
+            List<long> ids;
+            if (options.selected) ids = selectedCards();
+            else if (options.additionInfo) ids = new CardORMManager().getNotSendedAddInfo(currentTerritory().id);
+            else ids = new CardORMManager().getNotSendedNpa(currentTerritory().id);
+            if (ids.Count == 0)
+            {
+                if (!options.selected) ValidationForm.ShowDialog("Нет документов для выгрузки");
+                return;
+            }
+            if (options.pdf) new PdfPackageController(options.additionInfo).sendCardsToServer(ids, options.toServer, options.toFile);
+            else if (options.stateMode < 0) new PackageController(options.additionInfo).sendCardsToServer(ids, options.toServer, options.toFile);
+            else new PackageController(options.additionInfo).sendCardsToServer(ids, options.toServer, options.toFile, options.stateMode, options.withProjectEdition);
+        }
+
+        private void miImport_Click(object sender, EventArgs e)
+        {
+            run(() =>
+            {
+                using (PackageForm options = new PackageForm(false))
+                using (OpenFileDialog file = new OpenFileDialog { Filter = "Пакеты (*.xml)|*.xml" })
+                {
+                    if (options.ShowDialog(this) != DialogResult.OK || file.ShowDialog(this) != DialogResult.OK) return;
+                    import(options, file.FileName);
+                }
+                refreshView();
+            });
+        }
+
+        internal void import(PackageForm options, string fileName)
+        {
+            if (options.pdf) new PdfPackageController(false).LoadPackage(fileName);
+            else if (options.stateMode < 0) new ResponseController().loadCardsFromLocalXmlFile(fileName);
+            else new ResponseController().loadCardsFromLocalXmlFile(fileName, options.stateMode, options.withProjectEdition);
+        }
+
+        /// <summary>
+        /// Ответы реестра: пакеты с файлового сервера применяются к документам и удаляются
+        /// </summary>
+        internal List<string> responses()
+        {
+            ResponseController controller = new ResponseController();
+            List<string> files = controller.donloadPackagesFromServer();
+            foreach (string file in files)
+            {
+                controller.processResponseFromXmlFile(file);
+                controller.deleteLoadedFile(file);
+            }
+            return files;
+        }
+
+        private void miResponses_Click(object sender, EventArgs e)
+        {
+            run(() =>
+            {
+                List<string> files = responses();
+                MessageBox.Show(files.Count == 0 ? "Ответов реестра нет" : "Обработаны ответы реестра:\n" + string.Join("\n", files.Select(Path.GetFileName)));
+                refreshView();
             });
         }
 

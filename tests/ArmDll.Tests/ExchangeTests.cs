@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Arm.UI.Domain.Services;
+using ArmDll.DomainModel;
+using ArmDll.ModelXmlPackage;
+using ArmDll.Services.ORM;
+using Xunit;
+
+namespace ArmDll.Tests
+{
+    public class ExchangeTests
+    {
+        private static Card ReadyCard(Territory territory, string name)
+        {
+            Card card = Database.Card(territory, name, new DateTime(2024, 10, 10));
+            card.state.isReady = true;
+            card.state.isNormative = true;
+            Subject source = new Subject { name = "Вестник " + name, territory = territory, kind = new KindORMManager().findKind("Газета", "publicationSubject") };
+            new SubjectORMManager().save(source);
+            card.publications.Add(new Publication { card = card, source = source, number = "7", date = new DateTime(2024, 10, 11) });
+            new CardORMManager().update(card);
+            return card;
+        }
+
+        [Fact]
+        public void ExportFromTheWindowStopsAtTheLicenceCheck()
+        {
+            Territory territory = Database.Territory("ex.001");
+            Card card = ReadyCard(territory, "О лицензии");
+            FileServerTests.Use();
+            MainForm main = new MainForm();
+            main.fillTerritories();
+            main.cbTerritory.SelectedItem = main.cbTerritory.Items.Cast<KeyValuePair<string, string>>().Single(i => i.Key == "ex.001");
+            PackageForm options = new PackageForm(true);
+            options.rbNotSent.Checked = true;
+
+            Exception refused = Assert.ThrowsAny<Exception>(() => main.export(options));
+
+            Assert.Contains("Лицензия для муниципалитета ex.001 не найдена", refused.Message);
+            Assert.Equal(new[] { card.id }, new CardORMManager().getNotSendedNpa(territory.id));
+        }
+
+        [Theory]
+        [InlineData(1)]
+        [InlineData(2)]
+        public void PackageBehindTheLicenceCheckReachesTheServerAndMarksCardsSent(int version)
+        {
+            Territory territory = Database.Territory("ex.00" + (1 + version));
+            List<long> ids = new List<long> { ReadyCard(territory, "Первый").id, ReadyCard(territory, "Второй").id };
+            FileServerTests.Use();
+            Session.CurrentSession.programmSettings.OutPackageVersion = version;
+            PackageController controller = new PackageController(false);
+
+            PackageXmlManager manager = controller.CreatePackageManager();
+            manager.Init("Packages", false);
+            foreach (long id in ids) manager.addCardToPackage(new CardORMManager().load(id));
+            string package = manager.serializePackage();
+            Assert.True(controller.uploadToFTP(package));
+            manager.deleteOldPackageOnHdd(package);
+            controller.setSendedStatusNpaInDb(ids);
+
+            List<Card> sent = controller.CreatePackageManager().getAllCardsFromPackage(Path.Combine(FileServerTests.Folder, package));
+            File.Delete(Path.Combine(FileServerTests.Folder, package));
+            Assert.Equal(new[] { "Второй", "Первый" }, sent.Select(c => c.name).OrderBy(n => n));
+            Assert.All(sent, c => Assert.Equal("Текст: " + c.name, System.Text.Encoding.UTF8.GetString(Assert.Single(c.editions).wordDocument)));
+            Assert.All(sent, c => Assert.Equal("Вестник " + c.name, Assert.Single(c.publications).source.name));
+            Assert.Empty(new CardORMManager().getNotSendedNpa(territory.id));
+        }
+
+        [Fact]
+        public void RegistryResponsesAreDownloadedAppliedAndRemoved()
+        {
+            Territory territory = Database.Territory("ex.004");
+            Card card = ReadyCard(territory, "Об ответе");
+            FileServerTests.Use();
+            Session.CurrentSession.programmSettings.OutPackageVersion = 2;
+            Card answer = new CardORMManager().load(card.id);
+            answer.state.conform = "не соответствует";
+            answer.state.stateNpa = "приостановленный";
+            PackageXmlManager writer = new PackageManagerFactory().CreatePackageManager();
+            writer.Init("Packages", false);
+            writer.addCardToPackage(answer);
+            string package = writer.serializePackage();
+            File.Move(ArmDll.Helpers.PathFinder.createPathToXmlDocument(package), Path.Combine(FileServerTests.Folder, package));
+            foreach (string old in Directory.GetFiles(Path.GetDirectoryName(ArmDll.Helpers.PathFinder.createPathToXmlDocument()))) File.Delete(old);
+
+            List<string> processed = new MainForm().responses();
+
+            Assert.Contains(processed, f => f.EndsWith(package));
+            Assert.False(File.Exists(Path.Combine(FileServerTests.Folder, package)));
+            State state = new CardORMManager().viewcard(card.id).state;
+            Assert.Equal("не соответствует", state.conform);
+            Assert.Equal("приостановленный", state.stateNpa);
+            Assert.True(state.serverProcessed);
+        }
+
+        [Fact]
+        public void PdfPackageFromAFileAttachesThePdfToItsCard()
+        {
+            Territory territory = Database.Territory("ex.005");
+            Card card = ReadyCard(territory, "О PDF из файла");
+            Card withPdf = new CardORMManager().load(card.id);
+            withPdf.pdfs.Add(new PDF(new DateTime(2024, 10, 12)) { card = withPdf, pdfDocument = new byte[] { 37, 80, 68, 70, 9 } });
+            PackageXmlManager writer = new PackageManagerFactory().CreatePdfPackageManager();
+            writer.Init("Packages", false);
+            writer.addCardToPackage(withPdf);
+            string file = Path.Combine(Path.GetTempPath(), writer.serializePackage());
+            File.Move(ArmDll.Helpers.PathFinder.createPathToXmlDocument(Path.GetFileName(file)), file);
+            PackageForm options = new PackageForm(false);
+            options.chkPdf.Checked = true;
+
+            new MainForm().import(options, file);
+
+            PDF pdf = Assert.Single(CardORMManager.load(SessionManager.getSession(), card.id).pdfs);
+            Assert.Equal(new byte[] { 37, 80, 68, 70, 9 }, pdf.pdfDocument);
+
+            Session.CurrentSession.programmSettings.OutPackageVersion = 2;
+            writer = new PackageManagerFactory().CreatePackageManager();
+            writer.Init("Packages", false);
+            writer.addCardToPackage(withPdf);
+            options.chkPdf.Checked = false;
+            string cards = ArmDll.Helpers.PathFinder.createPathToXmlDocument(writer.serializePackage());
+            Assert.Contains("Лицензия", Assert.ThrowsAny<Exception>(() => new MainForm().import(options, cards)).Message);
+        }
+    }
+}
