@@ -1,6 +1,7 @@
 // Stand-in for Microsoft Word (Microsoft.Office.Interop.Word): only the members the project calls,
 // as plain classes. A document is the text of its paragraphs; SaveAs writes that text to the file
-// (HTML for wdFormatFilteredHTML), Documents.Open reads a file back into paragraphs.
+// (HTML for wdFormatFilteredHTML), Documents.Open reads a file back into paragraphs. Made visible,
+// Word shows one small window with the active document's text, which the user may edit.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,7 +30,18 @@ namespace Microsoft.Office.Interop.Word
         public Documents Documents { get { return _documents; } }
         public Document ActiveDocument { get { return _documents.Active; } }
         public Window ActiveWindow { get { return _activeWindow; } }
-        public bool Visible { get; set; }
+        private WordWindow _window;
+
+        public bool Visible
+        {
+            get { return _window != null && _window.Visible; }
+            set
+            {
+                if (!value || Visible) return;
+                _window = new WordWindow((Application)this);
+                _window.Show();
+            }
+        }
 
         public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
         {
@@ -160,6 +172,12 @@ namespace Microsoft.Office.Interop.Word
             {
                 lines = text.Replace("\r", "").Split('\n');
             }
+            SetText(lines);
+        }
+
+        internal void SetText(string[] lines)
+        {
+            _paragraphs.Clear();
             _paragraphs.Last.Range.Text = lines[0];
             for (int i = 1; i < lines.Length; i++)
             {
@@ -207,6 +225,12 @@ namespace Microsoft.Office.Interop.Word
         public Paragraph Add(ref object Range)
         {
             return Add();
+        }
+
+        internal void Clear()
+        {
+            _list.RemoveRange(1, _list.Count - 1);
+            _list[0] = new Paragraph();
         }
 
         internal Paragraph Add()
@@ -389,5 +413,44 @@ namespace Microsoft.Office.Interop.Word
     {
         private readonly Range _range = new Range();
         public Range Range { get { return _range; } }
+    }
+
+    /// <summary>
+    /// The stand-in's window: the active document's text, editable
+    /// </summary>
+    internal class WordWindow : System.Windows.Forms.Form
+    {
+        private readonly _Application _application;
+        private readonly System.Windows.Forms.TextBox _text = new System.Windows.Forms.TextBox();
+        private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer { Interval = 300 };
+        private Document _shown;
+
+        public WordWindow(_Application application)
+        {
+            _application = application;
+            Text = "Word (стенд)";
+            ClientSize = new System.Drawing.Size(700, 500);
+            _text.Multiline = true;
+            _text.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            _text.Dock = System.Windows.Forms.DockStyle.Fill;
+            _text.TextChanged += (s, e) =>
+            {
+                if (_text.Focused && _shown != null) _shown.SetText(_text.Text.Replace("\r", "").Split('\n'));
+            };
+            Controls.Add(_text);
+            _timer.Tick += (s, e) => showDocument();
+            _timer.Start();
+            FormClosed += (s, e) => _timer.Stop();
+            showDocument();
+        }
+
+        private void showDocument()
+        {
+            Document document = _application.ActiveDocument;
+            string text = document == null ? "" : document.Text.Replace("\n", "\r\n");
+            if (document == _shown && (_text.Focused || _text.Text == text)) return;
+            _shown = document;
+            _text.Text = text;
+        }
     }
 }

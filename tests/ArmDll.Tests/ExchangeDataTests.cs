@@ -13,24 +13,6 @@ namespace ArmDll.Tests
     public class ExchangeDataTests
     {
         [Fact]
-        public void ScriptFileRunsWithoutCommentsAndGo()
-        {
-            Database.Use();
-            string script = Path.GetTempFileName();
-            File.WriteAllText(script, "-- таблица для проверки\nCREATE TABLE armScript (id int, name text);\nGO\n-- данные\nINSERT INTO armScript VALUES (1, 'один'), (2, 'два');\nGO\n");
-            string query = Path.GetTempFileName();
-            File.WriteAllText(query, "-- второе имя\nSELECT name FROM armScript\nWHERE id = 2\n");
-            ConnectionStringSettings settings = new ConnectionStringSettings("test",
-                "Host=127.0.0.1;Port=" + Database.Port + ";Database=ArmMunicipal;Username=armUser;Password=armUser", "Npgsql");
-
-            using (ArmDatabaseManager manager = new ArmDatabaseManager(settings, new DbScriptReader()))
-            {
-                Assert.Equal(2, manager.runDbCommandFromFile(script));
-                Assert.Equal("два", manager.run_getResultsFromSql(query));
-            }
-        }
-
-        [Fact]
         public void ResponseFromTheRegistrySetsTheCardsState()
         {
             Territory territory = Database.Territory("rp.001");
@@ -69,6 +51,28 @@ namespace ArmDll.Tests
             PDF pdf = read.pdfs.Single(p => p.id == 0);
             Assert.Equal(new byte[] { 37, 80, 68, 70, 1 }, pdf.pdfDocument);
             Assert.Equal(new DateTime(2024, 9, 10), pdf.date);
+        }
+        }
+
+    [Collection("App.config")]
+    public class ScriptTests
+    {
+        [Fact]
+        public void ScriptFileRunsWithoutCommentsAndGo()
+        {
+            Database.Use();
+            string script = Path.GetTempFileName();
+            File.WriteAllText(script, "-- таблица для проверки\nCREATE TABLE armScript (id int, name text);\nGO\n-- данные\nINSERT INTO armScript VALUES (1, 'один'), (2, 'два');\nGO\n");
+            string query = Path.GetTempFileName();
+            File.WriteAllText(query, "-- второе имя\nSELECT name FROM armScript\nWHERE id = 2\n");
+            ConnectionStringSettings settings = new ConnectionStringSettings("test",
+                "Host=127.0.0.1;Port=" + Database.Port + ";Database=ArmMunicipal;Username=armUser;Password=armUser", "Npgsql");
+
+            using (ArmDatabaseManager manager = new ArmDatabaseManager(settings, new DbScriptReader()))
+            {
+                Assert.Equal(2, manager.runDbCommandFromFile(script));
+                Assert.Equal("два", manager.run_getResultsFromSql(query));
+            }
         }
     }
 }

@@ -30,6 +30,7 @@ namespace ArmDll.Tests
             Territory territory = Database.Territory("ex.001");
             Card card = ReadyCard(territory, "О лицензии");
             FileServerTests.Use();
+            Session.CurrentSession.programmSettings.OutPackageVersion = 1;
             MainForm main = new MainForm();
             main.fillTerritories();
             main.cbTerritory.SelectedItem = main.cbTerritory.Items.Cast<KeyValuePair<string, string>>().Single(i => i.Key == "ex.001");

@@ -9,24 +9,40 @@ namespace ArmDll.Tests
     /// </summary>
     static class TestCertificates
     {
+        /// <summary>
+        /// The certificate with its key put into the current user's store My, with mono's certmgr
+        /// </summary>
+        public static void Store(string name, string title)
+        {
+            string pfx = Pfx(name, title);
+            Run("certmgr", "-add -c -p test My \"" + pfx + "\"");
+            Run("certmgr", "-importKey -c -p test My \"" + pfx + "\"");
+        }
+
         public static X509Certificate2 Make(string name, string title)
+        {
+            return new X509Certificate2(Pfx(name, title), "test", X509KeyStorageFlags.Exportable);
+        }
+
+        private static string Pfx(string name, string title)
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
             string key = Path.Combine(dir, "key.pem"), cert = Path.Combine(dir, "cert.pem"), pfx = Path.Combine(dir, "cert.pfx");
-            Run("req -x509 -newkey rsa:2048 -nodes -utf8 -days 30 -keyout \"" + key + "\" -out \"" + cert + "\" -subj \"/CN=" + name + "/title=" + title + "\"");
-            Run("pkcs12 -export -legacy -in \"" + cert + "\" -inkey \"" + key + "\" -out \"" + pfx + "\" -passout pass:test");
-            return new X509Certificate2(pfx, "test", X509KeyStorageFlags.Exportable);
+            Run("openssl", "req -x509 -newkey rsa:2048 -nodes -utf8 -days 30 -keyout \"" + key + "\" -out \"" + cert + "\" -subj \"/CN=" + name + "/title=" + title + "\"");
+            Run("openssl", "pkcs12 -export -legacy -in \"" + cert + "\" -inkey \"" + key + "\" -out \"" + pfx + "\" -passout pass:test");
+            return pfx;
         }
 
-        private static void Run(string arguments)
+        private static void Run(string program, string arguments)
         {
-            ProcessStartInfo start = new ProcessStartInfo("openssl", arguments) { UseShellExecute = false, RedirectStandardError = true };
+            ProcessStartInfo start = new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true };
             using (Process process = Process.Start(start))
             {
+                process.StandardOutput.ReadToEnd();
                 string error = process.StandardError.ReadToEnd();
                 process.WaitForExit();
-                if (process.ExitCode != 0) throw new System.Exception("openssl " + arguments + ": " + error);
+                if (process.ExitCode != 0) throw new System.Exception(program + " " + arguments + ": " + error);
             }
         }
     }

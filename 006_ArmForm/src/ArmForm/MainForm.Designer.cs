@@ -4,7 +4,7 @@ namespace Arm.UI.Domain.Services
     {
         private System.Windows.Forms.MenuStrip menu;
         private System.Windows.Forms.ToolStripMenuItem miFile;
-        private System.Windows.Forms.ToolStripMenuItem miSettings;
+        internal System.Windows.Forms.ToolStripMenuItem miSettings;
         private System.Windows.Forms.ToolStripMenuItem miExit;
         private System.Windows.Forms.ToolStripMenuItem miDocuments;
         private System.Windows.Forms.ToolStripMenuItem miTerritoryCards;
@@ -20,6 +20,12 @@ namespace Arm.UI.Domain.Services
         internal System.Windows.Forms.ToolStripMenuItem miExport;
         internal System.Windows.Forms.ToolStripMenuItem miImport;
         internal System.Windows.Forms.ToolStripMenuItem miResponses;
+        private System.Windows.Forms.ToolStripMenuItem miAdmin;
+        internal System.Windows.Forms.ToolStripMenuItem miTerritories;
+        internal System.Windows.Forms.ToolStripMenuItem miUsers;
+        private System.Windows.Forms.ToolStripMenuItem miActivityReport;
+        private System.Windows.Forms.ToolStripMenuItem miActs;
+        private System.Windows.Forms.ToolStripMenuItem miUpdates;
         private System.Windows.Forms.Panel panelTop;
         private System.Windows.Forms.Label lblTerritory;
         internal System.Windows.Forms.ComboBox cbTerritory;
@@ -52,6 +58,12 @@ namespace Arm.UI.Domain.Services
             this.miExport = new System.Windows.Forms.ToolStripMenuItem("Выгрузить...");
             this.miImport = new System.Windows.Forms.ToolStripMenuItem("Загрузить пакет из файла...");
             this.miResponses = new System.Windows.Forms.ToolStripMenuItem("Ответы реестра");
+            this.miAdmin = new System.Windows.Forms.ToolStripMenuItem("Администрирование");
+            this.miTerritories = new System.Windows.Forms.ToolStripMenuItem("Муниципалитеты...");
+            this.miUsers = new System.Windows.Forms.ToolStripMenuItem("Пользователи...");
+            this.miActivityReport = new System.Windows.Forms.ToolStripMenuItem("Отчет о действиях...");
+            this.miActs = new System.Windows.Forms.ToolStripMenuItem("Акты приема-передачи...");
+            this.miUpdates = new System.Windows.Forms.ToolStripMenuItem("Проверить обновления");
             this.panelTop = new System.Windows.Forms.Panel();
             this.lblTerritory = new System.Windows.Forms.Label();
             this.cbTerritory = new System.Windows.Forms.ComboBox();
@@ -71,7 +83,13 @@ namespace Arm.UI.Domain.Services
                 this.miTerritoryCards, this.miSearch, new System.Windows.Forms.ToolStripSeparator(), this.miNewCard, this.miOpenInWord,
                 this.miState, this.miPortal, new System.Windows.Forms.ToolStripSeparator(), this.miDelete, this.miTrash, this.miRestore });
             this.miExchange.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.miExport, this.miImport, this.miResponses });
-            this.menu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.miFile, this.miDocuments, this.miExchange });
+            this.miAdmin.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.miTerritories, this.miUsers, this.miActivityReport, this.miActs, this.miUpdates });
+            this.menu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.miFile, this.miDocuments, this.miExchange, this.miAdmin });
+            this.miTerritories.Click += new System.EventHandler(this.miTerritories_Click);
+            this.miUsers.Click += new System.EventHandler(this.miUsers_Click);
+            this.miActivityReport.Click += new System.EventHandler(this.miActivityReport_Click);
+            this.miActs.Click += new System.EventHandler(this.miActs_Click);
+            this.miUpdates.Click += new System.EventHandler(this.miUpdates_Click);
             this.miExport.Click += new System.EventHandler(this.miExport_Click);
             this.miImport.Click += new System.EventHandler(this.miImport_Click);
             this.miResponses.Click += new System.EventHandler(this.miResponses_Click);

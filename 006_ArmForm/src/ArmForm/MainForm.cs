@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using ArmDll;
 using ArmDll.Controllers;
 using ArmDll.DomainModel;
 using ArmDll.Forms;
@@ -41,6 +42,7 @@ namespace Arm.UI.Domain.Services
                 return;
             }
             new TerritoryORMManager().checkTerritory();
+            miSettings.Enabled = miTerritories.Enabled = miUsers.Enabled = AccessCheck.hasRight(ArmDll.Session.CurrentSession.loggedUser, AccessCheck.settings());
             fillTerritories();
         }
 
@@ -306,6 +308,55 @@ namespace Arm.UI.Domain.Services
                 MessageBox.Show(files.Count == 0 ? "Ответов реестра нет" : "Обработаны ответы реестра:\n" + string.Join("\n", files.Select(Path.GetFileName)));
                 refreshView();
             });
+        }
+
+        private void showDialog(System.Windows.Forms.Form form)
+        {
+            run(() =>
+            {
+                using (form)
+                {
+                    form.ShowDialog(this);
+                }
+            });
+        }
+
+        private void miTerritories_Click(object sender, EventArgs e)
+        {
+            showDialog(new TerritoriesForm());
+            run(fillTerritories);
+        }
+
+        private void miUsers_Click(object sender, EventArgs e)
+        {
+            run(() => showDialog(new UsersForm()));
+        }
+
+        private void miActivityReport_Click(object sender, EventArgs e)
+        {
+            run(() => showDialog(new ActivityReportForm()));
+        }
+
+        private void miActs_Click(object sender, EventArgs e)
+        {
+            run(() => showDialog(new ActsForm(currentTerritory())));
+        }
+
+        /// <summary>
+        /// Новая версия или сборка на сервере обновлений
+        /// </summary>
+        internal static string updatesMessage()
+        {
+            UpdatesController updates = new UpdatesController();
+            string version = updates.checkNewVersion();
+            if (version != "") return "Доступна новая версия " + version;
+            string build = updates.checkNewBuild();
+            return build != "" ? "Доступна новая сборка " + build : "Обновлений нет";
+        }
+
+        private void miUpdates_Click(object sender, EventArgs e)
+        {
+            run(() => MessageBox.Show(updatesMessage()));
         }
 
         private void miSettings_Click(object sender, EventArgs e)

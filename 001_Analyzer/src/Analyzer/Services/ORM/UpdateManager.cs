@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.IO;
+using System.Configuration;
 using System.Xml;
 using System.Xml.Serialization;
 using ArmDll.DomainModel;
@@ -48,12 +49,12 @@ namespace ArmDll.Services.ORM
         {
             FtpWebRequest request;
             request = (FtpWebRequest)WebRequest.Create(
-            new Uri(@"ftp://ftp.updates.example/updates.xml"));
+            new Uri(ConfigurationManager.AppSettings["updatesUrl"] ?? @"ftp://ftp.updates.example/updates.xml"));
             request.KeepAlive = true;
             request.UseBinary = true;
             request.UsePassive = true;
             request.Proxy = null;
-            request.Credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
+            request.Credentials = new NetworkCredential(ConfigurationManager.AppSettings["updatesLogin"] ?? "<ftp-user>", ConfigurationManager.AppSettings["updatesPassword"] ?? "<ftp-password>");
             request.Timeout = 60000;
             return request;
         }
