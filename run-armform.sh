@@ -14,7 +14,10 @@ pg="$(bash stubs/postgres/start.sh)"
 # the file-server stand-in: http://127.0.0.1:8095, login armUser, password armUser, files in ~/arm-fileserver
 mono stubs/fileserver/bin/Debug/net48/FileServerStub.exe "$HOME/arm-fileserver" 8095 armUser armUser &
 files=$!
-stop() { kill $files; if [ "$(id -u)" = 0 ]; then su postgres -s /bin/bash -c "pg_ctl -D '$pg/data' stop -m fast"; else pg_ctl -D "$pg/data" stop -m fast; fi >/dev/null; }
+# the federal registry search stand-in: webSearchAdress http://127.0.0.1:8096/rnla-links/ws
+mono stubs/dostup/bin/Debug/net48/DostupStub.exe 8096 &
+dostup=$!
+stop() { kill $files $dostup; if [ "$(id -u)" = 0 ]; then su postgres -s /bin/bash -c "pg_ctl -D '$pg/data' stop -m fast"; else pg_ctl -D "$pg/data" stop -m fast; fi >/dev/null; }
 trap stop EXIT
 export PATH="$PWD/stubs/bin:$PATH:$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -1)"
 key="$HOME/.mono/registry/CurrentUser/software/mellelin/am/2.2/db/default"

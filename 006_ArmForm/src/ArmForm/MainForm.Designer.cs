@@ -13,6 +13,7 @@ namespace Arm.UI.Domain.Services
         internal System.Windows.Forms.ToolStripMenuItem miOpenInWord;
         internal System.Windows.Forms.ToolStripMenuItem miState;
         internal System.Windows.Forms.ToolStripMenuItem miPortal;
+        private System.Windows.Forms.ToolStripMenuItem miWebSearch;
         internal System.Windows.Forms.ToolStripMenuItem miDelete;
         internal System.Windows.Forms.ToolStripMenuItem miTrash;
         internal System.Windows.Forms.ToolStripMenuItem miRestore;
@@ -51,6 +52,7 @@ namespace Arm.UI.Domain.Services
             this.miOpenInWord = new System.Windows.Forms.ToolStripMenuItem("Открыть в Word");
             this.miState = new System.Windows.Forms.ToolStripMenuItem("Статус...");
             this.miPortal = new System.Windows.Forms.ToolStripMenuItem("Открыть на портале");
+            this.miWebSearch = new System.Windows.Forms.ToolStripMenuItem("Веб-поиск в федеральном регистре...");
             this.miDelete = new System.Windows.Forms.ToolStripMenuItem("Удалить");
             this.miTrash = new System.Windows.Forms.ToolStripMenuItem("Корзина");
             this.miRestore = new System.Windows.Forms.ToolStripMenuItem("Восстановить из корзины");
@@ -81,7 +83,7 @@ namespace Arm.UI.Domain.Services
             this.miFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.miSettings, this.miExit });
             this.miDocuments.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
                 this.miTerritoryCards, this.miSearch, new System.Windows.Forms.ToolStripSeparator(), this.miNewCard, this.miOpenInWord,
-                this.miState, this.miPortal, new System.Windows.Forms.ToolStripSeparator(), this.miDelete, this.miTrash, this.miRestore });
+                this.miState, this.miPortal, this.miWebSearch, new System.Windows.Forms.ToolStripSeparator(), this.miDelete, this.miTrash, this.miRestore });
             this.miExchange.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.miExport, this.miImport, this.miResponses });
             this.miAdmin.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.miTerritories, this.miUsers, this.miActivityReport, this.miActs, this.miUpdates });
             this.menu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.miFile, this.miDocuments, this.miExchange, this.miAdmin });
@@ -101,6 +103,7 @@ namespace Arm.UI.Domain.Services
             this.miOpenInWord.Click += new System.EventHandler(this.miOpenInWord_Click);
             this.miState.Click += new System.EventHandler(this.miState_Click);
             this.miPortal.Click += new System.EventHandler(this.miPortal_Click);
+            this.miWebSearch.Click += new System.EventHandler(this.miWebSearch_Click);
             this.miDelete.Click += new System.EventHandler(this.miDelete_Click);
             this.miTrash.Click += new System.EventHandler(this.miTrash_Click);
             this.miRestore.Click += new System.EventHandler(this.miRestore_Click);

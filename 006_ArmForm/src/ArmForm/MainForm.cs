@@ -13,6 +13,7 @@ using ArmDll.ISessionExtensions;
 using ArmDll.ModelXmlPackage;
 using ArmDll.Services.ORM;
 using ArmDll.Services.RegistryManagers;
+using ArmForm.UI;
 
 namespace Arm.UI.Domain.Services
 {
@@ -357,6 +358,33 @@ namespace Arm.UI.Domain.Services
         private void miUpdates_Click(object sender, EventArgs e)
         {
             run(() => MessageBox.Show(updatesMessage()));
+        }
+
+        /// <summary>
+        /// Форма веб-поиска с прокси из настроек
+        /// </summary>
+        internal static WebSearchForm newWebSearchForm()
+        {
+            ProgrammSettings settings = ArmDll.Session.CurrentSession.programmSettings;
+            WebSearchForm form = new WebSearchForm();
+            if (settings.useProxyForWebLinks)
+            {
+                form.proxy = new System.Net.WebProxy(settings.proxyAdress);
+                if (settings.proxyLogin != "") form.proxy.Credentials = new System.Net.NetworkCredential(settings.proxyLogin, settings.proxyPassword);
+            }
+            return form;
+        }
+
+        private void miWebSearch_Click(object sender, EventArgs e)
+        {
+            run(() =>
+            {
+                using (WebSearchForm form = newWebSearchForm())
+                {
+                    form.setServerAdress(ArmDll.Session.CurrentSession.programmSettings.webSearchAdress);
+                    form.ShowDialog(this);
+                }
+            });
         }
 
         private void miSettings_Click(object sender, EventArgs e)

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ArmDll.Controllers;
 using ArmDll.DomainModel;
 using ArmDll.Services.FtpManagers;
-using ArmForm.UI;
 
 namespace Arm.UI.Domain.Services
 {
@@ -93,10 +92,7 @@ namespace Arm.UI.Domain.Services
 
         internal string checkWebSearch()
         {
-            ProgrammSettings settings = ArmDll.Session.CurrentSession.programmSettings;
-            WebSearchForm form = new WebSearchForm();
-            form.proxy = settings.useProxyForWebLinks ? new WebProxy(settings.proxyAdress) : null;
-            return form.checkConnection(settings.webSearchAdress);
+            return MainForm.newWebSearchForm().checkConnection(ArmDll.Session.CurrentSession.programmSettings.webSearchAdress);
         }
 
         private void btnCheckFileServer_Click(object sender, EventArgs e)
