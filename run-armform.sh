@@ -7,8 +7,11 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build Arm.sln -v q -nologo
 out=006_ArmForm/bin/Debug/net48
-cp stubs/postgres/bin/Debug/net48/*.dll "$out/"
-cp stubs/postgres/NHibernate.Config "$out/NHibernate.Config"
+# the program and the Word host of the add-in (stubs/wordhost) both read the database
+for dir in "$out" stubs/wordhost/bin/Debug/net48; do
+  cp stubs/postgres/bin/Debug/net48/*.dll "$dir/"
+  cp stubs/postgres/NHibernate.Config "$dir/NHibernate.Config"
+done
 export ARM_PG_PORT="${ARM_PG_PORT:-54329}"
 pg="$(bash stubs/postgres/start.sh)"
 # the file-server stand-in: http://127.0.0.1:8095, login armUser, password armUser, files in ~/arm-fileserver

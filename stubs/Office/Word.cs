@@ -6,6 +6,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -19,11 +20,41 @@ namespace Microsoft.Office.Interop.Word
     public enum WdAutoFitBehavior { wdAutoFitFixed = 0 }
     public enum WdHeaderFooterIndex { wdHeaderFooterPrimary = 1 }
     public enum WdColorIndex { wdAuto = 0, wdDarkRed = 13 }
+    public enum WdStyleType { wdStyleTypeParagraph = 1 }
     public enum WdSeekView { wdSeekMainDocument = 0, wdSeekCurrentPageHeader = 9 }
 
-    public class _Application
+    public delegate void ApplicationEvents4_QuitEventHandler();
+
+    public interface ApplicationEvents4_Event
     {
-        private readonly Documents _documents = new Documents();
+        event ApplicationEvents4_QuitEventHandler Quit;
+    }
+
+    public class _Application : ApplicationEvents4_Event
+    {
+        private readonly Documents _documents;
+        private readonly Microsoft.Office.Core.CommandBars _commandBars = new Microsoft.Office.Core.CommandBars();
+        private ApplicationEvents4_QuitEventHandler _quit;
+
+        public _Application()
+        {
+            _documents = new Documents(this);
+        }
+
+        event ApplicationEvents4_QuitEventHandler ApplicationEvents4_Event.Quit
+        {
+            add { _quit += value; }
+            remove { _quit -= value; }
+        }
+
+        internal void RaiseQuit()
+        {
+            if (_quit != null) _quit();
+        }
+
+        public Microsoft.Office.Core.CommandBars CommandBars { get { return _commandBars; } }
+
+        public Selection Selection { get { return ActiveDocument == null ? null : new Selection(ActiveDocument); } }
         private readonly Window _activeWindow = new Window();
 
         public Application Application { get { return (Application)this; } }
@@ -77,6 +108,14 @@ namespace Microsoft.Office.Interop.Word
     public class Documents : IEnumerable
     {
         private readonly List<Document> _list = new List<Document>();
+        private readonly _Application _application;
+
+        internal Documents(_Application application)
+        {
+            _application = application;
+        }
+
+        internal _Application Application { get { return _application; } }
 
         public int Count { get { return _list.Count; } }
         internal Document Active { get { return _list.Count == 0 ? null : _list[_list.Count - 1]; } }
@@ -107,6 +146,12 @@ namespace Microsoft.Office.Interop.Word
             return document;
         }
 
+        internal void Activate(Document document)
+        {
+            _list.Remove(document);
+            _list.Add(document);
+        }
+
         internal void Remove(Document document)
         {
             _list.Remove(document);
@@ -130,6 +175,8 @@ namespace Microsoft.Office.Interop.Word
         private readonly Tables _tables = new Tables();
         private readonly ListTemplates _listTemplates = new ListTemplates();
         private readonly Sections _sections = new Sections();
+        private readonly Hyperlinks _hyperlinks = new Hyperlinks();
+        private readonly Styles _styles = new Styles();
 
         internal Document(Documents owner, string fullName)
         {
@@ -142,6 +189,19 @@ namespace Microsoft.Office.Interop.Word
         public Tables Tables { get { return _tables; } }
         public ListTemplates ListTemplates { get { return _listTemplates; } }
         public Sections Sections { get { return _sections; } }
+        public Hyperlinks Hyperlinks { get { return _hyperlinks; } }
+        public Styles Styles { get { return _styles; } }
+        public Application Application { get { return (Application)_owner.Application; } }
+
+        /// <summary>
+        /// The paragraph with the caret (index)
+        /// </summary>
+        internal int SelectedParagraph { get; set; }
+
+        public void Activate()
+        {
+            _owner.Activate(this);
+        }
 
         /// <summary>
         /// Текст документа: колонтитул и абзацы, по строке на абзац
@@ -161,6 +221,16 @@ namespace Microsoft.Office.Interop.Word
         internal void Load(string fileName)
         {
             string text = File.ReadAllText(fileName, Encoding.UTF8);
+            if (text.StartsWith("PK"))
+            {
+                // .docx: the text of word/document.xml, a line a paragraph
+                using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.OpenRead(fileName))
+                using (StreamReader reader = new StreamReader(zip.GetEntry("word/document.xml").Open()))
+                {
+                    text = string.Join("\n", Regex.Matches(reader.ReadToEnd(), "<w:p[ >].*?</w:p>", RegexOptions.Singleline).Cast<Match>()
+                        .Select(p => string.Concat(Regex.Matches(p.Value, "<w:t[^>]*>(.*?)</w:t>").Cast<Match>().Select(t => WebUtility.HtmlDecode(t.Groups[1].Value)))));
+                }
+            }
             MatchCollection htmlParagraphs = Regex.Matches(text, "<p>(.*?)</p>", RegexOptions.Singleline);
             string[] lines;
             if (htmlParagraphs.Count > 0)
@@ -221,6 +291,7 @@ namespace Microsoft.Office.Interop.Word
 
         public int Count { get { return _list.Count; } }
         public Paragraph Last { get { return _list[_list.Count - 1]; } }
+        public Paragraph this[int Index] { get { return _list[Index - 1]; } }
 
         public Paragraph Add(ref object Range)
         {
@@ -269,6 +340,18 @@ namespace Microsoft.Office.Interop.Word
 
         public Font Font { get { return _font; } }
         public ParagraphFormat ParagraphFormat { get { return _paragraphFormat; } }
+
+        private object _style = "Normal";
+
+        public object get_Style()
+        {
+            return _style;
+        }
+
+        public void set_Style(ref object Style)
+        {
+            _style = Style;
+        }
         public ListFormat ListFormat { get { return _listFormat; } }
 
         internal void CopyFormat(Range other)
@@ -285,6 +368,79 @@ namespace Microsoft.Office.Interop.Word
         {
             _table = table;
         }
+    }
+
+    public class Selection
+    {
+        private readonly Document _document;
+
+        internal Selection(Document document)
+        {
+            _document = document;
+        }
+
+        public Range Range
+        {
+            get { return _document.Paragraphs[Math.Min(_document.SelectedParagraph, _document.Paragraphs.Count - 1) + 1].Range; }
+        }
+
+        public string Text { get { return Range.Text; } }
+    }
+
+    public class Hyperlinks : IEnumerable
+    {
+        private readonly List<Hyperlink> _list = new List<Hyperlink>();
+
+        public int Count { get { return _list.Count; } }
+
+        public Hyperlink Add(object Anchor, ref object Address, ref object SubAddress, ref object ScreenTip, ref object TextToDisplay, ref object Target)
+        {
+            Hyperlink hyperlink = new Hyperlink { Address = Address as string, ScreenTip = ScreenTip as string, TextToDisplay = TextToDisplay as string };
+            Range range = Anchor as Range;
+            if (range != null && hyperlink.TextToDisplay != null) range.Text += hyperlink.TextToDisplay;
+            _list.Add(hyperlink);
+            return hyperlink;
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return _list.GetEnumerator();
+        }
+    }
+
+    public class Hyperlink
+    {
+        public string Address { get; set; }
+        public string ScreenTip { get; set; }
+        public string TextToDisplay { get; set; }
+    }
+
+    public class Styles : IEnumerable
+    {
+        private readonly List<Style> _list = new List<Style> { new Style { NameLocal = "Normal" } };
+
+        public int Count { get { return _list.Count; } }
+
+        public Style this[object Index] { get { return _list.Find(s => s.NameLocal == (string)Index); } }
+
+        public Style Add(string Name, ref object Type)
+        {
+            Style style = new Style { NameLocal = Name };
+            _list.Add(style);
+            return style;
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return _list.GetEnumerator();
+        }
+    }
+
+    public class Style
+    {
+        public string NameLocal { get; set; }
+        public string Description { get; set; }
+        public Font Font { get; } = new Font();
     }
 
     public class Font
@@ -422,8 +578,10 @@ namespace Microsoft.Office.Interop.Word
     {
         private readonly _Application _application;
         private readonly System.Windows.Forms.TextBox _text = new System.Windows.Forms.TextBox();
+        private readonly System.Windows.Forms.FlowLayoutPanel _bars = new System.Windows.Forms.FlowLayoutPanel();
         private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer { Interval = 300 };
         private Document _shown;
+        private int _barsVersion = -1;
 
         public WordWindow(_Application application)
         {
@@ -437,11 +595,44 @@ namespace Microsoft.Office.Interop.Word
             {
                 if (_text.Focused && _shown != null) _shown.SetText(_text.Text.Replace("\r", "").Split('\n'));
             };
+            _text.KeyUp += (s, e) => selectParagraph();
+            _text.MouseUp += (s, e) => selectParagraph();
+            _bars.Dock = System.Windows.Forms.DockStyle.Top;
+            _bars.AutoSize = true;
             Controls.Add(_text);
-            _timer.Tick += (s, e) => showDocument();
+            Controls.Add(_bars);
+            _timer.Tick += (s, e) => { showBars(); showDocument(); };
             _timer.Start();
-            FormClosed += (s, e) => _timer.Stop();
+            FormClosed += (s, e) => { _timer.Stop(); _application.RaiseQuit(); };
+            showBars();
             showDocument();
+        }
+
+        private void selectParagraph()
+        {
+            if (_shown != null) _shown.SelectedParagraph = _text.GetLineFromCharIndex(_text.SelectionStart);
+        }
+
+        /// <summary>
+        /// The visible command bars as buttons
+        /// </summary>
+        private void showBars()
+        {
+            if (_barsVersion == _application.CommandBars.Version) return;
+            _barsVersion = _application.CommandBars.Version;
+            _bars.Controls.Clear();
+            foreach (Microsoft.Office.Core.CommandBar bar in _application.CommandBars)
+            {
+                if (!bar.Visible) continue;
+                foreach (Microsoft.Office.Core.CommandBarControl control in bar.Controls)
+                {
+                    Microsoft.Office.Core.CommandBarButton button = control as Microsoft.Office.Core.CommandBarButton;
+                    if (button == null || !button.Visible) continue;
+                    System.Windows.Forms.Button shown = new System.Windows.Forms.Button { Text = button.Caption, AutoSize = true, Enabled = button.Enabled && bar.Enabled };
+                    shown.Click += (s, e) => button.Execute();
+                    _bars.Controls.Add(shown);
+                }
+            }
         }
 
         private void showDocument()

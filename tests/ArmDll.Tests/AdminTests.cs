@@ -119,6 +119,8 @@ namespace ArmDll.Tests
             ActsForm acts = new ActsForm(territory);
             acts.cbKind.SelectedItem = acts.cbKind.Items.Cast<Kind>().Single(k => k.name == "Экспертное заключение");
             acts.btnLoad_Click(null, null);
+            // FormFiller collects garbage: mono's finalizers rewrite the store's key files meanwhile
+            GC.WaitForPendingFinalizers();
             Assert.Equal(2, acts.dgvCards.Rows.Count);
             acts.dgvCards.SelectAll();
             acts.cbSender.SelectedItem = acts.cbSender.Items.Cast<X509Certificate2>().Last(c => c.Subject.Contains("Иванов"));

@@ -56,7 +56,7 @@ namespace ArmDll.Tests
             foreach (int row in rows) main.dgvCards.Rows[row].Selected = true;
         }
 
-        private static string Recorder(string name)
+        internal static string Recorder(string name)
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
@@ -67,7 +67,7 @@ namespace ArmDll.Tests
             return log;
         }
 
-        private static string[] Recorded(string log, int lines)
+        internal static string[] Recorded(string log, int lines)
         {
             for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllLines(log).Length < lines); i++) Thread.Sleep(50);
             return File.ReadAllLines(log);

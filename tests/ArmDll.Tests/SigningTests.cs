@@ -11,13 +11,13 @@ namespace ArmDll.Tests
         [Fact]
         public void SignatureOfBothCertificatesChecksOutAgainstTheDocumentOnly()
         {
-            var sender = TestCertificates.Make("Иванов Иван", "Начальник отдела");
-            var recipient = TestCertificates.Make("Петров Петр", "Эксперт");
+            var sender = TestCertificates.Make("Сидоров Сидор", "Начальник отдела");
+            var recipient = TestCertificates.Make("Кузнецов Кузьма", "Эксперт");
             byte[] document = Encoding.UTF8.GetBytes("Акт приема-передачи");
 
             byte[] signature = DigitalFingerprintingManager.SignMsg(document, new[] { sender, recipient });
 
-            Assert.Equal("Иванов Иван", DigitalFingerprintingManager.получитьИмяИзПодписи(sender));
+            Assert.Equal("Сидоров Сидор", DigitalFingerprintingManager.получитьИмяИзПодписи(sender));
             Assert.Equal("Эксперт", DigitalFingerprintingManager.получитьДолжностьИзПодписи(recipient));
             SignedCms cms = new SignedCms(new ContentInfo(document), true);
             cms.Decode(signature);

@@ -183,7 +183,7 @@ namespace ArmDll.ModelXmlPackage
         {
             Thread progressThread = new Thread(showProgressBar);
             progressThread.Start();
-            while (_progressForm == null || !_progressForm.Visible) Thread.Sleep(10);
+            while (_progressForm == null || !_progressForm.Visible || !_progressForm.IsHandleCreated) Thread.Sleep(10);
         }
 
         private void endProgressBar()

@@ -159,7 +159,7 @@ namespace ArmPanel
                 ed.effectDate = System.Convert.ToDateTime("1753-01-01T00:00:00");
 
             fillHyperlinkTableInEdition(ed);
-            ed.fileExt = Session.CurrentSession.programmSettings.fileExt;
+            ed.fileExt = ArmDll.Session.CurrentSession.programmSettings.fileExt;
 
             string savedFileName;
 
@@ -286,7 +286,7 @@ namespace ArmPanel
             //создаем запись лога
             Log log = new Log();
             log.targetId = card.id;
-            log.userId = Session.CurrentSession.loggedUser.id;
+            log.userId = ArmDll.Session.CurrentSession.loggedUser.id;
             log.targetType = Log.TargetTypes.card();
             log.action = Log.Actions.create();
 
@@ -308,7 +308,7 @@ namespace ArmPanel
 
             Log log = new Log();
             log.targetId = card.id;
-            log.userId = Session.CurrentSession.loggedUser.id;
+            log.userId = ArmDll.Session.CurrentSession.loggedUser.id;
             log.targetType = Log.TargetTypes.card();
             log.action = Log.Actions.edit();
 

@@ -19,8 +19,6 @@ using ArmDll.Services.ORM;
 using ArmDll.Services.RegistryManagers;
 
 using Arm.Form;
-using Arm.Grid;
-using Arm.List;
 
 using Arm.WordCommon;
 
@@ -91,7 +89,7 @@ namespace ArmPanel.Forms
 		{
             try
             {
-                if (!Session.CurrentSession.programmSettings.PdfFeature)
+                if (!ArmDll.Session.CurrentSession.programmSettings.PdfFeature)
                 {
                     pdfAttributesControl1.Visible = false;
                 }

@@ -266,7 +266,7 @@ namespace ArmDll.ModelXmlPackage
         {
             Thread thrd = new Thread(new ThreadStart(showProgressBar));
             thrd.Start();
-            while (_progressForm == null || !_progressForm.Visible) Thread.Sleep(10);
+            while (_progressForm == null || !_progressForm.Visible || !_progressForm.IsHandleCreated) Thread.Sleep(10);
         }
 
         private void endProgressBar()

@@ -243,7 +243,7 @@ namespace ArmDll.ModelXmlPackage
         {
             Thread progressBarThread = new Thread(new ThreadStart(showProgressBar));
             progressBarThread.Start();
-            while (_progressForm == null || !_progressForm.Visible)
+            while (_progressForm == null || !_progressForm.Visible || !_progressForm.IsHandleCreated)
                 Thread.Sleep(10);
         }
 
