@@ -33,8 +33,6 @@ namespace Microsoft.Office.Core
             Add("Task Pane", MsoBarPosition.msoBarRight, null, false);
         }
 
-        public int Count { get { return _bars.Count; } }
-
         public CommandBar this[object Index]
         {
             get { return Index is int ? _bars[(int)Index - 1] : _bars.Find(b => b.Name == (string)Index); }
@@ -106,8 +104,6 @@ namespace Microsoft.Office.Core
 
         public int Count { get { return _list.Count; } }
 
-        public CommandBarControl this[object Index] { get { return _list[(int)Index - 1]; } }
-
         public CommandBarControl Add(object Type, object Id, object Parameter, object Before, object Temporary)
         {
             CommandBarButton button = new CommandBarButton(this);
@@ -139,11 +135,8 @@ namespace Microsoft.Office.Core
         }
 
         public string Caption { get; set; }
-        public string Tag { get; set; }
-        public string TooltipText { get; set; }
         public bool Visible { get; set; }
         public bool Enabled { get; set; }
-        public bool BeginGroup { get; set; }
 
         public void Delete(object Temporary)
         {

@@ -391,8 +391,6 @@ namespace Microsoft.Office.Interop.Word
     {
         private readonly List<Hyperlink> _list = new List<Hyperlink>();
 
-        public int Count { get { return _list.Count; } }
-
         public Hyperlink Add(object Anchor, ref object Address, ref object SubAddress, ref object ScreenTip, ref object TextToDisplay, ref object Target)
         {
             Hyperlink hyperlink = new Hyperlink { Address = Address as string, ScreenTip = ScreenTip as string, TextToDisplay = TextToDisplay as string };
@@ -419,8 +417,6 @@ namespace Microsoft.Office.Interop.Word
     {
         private readonly List<Style> _list = new List<Style> { new Style { NameLocal = "Normal" } };
 
-        public int Count { get { return _list.Count; } }
-
         public Style this[object Index] { get { return _list.Find(s => s.NameLocal == (string)Index); } }
 
         public Style Add(string Name, ref object Type)
@@ -439,8 +435,6 @@ namespace Microsoft.Office.Interop.Word
     public class Style
     {
         public string NameLocal { get; set; }
-        public string Description { get; set; }
-        public Font Font { get; } = new Font();
     }
 
     public class Font
