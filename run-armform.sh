@@ -34,12 +34,13 @@ cat > "$key/values.xml" <<XML
 </values>
 XML
 # mono's machine registry (HKEY_CLASSES_ROOT) in a folder of its own, with the browser stand-in as
-# the default browser (BrowserManager.OpenPortal for several cards)
+# the default browser (BrowserManager.OpenPortal for several cards), found on PATH: the program
+# lower-cases the browser's path
 export MONO_REGISTRY_PATH="$HOME/.mono/arm-machine-registry"
 mkdir -p "$MONO_REGISTRY_PATH/ClassesRoot/http/shell/open/command"
 cat > "$MONO_REGISTRY_PATH/ClassesRoot/http/shell/open/command/values.xml" <<XML
 <values>
-<value name="" type="string">&quot;$PWD/stubs/bin/browser.exe&quot; %1</value>
+<value name="" type="string">browser.exe %1</value>
 </values>
 XML
 mono "$out/ArmForm.exe"

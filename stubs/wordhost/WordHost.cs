@@ -35,6 +35,11 @@ namespace WordHost
             };
             word.Visible = true;
             addIn.Startup();
+            // reports what Word opened and the toolbars the add-in made, as winword.exe reports its arguments
+            string report = "WordHost " + (file ?? "new document") + ": " + string.Join(", ", word.CommandBars.Cast<Microsoft.Office.Core.CommandBar>().Select(b => b.Name));
+            Console.Error.WriteLine(report);
+            string log = Environment.GetEnvironmentVariable("ARM_STUBS_LOG");
+            if (log != null) System.IO.File.AppendAllText(log, report + "\n");
             System.Windows.Forms.Application.Run();
         }
     }

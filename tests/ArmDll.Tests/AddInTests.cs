@@ -91,7 +91,7 @@ namespace ArmDll.Tests
             Session.CurrentSession.programmSettings.PdfFeature = true;
             Card opened = _addIn.WordManager.CurrentCard;
             opened.pdfs.Add(new PDF(DateTime.Now) { card = opened, pdfDocument = new byte[] { 37, 80, 68, 70 } });
-            string acrobat = MainFormTests.Recorder("AcroRd32.exe");
+            string acrobat = MainFormTests.StubsLog();
 
             Dialogs.Answer(() => Button("АРМ Муниципал: документ", "Карточка").Execute(), handle: form =>
             {
@@ -118,7 +118,7 @@ namespace ArmDll.Tests
             Publication added = Assert.Single(opened.publications);
             Assert.Equal("42", added.number);
             Assert.Equal("Вестник ai.002", added.source.name);
-            Assert.EndsWith(".pdf\"", MainFormTests.Recorded(acrobat, 1)[0].Trim() + "\"");
+            Assert.Equal(opened.pdfs[0].pdfDocument, File.ReadAllBytes(MainFormTests.Recorded(acrobat, 1)[0].Substring("AcroRd32.exe ".Length)));
         }
 
         [Fact]

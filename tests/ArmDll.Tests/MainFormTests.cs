@@ -56,20 +56,19 @@ namespace ArmDll.Tests
             foreach (int row in rows) main.dgvCards.Rows[row].Selected = true;
         }
 
-        internal static string Recorder(string name)
+        /// <summary>
+        /// The stand-ins of stubs/bin (on PATH, run-tests.sh) report what they were given in the file ARM_STUBS_LOG
+        /// </summary>
+        internal static string StubsLog()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            string program = Path.Combine(dir, name), log = Path.Combine(dir, name + ".log");
-            File.WriteAllText(program, "#!/bin/sh\necho \"$@\" >> '" + log + "'\n");
-            Process.Start("chmod", "+x " + program).WaitForExit();
-            Environment.SetEnvironmentVariable("PATH", dir + ":" + Environment.GetEnvironmentVariable("PATH"));
+            string log = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Environment.SetEnvironmentVariable("ARM_STUBS_LOG", log);
             return log;
         }
 
-        internal static string[] Recorded(string log, int lines)
+        internal static string[] Recorded(string log, int lines, int seconds = 5)
         {
-            for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllLines(log).Length < lines); i++) Thread.Sleep(50);
+            for (int i = 0; i < seconds * 20 && (!File.Exists(log) || File.ReadAllLines(log).Length < lines); i++) Thread.Sleep(50);
             return File.ReadAllLines(log);
         }
 
@@ -180,17 +179,21 @@ namespace ArmDll.Tests
         {
             Territory territory = Database.Territory("mf.004");
             Card card = Database.Card(territory, "О Word", new DateTime(2023, 4, 4));
-            string word = Recorder("winword.exe");
+            string word = StubsLog();
             MainForm main = Start();
             Select(main, "mf.004");
             SelectRows(main, 0);
 
             main.miOpenInWord.PerformClick();
 
-            string file = Recorded(word, 1)[0].Trim();
+            string file = Recorded(word, 1)[0].Substring("winword.exe ".Length).Trim();
             Assert.Equal("Текст: О Word", File.ReadAllText(file));
             Assert.Equal(card.id, PanelManager.getCardId());
             Assert.Equal(Session.CurrentSession.loggedUser.id, PanelManager.getUserId());
+            // the Word host stand-in opened the file and the add-in made its toolbars
+            string host = Recorded(word, 2, 60).Last();
+            Process.Start("pkill", "-f WordHost.exe").WaitForExit();
+            Assert.Equal("WordHost " + file + ": Standard, Task Pane, АРМ Муниципал: документ, АРМ Муниципал: редакции, АРМ Муниципал: стили, АРММуниципал", host);
             main.Close();
         }
 
@@ -200,8 +203,8 @@ namespace ArmDll.Tests
             Territory territory = Database.Territory("mf.005");
             Card first = Database.Card(territory, "Первый на портале", new DateTime(2023, 5, 5));
             Card second = Database.Card(territory, "Второй на портале", new DateTime(2023, 5, 6));
-            string browser = Recorder("browser.exe");
-            Registry.ClassesRoot.CreateSubKey("http\\shell\\open\\command").SetValue(null, "\"" + Path.Combine(Path.GetDirectoryName(browser), "browser.exe") + "\" %1");
+            string browser = StubsLog();
+            Registry.ClassesRoot.CreateSubKey("http\\shell\\open\\command").SetValue(null, "browser.exe %1");
             MainForm main = Start();
             Select(main, "mf.005");
             SelectRows(main, 0, 1);
