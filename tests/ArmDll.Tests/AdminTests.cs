@@ -23,9 +23,12 @@ namespace ArmDll.Tests
         {
             Database.Use();
             TerritoriesForm form = new TerritoriesForm();
+            form.Show();
             form.tbCode.Text = "ad.001";
             form.tbName.Text = "Новый муниципалитет";
             form.btnAdd_Click(null, null);
+            // the boxes show the row the grid highlights again, which "Изменить" would write to
+            Assert.Equal(((Territory)form.dgvTerritories.SelectedRows[0].Tag).code, form.tbCode.Text);
             DataGridViewRow row = form.dgvTerritories.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["code"].Value == "ad.001");
             row.Selected = true;
             form.tbName.Text = "Переименованный";

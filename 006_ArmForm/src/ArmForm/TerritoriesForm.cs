@@ -25,6 +25,7 @@ namespace Arm.UI.Domain.Services
             {
                 dgvTerritories.Rows[dgvTerritories.Rows.Add(territory.code, territory.name)].Tag = territory;
             }
+            dgvTerritories_SelectionChanged(dgvTerritories, EventArgs.Empty);
         }
 
         private Territory selected()
