@@ -84,13 +84,18 @@ namespace ArmDll.Tests
             writer.Init("Packages", false);
             writer.addCardToPackage(answer);
             string package = writer.serializePackage();
-            File.Move(ArmDll.Helpers.PathFinder.createPathToXmlDocument(package), Path.Combine(FileServerTests.Folder, package));
-            foreach (string old in Directory.GetFiles(Path.GetDirectoryName(ArmDll.Helpers.PathFinder.createPathToXmlDocument()))) File.Delete(old);
+            string exported = ArmDll.Helpers.PathFinder.createPathToXmlDocument(package);
+            File.Copy(exported, Path.Combine(FileServerTests.Folder, package));
+            // a response downloaded before but not processed waits in the download folder
+            string left = ArmDll.Helpers.PathFinder.createPathInSubfolder("Response", "left.xml");
+            File.Copy(exported, left, true);
 
             List<string> processed = new MainForm().responses();
 
-            Assert.Contains(processed, f => f.EndsWith(package));
-            Assert.False(File.Exists(Path.Combine(FileServerTests.Folder, package)));
+            Assert.Contains(processed, f => f.EndsWith(Path.Combine("Response", package)));
+            Assert.Contains(left, processed);
+            Assert.False(File.Exists(Path.Combine(FileServerTests.Folder, package)) || File.Exists(left));
+            Assert.True(File.Exists(exported));
             State state = new CardORMManager().viewcard(card.id).state;
             Assert.Equal("не соответствует", state.conform);
             Assert.Equal("приостановленный", state.stateNpa);
@@ -116,6 +121,17 @@ namespace ArmDll.Tests
 
             PDF pdf = Assert.Single(CardORMManager.load(SessionManager.getSession(), card.id).pdfs);
             Assert.Equal(new byte[] { 37, 80, 68, 70, 9 }, pdf.pdfDocument);
+
+            // a PDF of a card that is not in the database is refused, nothing saved
+            withPdf.registryId = Guid.NewGuid();
+            withPdf.adoption.number = "N-404";
+            writer = new PackageManagerFactory().CreatePdfPackageManager();
+            writer.Init("Packages", false);
+            writer.addCardToPackage(withPdf);
+            string unknown = ArmDll.Helpers.PathFinder.createPathToXmlDocument(writer.serializePackage());
+            Assert.Contains("В базе нет карточки документа: Постановление № N-404 от " + withPdf.adoption.date.ToShortDateString() + ", территория ex.005",
+                Assert.ThrowsAny<Exception>(() => new MainForm().import(options, unknown)).Message);
+            Assert.Single(CardORMManager.load(SessionManager.getSession(), card.id).pdfs);
 
             Session.CurrentSession.programmSettings.OutPackageVersion = 2;
             writer = new PackageManagerFactory().CreatePackageManager();

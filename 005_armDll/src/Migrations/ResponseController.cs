@@ -472,7 +472,7 @@ namespace ArmDll.ModelXmlPackage
 
         public string[] getOldPackages()
         {
-            string[] files = Directory.GetFiles(Path.GetDirectoryName(PathFinder.createPathToXmlDocument()));
+            string[] files = Directory.GetFiles(Directory.CreateDirectory(PathFinder.createPathInSubfolder(_wcfManager.filesDirectory, "")).FullName);
             return files;
         }
 

@@ -33,7 +33,7 @@ namespace ArmDll.ModelXmlPackage.pdf
 
         /// <summary>
         /// Получить карточки с PDF из пакета: PDF прикрепляется к карточке с его registryId
-        /// (из БД, а если её нет - к новой карточке по refDocID)
+        /// (из БД; если её нет, пакет не загружается)
         /// </summary>
         public override List<Card> getAllCardsFromPackage(string name)
         {
@@ -47,7 +47,9 @@ namespace ArmDll.ModelXmlPackage.pdf
             List<Card> cards = new List<Card>();
             foreach (package.pdfBlock block in pkg.pdf)
             {
-                Card card = CardORMManager.findCardByRegId(NHibernateSession, block.refDocID.registryId) ?? newCard(block.refDocID);
+                Card card = CardORMManager.findCardByRegId(NHibernateSession, block.refDocID.registryId)
+                    ?? throw new System.Exception("В базе нет карточки документа: " + block.refDocID.docKind + " № " + block.refDocID.adoptionNumber
+                        + " от " + block.refDocID.adoptionDate.ToShortDateString() + ", территория " + block.refDocID.territory + ". Пакет PDF не загружен.");
                 PDF pdf = new PDF(block.Date);
                 pdf.pdfDocument = block.content.document;
                 pdf.signature = block.signature.bytes;
@@ -56,23 +58,6 @@ namespace ArmDll.ModelXmlPackage.pdf
                 if (!cards.Contains(card)) cards.Add(card);
             }
             return cards;
-        }
-
-        private static Card newCard(package.refDocID refDocID)
-        {
-            Card card = new Card();
-            card.registryId = new System.Guid(refDocID.registryId);
-            card.kind = new Kind();
-            card.kind.name = refDocID.docKind;
-            card.adoption.date = refDocID.adoptionDate;
-            card.adoption.number = refDocID.adoptionNumber;
-            card.adoption.subject = new Subject();
-            card.adoption.subject.name = refDocID.adoptionSubject;
-            card.adoption.subject.kind = new Kind();
-            card.adoption.subject.kind.name = refDocID.adoptionKindSubject;
-            card.adoption.subject.territory = new Territory();
-            card.adoption.subject.territory.code = refDocID.territory;
-            return card;
         }
 
         public override void addCardToPackage(Card cardToBeSave)
