@@ -60,6 +60,7 @@ namespace ArmDll.ISessionExtensions
             }
             
             cbTerritory.Visible = true;
+            cbTerritory.SelectedIndex = -1;
             
             foreach (KeyValuePair<string, string> item in territories)
             {

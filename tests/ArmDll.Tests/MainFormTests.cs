@@ -86,6 +86,27 @@ namespace ArmDll.Tests
         }
 
         [Fact]
+        public void StartOpensOnTheTerritoryOfTheSettingsAndOutlivesTwoTerritoriesOfOneCode()
+        {
+            Database.Territory("mf.006");
+            string before = Session.CurrentSession.programmSettings.territory;
+            Session.CurrentSession.programmSettings.territory = "mf.006";
+            ArmDll.Controllers.SettingsController.saveSettings();
+            MainForm main = Start();
+            Assert.Equal("mf.006", ((KeyValuePair<string, string>)main.cbTerritory.SelectedItem).Key);
+            main.Close();
+            // the search form too opens on it: the other tests search all territories
+            Session.CurrentSession.programmSettings.territory = before;
+            ArmDll.Controllers.SettingsController.saveSettings();
+
+            Territory twin = Database.Territory("mf.006");
+            main = Start();
+            new TerritoryORMManager().removeTerritory(twin);
+            Assert.True(main.Visible);
+            main.Close();
+        }
+
+        [Fact]
         public void CardsArePagedAndFoundByNameAndByDates()
         {
             Territory territory = Database.Territory("mf.001");
@@ -100,6 +121,7 @@ namespace ArmDll.Tests
             SearchForm search = null;
             Dialogs.Answer(() => { search = new SearchForm(); search.ShowDialog(); }, handle: form =>
             {
+                search.cbTerritory.SelectedIndex = 0; // "Все", not the territory of the settings
                 search.tbName.Text = "номер 2";
                 search.btnFind.PerformClick();
                 return true;
@@ -109,6 +131,7 @@ namespace ArmDll.Tests
 
             Dialogs.Answer(() => { search = new SearchForm(); search.ShowDialog(); }, handle: form =>
             {
+                search.cbTerritory.SelectedIndex = 0;
                 search.dtpAdoptionFrom.Value = new DateTime(2023, 1, 20);
                 search.dtpAdoptionTo.Value = new DateTime(2023, 1, 21);
                 search.dtpCreateFrom.Value = new DateTime(2023, 1, 1);

@@ -44,7 +44,7 @@ namespace Arm.UI.Domain.Services
             }
             new TerritoryORMManager().checkTerritory();
             miSettings.Enabled = miTerritories.Enabled = miUsers.Enabled = AccessCheck.hasRight(ArmDll.Session.CurrentSession.loggedUser, AccessCheck.settings());
-            fillTerritories();
+            run(fillTerritories);
         }
 
         private bool signIn()
