@@ -93,30 +93,36 @@ namespace ArmDll.Tests
             opened.pdfs.Add(new PDF(DateTime.Now) { card = opened, pdfDocument = new byte[] { 37, 80, 68, 70 } });
             string acrobat = MainFormTests.StubsLog();
 
-            Dialogs.Answer(() => Button("АРМ Муниципал: документ", "Карточка").Execute(), handle: form =>
+            List<string> texts = Dialogs.Answer(() => Button("АРМ Муниципал: документ", "Карточка").Execute(), handle: form =>
             {
                 if (form is PublicationAttributesCardForm publication)
                 {
-                    publication.publicationAttributesCardControl1.tbPublicationNumber.Text = "42";
+                    // added as 42, then edited to 43 with its kind picked again, which lists its sources
+                    Arm.UI.Domain.Controls.PublicationAttributesCardControl control = publication.publicationAttributesCardControl1;
+                    if (control.tbPublicationNumber.Text != "")
+                        control.cbPublicationType.SelectedItem = control.cbPublicationType.Items.OfType<KeyValuePair<Kind, string>>().Single(k => k.Value == "Газета");
+                    control.tbPublicationNumber.Text = control.tbPublicationNumber.Text == "" ? "42" : "43";
                     publication.DialogResult = DialogResult.OK;
                     return true;
                 }
-                CardForm cardForm = (CardForm)form;
+                if (!(form is CardForm cardForm)) return false;
                 cardForm.mainCardAttributesControl1.tbName.Text = "  О   карточке  НПА ";
                 cardForm.BeginInvoke(new Action(() =>
                 {
                     Find<Arm.UI.Domain.Controls.PdfAttributesControl>(cardForm).pdfView.PerformClick();
                     Find<TabControl>(cardForm).SelectedIndex = 1;
                     Find<Arm.UI.Controls.ArmPanel.PublicationsListControl>(cardForm).btnAddRow.PerformClick();
+                    Find<Arm.UI.Controls.ArmPanel.PublicationsListControl>(cardForm).btnEditRow.PerformClick();
                     Find<TabControl>(cardForm).SelectedIndex = 0;
                     cardForm.buttonOk.PerformClick();
                 }));
                 return true;
             });
 
+            Assert.DoesNotContain(texts, t => t.Contains("Exception"));
             Assert.Equal("О карточке НПА", opened.name);
             Publication added = Assert.Single(opened.publications);
-            Assert.Equal("42", added.number);
+            Assert.Equal("43", added.number);
             Assert.Equal("Вестник ai.002", added.source.name);
             Assert.Equal(opened.pdfs[0].pdfDocument, File.ReadAllBytes(MainFormTests.Recorded(acrobat, 1)[0].Substring("AcroRd32.exe ".Length)));
         }

@@ -13,6 +13,7 @@ namespace Arm.UI.Domain.Controls
             this.SuspendLayout();
             this.pPublication = new System.Windows.Forms.Panel();
             this.pPublication.SetBounds(0, 0, 500, 130);
+            this.pPublication.Tag = "edit";
             this.Controls.Add(this.pPublication);
             this.pPublication.Controls.Add(new System.Windows.Forms.Label { Text = "Вид источника:", Location = new System.Drawing.Point(10, 13), Size = new System.Drawing.Size(110, 18) });
             this.cbPublicationType = new System.Windows.Forms.ComboBox();

@@ -346,6 +346,7 @@ namespace ArmPanel.Forms
                     return;
 
                 PublicationAttributesCardForm publicationForm = new PublicationAttributesCardForm();
+                publicationForm.publicationAttributesCardControl1.Card = this._card;
                 NHibernateSession.fillPublicationTypes(publicationForm.publicationAttributesCardControl1.cbPublicationType);
                 NHibernateSession.fillPublicationSubj(publicationForm.publicationAttributesCardControl1.cbPublicationSource, this._card.adoption.subject.territory, this._card.adoption.subject.kind);
 
@@ -381,7 +382,7 @@ namespace ArmPanel.Forms
                     if (publicationForm.publicationAttributesCardControl1.pPublication.Tag.ToString() == "edit")
                     {
                         addition = _card.publications[publicationsListControl1.dataGridView.SelectedRows[0].Index];
-                        addition.source = (Subject)publicationForm.publicationAttributesCardControl1.cbPublicationSource.SelectedItem;
+                        addition.source = ((KeyValuePair<Subject, string>)publicationForm.publicationAttributesCardControl1.cbPublicationSource.SelectedItem).Key;
                         addition.date = publicationForm.publicationAttributesCardControl1.dtpAdditionDate.Value.Date;
                         addition.number = publicationForm.publicationAttributesCardControl1.tbPublicationNumber.Text;
                     }
