@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO;
+using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
 
 namespace ArmDll.Tests
@@ -14,9 +15,30 @@ namespace ArmDll.Tests
         /// </summary>
         public static void Store(string name, string title)
         {
-            string pfx = Pfx(name, title);
-            Run("certmgr", "-add -c -p test My \"" + pfx + "\"");
-            Run("certmgr", "-importKey -c -p test My \"" + pfx + "\"");
+            // mono reads no key back from its store for some keys ("Incomplete private key - missing CRT.", README):
+            // such a certificate is removed and made again
+            for (int attempt = 1; ; attempt++)
+            {
+                string pfx = Pfx(name, title);
+                Run("certmgr", "-add -c -p test My \"" + pfx + "\"");
+                Run("certmgr", "-importKey -c -p test My \"" + pfx + "\"");
+                X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+                store.Open(OpenFlags.ReadWrite);
+                X509Certificate2 stored = store.Certificates.Find(X509FindType.FindByThumbprint, new X509Certificate2(pfx, "test").Thumbprint, false)[0];
+                try
+                {
+                    new SignedCms(new ContentInfo(new byte[] { 1 }), true).ComputeSignature(new CmsSigner(stored));
+                    return;
+                }
+                catch (System.Exception) when (attempt < 5)
+                {
+                    store.Remove(stored);
+                }
+                finally
+                {
+                    store.Close();
+                }
+            }
         }
 
         public static X509Certificate2 Make(string name, string title)
