@@ -26,11 +26,14 @@ export PATH="$PWD/stubs/bin:$PATH:$(ls -d /usr/lib/postgresql/*/bin | sort -V | 
 key="$HOME/.mono/registry/CurrentUser/software/mellelin/am/2.2/db/default"
 mkdir -p "$key"
 b64() { printf %s "$1" | base64 -w0; }
+# the profile is made the default only when the script creates it; later the user's choice stays
+default='<value name="Default" type="int">1</value>'
+[ -f "$key/values.xml" ] && default="$(tr '\n' ' ' < "$key/values.xml" | grep -o '<value name="Default"[^<]*</value>' || true)"
 cat > "$key/values.xml" <<XML
 <values>
 <value name="ConnectionString" type="string">$(b64 "Data Source=127.0.0.1,$ARM_PG_PORT;Initial Catalog=ArmMunicipal;User ID=armUser;Password=armUser")</value>
 <value name="ProviderName" type="string">$(b64 Npgsql)</value>
-<value name="Default" type="int">1</value>
+$default
 </values>
 XML
 # mono's machine registry (HKEY_CLASSES_ROOT) in a folder of its own, with the browser stand-in as
@@ -43,4 +46,5 @@ cat > "$MONO_REGISTRY_PATH/ClassesRoot/http/shell/open/command/values.xml" <<XML
 <value name="" type="string">browser.exe %1</value>
 </values>
 XML
-mono "$out/ArmForm.exe"
+# in the Russian culture of its users (dates, date pickers, the log file's name); mono takes it without a system locale
+LANG=ru_RU.UTF-8 mono "$out/ArmForm.exe"
