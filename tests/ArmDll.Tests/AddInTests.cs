@@ -93,15 +93,15 @@ namespace ArmDll.Tests
             opened.pdfs.Add(new PDF(DateTime.Now) { card = opened, pdfDocument = new byte[] { 37, 80, 68, 70 } });
             string acrobat = MainFormTests.StubsLog();
 
+            string editedKind = null;
             List<string> texts = Dialogs.Answer(() => Button("АРМ Муниципал: документ", "Карточка").Execute(), handle: form =>
             {
                 if (form is PublicationAttributesCardForm publication)
                 {
-                    // added as 42, then edited to 43 with its kind picked again, which lists its sources
-                    Arm.UI.Domain.Controls.PublicationAttributesCardControl control = publication.publicationAttributesCardControl1;
-                    if (control.tbPublicationNumber.Text != "")
-                        control.cbPublicationType.SelectedItem = control.cbPublicationType.Items.OfType<KeyValuePair<Kind, string>>().Single(k => k.Value == "Газета");
-                    control.tbPublicationNumber.Text = control.tbPublicationNumber.Text == "" ? "42" : "43";
+                    // added as 42, then edited to 43 in the form that shows its kind
+                    TextBox number = publication.publicationAttributesCardControl1.tbPublicationNumber;
+                    if (number.Text != "") editedKind = publication.publicationAttributesCardControl1.cbPublicationType.Text;
+                    number.Text = number.Text == "" ? "42" : "43";
                     publication.DialogResult = DialogResult.OK;
                     return true;
                 }
@@ -123,6 +123,7 @@ namespace ArmDll.Tests
             Assert.Equal("О карточке НПА", opened.name);
             Publication added = Assert.Single(opened.publications);
             Assert.Equal("43", added.number);
+            Assert.Equal("Газета", editedKind);
             Assert.Equal("Вестник ai.002", added.source.name);
             Assert.Equal(opened.pdfs[0].pdfDocument, File.ReadAllBytes(MainFormTests.Recorded(acrobat, 1)[0].Substring("AcroRd32.exe ".Length)));
         }

@@ -348,22 +348,23 @@ namespace ArmPanel.Forms
                 PublicationAttributesCardForm publicationForm = new PublicationAttributesCardForm();
                 publicationForm.publicationAttributesCardControl1.Card = this._card;
                 NHibernateSession.fillPublicationTypes(publicationForm.publicationAttributesCardControl1.cbPublicationType);
-                NHibernateSession.fillPublicationSubj(publicationForm.publicationAttributesCardControl1.cbPublicationSource, this._card.adoption.subject.territory, this._card.adoption.subject.kind);
-
                 Publication addition = _card.publications[publicationsListControl1.dataGridView.SelectedRows[0].Index];
+                NHibernateSession.fillPublicationSubj(publicationForm.publicationAttributesCardControl1.cbPublicationSource, this._card.adoption.subject.territory, addition.source.kind);
+                // в списке видов - пары (вид, имя), как их заполняет fillPublicationTypes
+                KeyValuePair<Kind, string> kind = new KeyValuePair<Kind, string>(addition.source.kind, addition.source.kind.name);
 
                 // устанавливаем начальные смыслы в форме атрибутов публикации
-                publicationForm.publicationAttributesCardControl1.cbPublicationType.SelectedItem = addition.source.kind;
+                publicationForm.publicationAttributesCardControl1.cbPublicationType.SelectedItem = kind;
 
                 publicationForm.publicationAttributesCardControl1.dtpAdditionDate.Value = addition.date;
                 publicationForm.publicationAttributesCardControl1.tbPublicationNumber.Text = addition.number;
 
-                if (!publicationForm.publicationAttributesCardControl1.cbPublicationType.Items.Contains(addition.source.kind))
+                if (!publicationForm.publicationAttributesCardControl1.cbPublicationType.Items.Contains(kind))
                 {
-                    publicationForm.publicationAttributesCardControl1.cbPublicationType.Items.Add(addition.source.kind);
+                    publicationForm.publicationAttributesCardControl1.cbPublicationType.Items.Add(kind);
                 }
 
-                publicationForm.publicationAttributesCardControl1.cbPublicationType.SelectedItem = addition.source.kind;
+                publicationForm.publicationAttributesCardControl1.cbPublicationType.SelectedItem = kind;
 
                 DialogResult dialogResult = publicationForm.ShowDialog();
 
