@@ -37,7 +37,7 @@ namespace WordHost
             addIn.Startup();
             // reports what Word opened and the toolbars the add-in made, as winword.exe reports its arguments
             string report = "WordHost " + (file ?? "new document") + ": " + string.Join(", ", word.CommandBars.Cast<Microsoft.Office.Core.CommandBar>().Select(b => b.Name));
-            Console.Error.WriteLine(report);
+            new System.IO.StreamWriter(Console.OpenStandardError()) { AutoFlush = true }.WriteLine(report); // UTF-8 in any locale
             string log = Environment.GetEnvironmentVariable("ARM_STUBS_LOG");
             if (log != null) System.IO.File.AppendAllText(log, report + "\n");
             System.Windows.Forms.Application.Run();
