@@ -23,8 +23,7 @@ namespace Arm.UI.Domain.Controls
         {
             object selected = cbPublicationType.SelectedItem;
             if (Card == null || Card.adoption.subject == null || selected == null) return;
-            Kind kind = selected is KeyValuePair<Kind, string> ? ((KeyValuePair<Kind, string>)selected).Key : (Kind)selected;
-            SessionManager.getSession().fillPublicationSubj(cbPublicationSource, Card.adoption.subject.territory, kind);
+            SessionManager.getSession().fillPublicationSubj(cbPublicationSource, Card.adoption.subject.territory, ((KeyValuePair<Kind, string>)selected).Key);
         }
     }
 }
