@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.IO;
-using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
 
 namespace ArmDll.Tests
@@ -16,7 +15,7 @@ namespace ArmDll.Tests
         public static void Store(string name, string title)
         {
             // mono reads no key back from its store for some keys ("Incomplete private key - missing CRT.", README):
-            // such a certificate is removed and made again
+            // such a certificate, which the program's signing refuses, is removed and made again
             for (int attempt = 1; ; attempt++)
             {
                 string pfx = Pfx(name, title);
@@ -27,7 +26,7 @@ namespace ArmDll.Tests
                 X509Certificate2 stored = store.Certificates.Find(X509FindType.FindByThumbprint, new X509Certificate2(pfx, "test").Thumbprint, false)[0];
                 try
                 {
-                    new SignedCms(new ContentInfo(new byte[] { 1 }), true).ComputeSignature(new CmsSigner(stored));
+                    ArmDll.Services.DigitalFingerprinting.DigitalFingerprintingManager.SignMsg(new byte[] { 1 }, new[] { stored });
                     return;
                 }
                 catch (System.Exception) when (attempt < 5)
