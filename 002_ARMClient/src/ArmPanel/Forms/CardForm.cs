@@ -342,7 +342,7 @@ namespace ArmPanel.Forms
         {
             try
             {
-                if (publicationsListControl1.dataGridView.SelectedRows[0] == null)
+                if (publicationsListControl1.dataGridView.SelectedRows.Count == 0)
                     return;
 
                 PublicationAttributesCardForm publicationForm = new PublicationAttributesCardForm();
