@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
@@ -24,7 +25,7 @@ namespace GenerateARMMunicipalDB
 					BEGIN
 									SET NOCOUNT ON;
 
-					DECLARE @temp TABLE (SubjectId int,Vid int, Number NVARCHAR(10), Date int) ;
+					DECLARE @temp TABLE (SubjectId int,Vid int, Number NVARCHAR(50), Date int) ;
 					INSERT INTO @temp
 					SELECT a.subjectId,k.id, a.number, YEAR(a.date)  
 					FROM Card c, Kind k, Adoption a, Subject s,State st WHERE c.id = a.id and c.kindId = k.id AND a.subjectId = s.id AND st.id=c.id and st.deleted = 0
@@ -55,12 +56,12 @@ namespace GenerateARMMunicipalDB
         {
             _previousCursor = Mouse.OverrideCursor;
             Mouse.OverrideCursor = Cursors.Wait;
-            string connectionString = GetConnectionString();
-            List<Kind> kinds;
-            List<Type> types;
-            ReadDictionary(out kinds, out types);
             try
             {
+                string connectionString = GetConnectionString();
+                List<Kind> kinds;
+                List<Type> types;
+                ReadDictionary(out kinds, out types);
                 using (var ctx = new ArmMunicipalDBModel(connectionString))
                 {
                     if (ctx.Kinds.Count() + ctx.Types.Count() > 0)
@@ -145,7 +146,7 @@ namespace GenerateARMMunicipalDB
             {
                 credentional = "cd;ca;dd;ed;ld;s;ud;va;l;rd;eds;",
                 login = "admin",
-                password = "admin",
+                password = ConfigurationManager.AppSettings["adminPassword"] ?? "admin",
                 restrictedClassificators = "Z",
                 restrictedTerritorys = "Z"
             };
