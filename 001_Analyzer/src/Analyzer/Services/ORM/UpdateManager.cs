@@ -20,9 +20,11 @@ namespace ArmDll.Services.ORM
         {
             FtpWebRequest request = getFtpRequest();
             request.Method = "RETR";
-            FtpWebResponse response = (FtpWebResponse)request.GetResponse();
-            Stream result = response.GetResponseStream();
-            return this.deserializePackage(result);
+            using (FtpWebResponse response = (FtpWebResponse)request.GetResponse())
+            {
+                Stream result = response.GetResponseStream();
+                return this.deserializePackage(result);
+            }
         }
         public void serializePackage(Updates pkg)
         {
@@ -53,7 +55,7 @@ namespace ArmDll.Services.ORM
             request.KeepAlive = true;
             request.UseBinary = true;
             request.UsePassive = true;
-            request.Proxy = null;
+            request.Proxy = _proxy;
             request.Credentials = new NetworkCredential(ConfigurationManager.AppSettings["updatesLogin"] ?? "<ftp-user>", ConfigurationManager.AppSettings["updatesPassword"] ?? "<ftp-password>");
             request.Timeout = 60000;
             return request;
