@@ -18,7 +18,7 @@ namespace ArmDll.ISessionExtensions
 
             foreach (Publication p in publications)
             {
-                int rowq = dgv.Rows.Add(new object[] { p.id, p.source.kind, p.source, p.date.ToShortDateString(), p.number });
+                int rowq = dgv.Rows.Add(new object[] { p.id, p.source == null ? null : p.source.kind, p.source, p.date.ToShortDateString(), p.number });
                 dgv.Rows[rowq].Tag = p;
             }
         }

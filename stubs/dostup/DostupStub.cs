@@ -115,7 +115,8 @@ namespace DostupStub
 
         private bool inTerritory(string territory, string wanted, bool children)
         {
-            for (string current = territory; current != null; current = (string)_data.Elements("territory").Where(t => (string)t.Attribute("id") == current).Select(t => t.Attribute("parent")).FirstOrDefault())
+            // up from a territory to its parent, from a region to its district
+            for (string current = territory; current != null; current = _data.Elements().Where(t => (string)t.Attribute("id") == current).Select(t => (string)t.Attribute("parent") ?? (string)t.Attribute("district")).FirstOrDefault())
             {
                 if (current == wanted) return true;
                 if (!children) return false;

@@ -91,6 +91,8 @@ namespace ArmDll.Tests
             Session.CurrentSession.programmSettings.PdfFeature = true;
             Card opened = _addIn.WordManager.CurrentCard;
             opened.pdfs.Add(new PDF(DateTime.Now) { card = opened, pdfDocument = new byte[] { 37, 80, 68, 70 } });
+            // a publication without a source, as one is added while the kind has no sources
+            opened.publications.Add(new Publication { card = opened, number = "41", date = new DateTime(2024, 11, 2) });
             string acrobat = MainFormTests.StubsLog();
 
             string editedKind = null;
@@ -98,7 +100,7 @@ namespace ArmDll.Tests
             {
                 if (form is PublicationAttributesCardForm publication)
                 {
-                    // added as 42, then edited to 43 in the form that shows its kind
+                    // 42 added, then the one without a source edited to 43 in the form that shows a kind
                     TextBox number = publication.publicationAttributesCardControl1.tbPublicationNumber;
                     if (number.Text != "") editedKind = publication.publicationAttributesCardControl1.cbPublicationType.Text;
                     number.Text = number.Text == "" ? "42" : "43";
@@ -121,10 +123,9 @@ namespace ArmDll.Tests
 
             Assert.DoesNotContain(texts, t => t.Contains("Exception"));
             Assert.Equal("О карточке НПА", opened.name);
-            Publication added = Assert.Single(opened.publications);
-            Assert.Equal("43", added.number);
+            Assert.Equal(new[] { "43", "42" }, opened.publications.Select(p => p.number));
             Assert.Equal("Газета", editedKind);
-            Assert.Equal("Вестник ai.002", added.source.name);
+            Assert.All(opened.publications, p => Assert.Equal("Вестник ai.002", p.source.name));
             Assert.Equal(opened.pdfs[0].pdfDocument, File.ReadAllBytes(MainFormTests.Recorded(acrobat, 1)[0].Substring("AcroRd32.exe ".Length)));
         }
 
@@ -183,6 +184,7 @@ namespace ArmDll.Tests
             Button("АРМ Муниципал: стили", "Глава").Execute();
             Assert.Equal("Heading 3", document.Paragraphs.Last.Range.get_Style());
 
+            Exception noChoice = null;
             Dialogs.Answer(() => Button("АРМ Муниципал: документ", "Ссылка").Execute(), handle: form =>
             {
                 AddLinkForm link = (AddLinkForm)form;
@@ -190,12 +192,16 @@ namespace ArmDll.Tests
                 {
                     Find<TextBox>(Find<CriteriesTab>(link)).Text = "уставе для ссылки";
                     ((Button)link.Controls.Find("FindNpaButton", true)[0]).PerformClick();
+                    // no result chosen: the form stays
+                    Find<ResultsTab>(link).Controls.OfType<DataGridView>().Single().ClearSelection();
+                    noChoice = Record.Exception(() => ((Button)link.Controls.Find("btnLink", true)[0]).PerformClick());
                     Find<ResultsTab>(link).Controls.OfType<DataGridView>().Single().Rows[0].Selected = true;
                     ((Button)link.Controls.Find("btnLink", true)[0]).PerformClick();
                 }));
                 return true;
             });
 
+            Assert.Null(noChoice);
             Hyperlink hyperlink = document.Hyperlinks.Cast<Hyperlink>().Single();
             Assert.Contains(linked.registryId.ToString(), hyperlink.Address);
             Link added = _addIn.WordManager.CurrentEdition.links.Single();

@@ -61,9 +61,11 @@ namespace ArmDll.Tests
 
             DataGridView found = Search(form, "бюджете", new DateTime(2023, 1, 1), new DateTime(2023, 12, 31));
 
-            Assert.Equal(3, found.Rows.Count);
+            // in the district chosen: not the Выборгский район's
+            Assert.Equal(2, found.Rows.Count);
             Assert.All(found.Rows.Cast<DataGridViewRow>(), r => Assert.Contains("бюджете", (string)r.Cells["description"].Value));
             Assert.DoesNotContain(found.Rows.Cast<DataGridViewRow>(), r => ((string)r.Cells["description"].Value).Contains("2023 год"));
+            Assert.DoesNotContain(found.Rows.Cast<DataGridViewRow>(), r => ((string)r.Cells["description"].Value).Contains("Выборг"));
             form.Close();
         }
 

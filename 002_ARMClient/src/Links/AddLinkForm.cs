@@ -89,6 +89,7 @@ namespace ArmPanel.Forms
         {
             link = new Link();
             var ids = resTab.getListOfSelectedCards();
+            if (ids.Count == 0) return;
             Card card = new CardORMManager().load(ids[0]);
             string temp = card.kind.name + " от " + card.adoption.date;
             temp += " №" + card.adoption.number;

@@ -208,7 +208,7 @@ namespace ArmForm.UI
 
 			foreach (DataGridViewRow thisRow in dgvDocuments.SelectedRows)
 			{
-				string docGuid = dgvDocuments.SelectedRows[0].Cells["id"].Value.ToString();
+				string docGuid = thisRow.Cells["id"].Value.ToString();
 				System.Diagnostics.Process.Start(ArmDll.Session.CurrentSession.programmSettings.webViewerAdress + docGuid);
 			}
 
@@ -318,6 +318,8 @@ namespace ArmForm.UI
             if (cbDistinct.SelectedIndex != 0)
             {
                 territoryGuid = new Guid(((comboBoxValue)cbDistinct.SelectedItem).id);
+
+                searchItem.TerritoryId = territoryGuid;
 
                 if (cbRegion.SelectedIndex != 0)
                 {

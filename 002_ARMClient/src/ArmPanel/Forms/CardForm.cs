@@ -349,9 +349,11 @@ namespace ArmPanel.Forms
                 publicationForm.publicationAttributesCardControl1.Card = this._card;
                 NHibernateSession.fillPublicationTypes(publicationForm.publicationAttributesCardControl1.cbPublicationType);
                 Publication addition = _card.publications[publicationsListControl1.dataGridView.SelectedRows[0].Index];
-                NHibernateSession.fillPublicationSubj(publicationForm.publicationAttributesCardControl1.cbPublicationSource, this._card.adoption.subject.territory, addition.source.kind);
-                // в списке видов - пары (вид, имя), как их заполняет fillPublicationTypes
-                KeyValuePair<Kind, string> kind = new KeyValuePair<Kind, string>(addition.source.kind, addition.source.kind.name);
+                if (addition.source != null)
+                    NHibernateSession.fillPublicationSubj(publicationForm.publicationAttributesCardControl1.cbPublicationSource, this._card.adoption.subject.territory, addition.source.kind);
+                // в списке видов - пары (вид, имя), как их заполняет fillPublicationTypes; у публикации без источника - выбранный вид
+                KeyValuePair<Kind, string> kind = addition.source == null ? (KeyValuePair<Kind, string>)publicationForm.publicationAttributesCardControl1.cbPublicationType.SelectedItem
+                    : new KeyValuePair<Kind, string>(addition.source.kind, addition.source.kind.name);
 
                 // устанавливаем начальные смыслы в форме атрибутов публикации
                 publicationForm.publicationAttributesCardControl1.cbPublicationType.SelectedItem = kind;
@@ -375,7 +377,7 @@ namespace ArmPanel.Forms
                         addition = new Publication();
                         addition.date = publicationForm.publicationAttributesCardControl1.dtpAdditionDate.Value.Date;
                         addition.number = publicationForm.publicationAttributesCardControl1.tbPublicationNumber.Text;
-                        addition.source = (Subject)publicationForm.publicationAttributesCardControl1.cbPublicationSource.SelectedItem;
+                        addition.source = (publicationForm.publicationAttributesCardControl1.cbPublicationSource.SelectedItem as KeyValuePair<Subject, string>?)?.Key;
                         addition.card = this._card;
                         _card.publications.Add(addition);
                     }
@@ -383,7 +385,7 @@ namespace ArmPanel.Forms
                     if (publicationForm.publicationAttributesCardControl1.pPublication.Tag.ToString() == "edit")
                     {
                         addition = _card.publications[publicationsListControl1.dataGridView.SelectedRows[0].Index];
-                        addition.source = ((KeyValuePair<Subject, string>)publicationForm.publicationAttributesCardControl1.cbPublicationSource.SelectedItem).Key;
+                        addition.source = (publicationForm.publicationAttributesCardControl1.cbPublicationSource.SelectedItem as KeyValuePair<Subject, string>?)?.Key;
                         addition.date = publicationForm.publicationAttributesCardControl1.dtpAdditionDate.Value.Date;
                         addition.number = publicationForm.publicationAttributesCardControl1.tbPublicationNumber.Text;
                     }

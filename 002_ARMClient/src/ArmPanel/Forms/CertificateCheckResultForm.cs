@@ -24,7 +24,7 @@ namespace ArmPanel.Forms
             {
                 SignedCms cms = new SignedCms(new ContentInfo(File), true);
                 cms.Decode(Signature);
-                cms.CheckSignature(true);
+                cms.CheckSignature(false);
                 string result = "Подпись верна. Подписали:";
                 foreach (SignerInfo signer in cms.SignerInfos)
                 {
