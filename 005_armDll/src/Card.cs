@@ -55,7 +55,7 @@ namespace ArmDll.DomainModel
         public Edition getEdition(DateTime editionDate)
         {
             int deditionNumber = bringEditionsToListType().BinarySearch(new Edition(editionDate));
-            return _editions[deditionNumber];
+            return deditionNumber < 0 ? null : _editions[deditionNumber];
         }
 
         public Card()

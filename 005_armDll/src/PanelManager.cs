@@ -26,7 +26,7 @@ namespace ArmDll.Services.RegistryManagers
             object o = key.GetValue("user_id", "0");
             string user_id_str = o.ToString();
                 
-            return Convert.ToInt16(user_id_str);
+            return Convert.ToInt32(user_id_str);
         }
 
         public static Int64 getCardId()

@@ -157,7 +157,7 @@ namespace ArmDll.DomainModel
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (conform + ";" + stateNpa).GetHashCode();
         }
     }
 }

@@ -76,6 +76,8 @@ namespace ArmDll.Tests
             Assert.Equal(7, _word.CommandBars["АРМ Муниципал: стили"].Controls.Count);
             Assert.NotNull(Button("АРМ Муниципал: редакции", "Редакция от " + new DateTime(2024, 11, 1).ToShortDateString()));
 
+            PanelManager.preparePanel(40000, card.id);
+            Assert.Equal(40000, PanelManager.getUserId());
             List<string> refused = Start(card, 0);
             Assert.Contains("Не авторизированный пользователь", Assert.Single(refused));
             Assert.Equal(0, PanelManager.getUserId());

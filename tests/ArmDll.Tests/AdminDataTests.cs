@@ -84,8 +84,13 @@ namespace ArmDll.Tests
             new PublicationORMManager().CheckSource(source);
             card.publications.Add(new Publication { card = card, source = source, number = "1", date = new DateTime(2024, 6, 7) });
             new CardORMManager().update(card);
+            Card second = Database.Card(territory, "О втором источнике", new DateTime(2024, 6, 8));
+            for (int i = 0; i < 2; i++) second.publications.Add(new Publication { card = second, source = source, number = "2" + i, date = new DateTime(2024, 6, 9) });
+            new CardORMManager().update(second);
             Exception inUse = Assert.Throws<Exception>(() => new PublicationORMManager().CheckSource(source));
-            Assert.Contains("Постановление", inUse.InnerException.Message);
+            // each document once, with the number of its publications
+            Assert.Contains("N-13 - 1раз(а)", inUse.InnerException.Message);
+            Assert.Contains("N-18 - 2раз(а)", inUse.InnerException.Message);
             Assert.Equal(source.id, subjects.findPublicationSource("Вестник ks", "Газета", "ks.001").id);
         }
 

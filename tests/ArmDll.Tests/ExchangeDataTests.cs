@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
@@ -32,6 +33,13 @@ namespace ArmDll.Tests
             Assert.Equal("соответствует", stored.state.conform);
             Assert.Equal("утративший силу", stored.state.stateNpa);
             Assert.True(stored.state.serverProcessed);
+
+            // a card that cannot be read is reported and stops the loading
+            Card unreadable = new Card { name = "Без органа принятия", kind = answer.kind };
+            Exception failed = null;
+            List<string> said = Dialogs.Answer(() => failed = Record.Exception(() => new ResponseController().fillDbCardFromXmlCard(new Card(), unreadable)));
+            Assert.IsType<NullReferenceException>(failed);
+            Assert.Contains("NullReferenceException", Assert.Single(said));
         }
 
         [Fact]
@@ -65,6 +73,8 @@ namespace ArmDll.Tests
             File.WriteAllText(script, "-- таблица для проверки\nCREATE TABLE armScript (id int, name text);\nGO\n-- данные\nINSERT INTO armScript VALUES (1, 'один'), (2, 'два');\nGO\n");
             string query = Path.GetTempFileName();
             File.WriteAllText(query, "-- второе имя\nSELECT name FROM armScript\nWHERE id = 2\n");
+            string gost = Path.GetTempFileName();
+            File.WriteAllText(gost, "SELECT 'GOST ' || name FROM armScript\nWHERE id = 1\n");
             ConnectionStringSettings settings = new ConnectionStringSettings("test",
                 "Host=127.0.0.1;Port=" + Database.Port + ";Database=ArmMunicipal;Username=armUser;Password=armUser", "Npgsql");
 
@@ -72,6 +82,7 @@ namespace ArmDll.Tests
             {
                 Assert.Equal(2, manager.runDbCommandFromFile(script));
                 Assert.Equal("два", manager.run_getResultsFromSql(query));
+                Assert.Equal("GOST один", manager.run_getResultsFromSql(gost));
             }
         }
     }

@@ -71,6 +71,21 @@ namespace ArmDll.Tests
         }
 
         [Fact]
+        public void CardLeftOutOfThePackageIsNotMarkedSent()
+        {
+            Territory territory = Database.Territory("ex.006");
+            Card card = ReadyCard(territory, "Без органа");
+            card.adoption.subject = null;
+            new CardORMManager().update(card);
+            Session.CurrentSession.programmSettings.OutPackageVersion = 2;
+
+            new PackageController(false).sendCardsToServer(new List<long> { card.id }, false, false);
+            new PdfPackageController(false).sendCardsToServer(new List<long> { card.id }, false, false);
+
+            Assert.False(CardORMManager.load(SessionManager.getSession(), card.id).state.wasSend);
+        }
+
+        [Fact]
         public void RegistryResponsesAreDownloadedAppliedAndRemoved()
         {
             Territory territory = Database.Territory("ex.004");

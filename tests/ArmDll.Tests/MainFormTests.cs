@@ -237,6 +237,12 @@ namespace ArmDll.Tests
             string[] urls = Recorded(browser, 2);
             Assert.Contains(urls, u => u.EndsWith(first.registryId.ToString().ToUpper()));
             Assert.Contains(urls, u => u.EndsWith(second.registryId.ToString().ToUpper()));
+
+            // no default browser: the cards open in the built-in window, as the message says
+            Registry.ClassesRoot.DeleteSubKeyTree("http");
+            int windows = Application.OpenForms.OfType<ArmDll.UI.PopUpBrowserForm>().Count();
+            Assert.Contains("встроенном окне", Assert.Single(Dialogs.Answer(() => main.miPortal.PerformClick())));
+            Assert.Equal(windows + 2, Application.OpenForms.OfType<ArmDll.UI.PopUpBrowserForm>().Count());
             main.Close();
         }
 

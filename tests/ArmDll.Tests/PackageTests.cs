@@ -69,5 +69,21 @@ namespace ArmDll.Tests
             Assert.Equal("Вестник", publication.source.name);
             Assert.Equal("Газета", publication.source.kind.name);
         }
+
+        [Fact]
+        public void StateModeLeavesOutACardWithNoState()
+        {
+            Session.CurrentSession.programmSettings.OutPackageVersion = 1;
+            Card card = MakeCard();
+            card.state = null;
+            PackageXmlManager writer = new PackageManagerFactory().CreatePackageManager();
+            writer.Init("Packages", false);
+
+            writer.addCardToPackage(card, 0, true);
+
+            string name = writer.serializePackage();
+            Assert.Empty(new PackageManagerFactory().CreatePackageManager().getAllCardsFromPackage(name));
+            writer.deleteOldPackageOnHdd(name);
+        }
     }
 }

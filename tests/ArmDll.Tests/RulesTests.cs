@@ -79,7 +79,19 @@ namespace ArmDll.Tests
 
             Assert.Equal(new[] { 2022, 2021, 2020 }, new List<Edition>(card.editions).ConvertAll(e => e.date.Year));
             Assert.Same(card.editions[1], card.getEdition(new DateTime(2021, 1, 1)));
+            Assert.Null(card.getEdition(new DateTime(2019, 1, 1)));
             Assert.Equal("Редакция на этот день уже существует", Assert.Throws<Exception>(() => card.addEdition(new Edition(new DateTime(2021, 1, 1)))).Message);
+        }
+
+        [Fact]
+        public void EqualObjectsAreFoundInAHashSet()
+        {
+            Assert.Contains(new StoredLink { id = 2, linkId = "a1", userId = 1 }, new HashSet<StoredLink> { new StoredLink { id = 1, linkId = "a1", userId = 1 } });
+            Assert.Contains(new ServerConnection { serverAdress = "srv", login = "u", password = "p", dbName = "B" },
+                new HashSet<ServerConnection> { new ServerConnection { serverAdress = "srv", login = "u", password = "p", dbName = "A" } });
+            Assert.Contains(new State { stateNpa = "проект" }, new HashSet<State> { new State { stateNpa = "проект" } });
+            Assert.Contains(new DomainModel.Type { name = "card" }, new HashSet<DomainModel.Type> { new DomainModel.Type { id = 1, name = "card" } });
+            Assert.Contains(new ModelXmlPackage.v2.package.refDocID { registryId = "r1" }, new HashSet<ModelXmlPackage.v2.package.refDocID> { new ModelXmlPackage.v2.package.refDocID { registryId = "r1" } });
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using ArmDll.Controllers;
 using ArmDll.DomainModel;
+using ArmDll.Services.DB;
 using Xunit;
 
 namespace ArmDll.Tests
@@ -53,6 +54,9 @@ namespace ArmDll.Tests
             Assert.Equal("ArmCopy", current.dbName);
             Assert.Equal("pw", current.password);
             Assert.Equal("System.Data.SqlClient", ServerListController.getConnectionStringSettings().ProviderName);
+            System.Configuration.ConnectionStringSettings integrated = new System.Configuration.ConnectionStringSettings("x", "Data Source=srv;Initial Catalog=ArmCopy;Integrated Security=true");
+            Assert.Equal("ArmCopy", integrated.GetDatabaseName());
+            Assert.Null(integrated.GetPasswordText());
             controller.changeDefaultServer(profiles[0].profileName);
             Assert.Equal(profiles[0].profileName, ServerListController.getServerConnection().profileName);
         }

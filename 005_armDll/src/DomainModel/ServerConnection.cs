@@ -113,7 +113,7 @@ namespace ArmDll.DomainModel
 
         public override int GetHashCode()
         {
-            return this.connectionString.GetHashCode();
+            return (login + ";" + password + ";" + serverAdress).GetHashCode();
         }
 
         #endregion

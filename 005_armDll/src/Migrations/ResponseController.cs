@@ -310,7 +310,7 @@ namespace ArmDll.ModelXmlPackage
             catch (Exception ex)
             {
                 ErrorForm.ShowDialog(ex.ToString());
-                return null;
+                throw;
             }
         }
 
@@ -442,7 +442,7 @@ namespace ArmDll.ModelXmlPackage
             catch (Exception ex)
             {
                 ErrorForm.ShowDialog(ex.ToString());
-                return null;
+                throw;
             }
         }
 

@@ -60,6 +60,10 @@ namespace ArmDll.Services.RegistryManagers
             else
             {
                 ErrorForm.ShowDialog("Обозреватель по умолчанию не найден. Карточки будут открыты в встроенном окне.");
+                foreach (Guid guid in guids)
+                {
+                    OpenNativeBrowser(Session.CurrentSession.programmSettings.webViewerCardAdress + guid.ToString().ToUpper());
+                }
             }            
         }
 

@@ -17,9 +17,9 @@ namespace ArmDb
                 while (!readFile.EndOfStream)
                 {
                     string line = readFile.ReadLine();
-                    if (line.Trim().StartsWith("--")) continue;
+                    // комментарии и разделители пакетов GO не входят в текст
+                    if (line.Trim().StartsWith("--") || line.Trim() == "GO") continue;
                     builder.AppendLine(line);
-                    builder.Replace("GO", "");
                     builder.Replace("\r", " ");
                     builder.Replace("\n", " ");
                     builder.Replace("  ", " ");

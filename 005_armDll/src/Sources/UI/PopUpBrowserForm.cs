@@ -43,7 +43,7 @@ namespace ArmDll.UI
 
         public void SetCenterParent(Form parent)
         {
-            this.Parent = parent;
+            this.Owner = parent;
             this.StartPosition = FormStartPosition.CenterParent;
         }
 

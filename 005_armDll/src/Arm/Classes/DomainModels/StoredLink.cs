@@ -92,7 +92,7 @@ namespace ArmDll.DomainModel
 
         public override int GetHashCode()
         {
-            return this._id.GetHashCode();
+            return (this._linkId + ";" + this._userId).GetHashCode();
         }
         #endregion
     }

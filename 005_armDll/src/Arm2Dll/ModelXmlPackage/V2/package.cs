@@ -58,7 +58,7 @@ namespace ArmDll.ModelXmlPackage.v2
 
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                return registryId == null ? 0 : registryId.GetHashCode();
             }
         }
 

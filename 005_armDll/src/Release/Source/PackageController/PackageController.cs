@@ -115,6 +115,8 @@ namespace ArmDll.ModelXmlPackage
                         StringBuilder stbld = new StringBuilder();
                         stbld.AppendFormat("Пропускаем карточку с id = {0} и индексом {1}, потому что она null", currCardId, cardIndex);
                         Trace.WriteLine(stbld.ToString());
+                        // пропущенная карточка не попадает в пакет и не отмечается отправленной
+                        cardsListToBeSend.RemoveAt(cardIndex--);
                         continue;
                     }
                     if (cardToBeSave.adoption == null)
@@ -123,6 +125,7 @@ namespace ArmDll.ModelXmlPackage
                         stbld.AppendFormat("Пропускаем карточку с id = {0} и индексом {1}, потому что она имеет adoption == null", currCardId, cardIndex);
                         stbld.AppendFormat("cardToBeSave.name = '{0}'", cardToBeSave.name);
                         Trace.WriteLine(stbld.ToString());
+                        cardsListToBeSend.RemoveAt(cardIndex--);
                         continue;
                     }
                     if (cardToBeSave.adoption.subject == null)
@@ -132,6 +135,7 @@ namespace ArmDll.ModelXmlPackage
                         stbld.AppendFormat("cardToBeSave.name = '{0}'", cardToBeSave.name);
                         stbld.AppendFormat("cardToBeSave.adoption.number = '{0}'", cardToBeSave.adoption.number);
                         Trace.WriteLine(stbld.ToString());
+                        cardsListToBeSend.RemoveAt(cardIndex--);
                         continue;
                     }
                     if (cardToBeSave.adoption.subject.territory == null)
@@ -142,6 +146,7 @@ namespace ArmDll.ModelXmlPackage
                         stbld.AppendFormat("cardToBeSave.adoption.number = '{0}'", cardToBeSave.adoption.number);
                         stbld.AppendFormat("cardToBeSave.adoption.subject.name = '{0}'", cardToBeSave.adoption.subject.name);
                         Trace.WriteLine(stbld.ToString());
+                        cardsListToBeSend.RemoveAt(cardIndex--);
                         continue;
                     }
                     int progress = (int)(((double)cardIndex + 1) / (double)cardsListToBeSend.Count * 100);
@@ -207,6 +212,8 @@ namespace ArmDll.ModelXmlPackage
                         StringBuilder stbld = new StringBuilder();
                         stbld.AppendFormat("Пропускаем карточку с id = {0} и индексом {1}, потому что она null", currCardId, cardIndex);
                         Trace.WriteLine(stbld.ToString());
+                        // пропущенная карточка не попадает в пакет и не отмечается отправленной
+                        cardsListToBeSend.RemoveAt(cardIndex--);
                         continue;
                     }
                     if (cardToBeSave.adoption == null)
@@ -215,6 +222,7 @@ namespace ArmDll.ModelXmlPackage
                         stbld.AppendFormat("Пропускаем карточку с id = {0} и индексом {1}, потому что она имеет adoption == null", currCardId, cardIndex);
                         stbld.AppendFormat("cardToBeSave.name = '{0}'", cardToBeSave.name);
                         Trace.WriteLine(stbld.ToString());
+                        cardsListToBeSend.RemoveAt(cardIndex--);
                         continue;
                     }
                     if (cardToBeSave.adoption.subject == null)
@@ -224,6 +232,7 @@ namespace ArmDll.ModelXmlPackage
                         stbld.AppendFormat("cardToBeSave.name = '{0}'", cardToBeSave.name);
                         stbld.AppendFormat("cardToBeSave.adoption.number = '{0}'", cardToBeSave.adoption.number);
                         Trace.WriteLine(stbld.ToString());
+                        cardsListToBeSend.RemoveAt(cardIndex--);
                         continue;
                     }
                     if (cardToBeSave.adoption.subject.territory == null)
@@ -234,6 +243,7 @@ namespace ArmDll.ModelXmlPackage
                         stbld.AppendFormat("cardToBeSave.adoption.number = '{0}'", cardToBeSave.adoption.number);
                         stbld.AppendFormat("cardToBeSave.adoption.subject.name = '{0}'", cardToBeSave.adoption.subject.name);
                         Trace.WriteLine(stbld.ToString());
+                        cardsListToBeSend.RemoveAt(cardIndex--);
                         continue;
                     }
                     int progress = (int)(((double)cardIndex + 1) / (double)cardsListToBeSend.Count * 100);
@@ -294,8 +304,8 @@ namespace ArmDll.ModelXmlPackage
             }
             string filePath = this.createPackage(cardsListToBeSend);
 
-            if (sendToServer)
-                this.uploadToFTP(filePath);
+            if (sendToServer && !this.uploadToFTP(filePath))
+                throw new Exception("Пакет " + filePath + " не загружен на файловый сервер");
 
             // Сохранить у себя
             if (saveLocal)

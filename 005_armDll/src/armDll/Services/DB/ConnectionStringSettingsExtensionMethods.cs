@@ -11,9 +11,9 @@ namespace ArmDll.Services.DB
             {
                 return new DbConnectionStringBuilder() { ConnectionString = connection.ConnectionString }["Data Source"] as string;
             }
-            catch (System.Exception e)
+            catch (System.Exception)
             {
-                return e.Message;
+                return null;
             }
         }
 
@@ -23,9 +23,9 @@ namespace ArmDll.Services.DB
             {
                 return new DbConnectionStringBuilder() { ConnectionString = connection.ConnectionString }["Initial catalog"] as string;
             }
-            catch (System.Exception e)
+            catch (System.Exception)
             {
-                return e.Message;
+                return null;
             }
         }
 
@@ -35,9 +35,9 @@ namespace ArmDll.Services.DB
             {
                 return new DbConnectionStringBuilder() { ConnectionString = connection.ConnectionString }["User ID"] as string;
             }
-            catch (System.Exception e)
+            catch (System.Exception)
             {
-                return e.Message;
+                return null;
             }
         }
 
@@ -47,9 +47,9 @@ namespace ArmDll.Services.DB
             {
                 return new DbConnectionStringBuilder() { ConnectionString = connection.ConnectionString }["Password"] as string;
             }
-            catch (System.Exception e)
+            catch (System.Exception)
             {
-                return e.Message;
+                return null;
             }
         }
     }

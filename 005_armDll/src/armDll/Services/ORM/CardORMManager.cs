@@ -293,6 +293,7 @@ namespace ArmDll.Services.ORM
                 s.Transaction.Commit();
                 return c;
             }
+            s.Transaction.Commit();
             return null;
         
         }
@@ -425,6 +426,7 @@ namespace ArmDll.Services.ORM
             if (name != "")
                 query.SetString("name", name);
             IList list = query.List();
+            session.Transaction.Commit();
 
             return list;
 

@@ -16,7 +16,7 @@ namespace ArmDll.Services.ORM
             ISession session = SessionManager.getSession();
             session.BeginTransaction();
 
-            List<Publication> result = (List<Publication>)session.CreateQuery("select p from Publication as p where p.source.id=:sourceId")
+            List<Publication> result = (List<Publication>)session.CreateQuery("select p from Publication as p where p.source.id=:sourceId order by p.card.id")
                 .SetParameter("sourceId", sb.id).List<Publication>();
 
             if (result.Count > 0)
@@ -30,22 +30,25 @@ namespace ArmDll.Services.ORM
                     if (check == p.card.id)
                     {
                         count++;
-                        if (i == result.Count - 1)
-                        {
-                            res =
-                                        res + System.Environment.NewLine + p.card.kind.name + " " + p.card.adoption.subject.name
-                                    + " от " + p.card.adoption.date + p.card.adoption.number + " - " + count + "раз(а)";
-                        }
                     }
                     else
+                    {
+                        // предыдущий документ с числом его публикаций
+                        Card previous = result[i - 1].card;
+                        res =
+                                    res + System.Environment.NewLine + previous.kind.name + " " + previous.adoption.subject.name
+                                + " от " + previous.adoption.date + previous.adoption.number + " - " + count + "раз(а)";
+                        count = 1;
+                        check = p.card.id;
+                    }
+                    if (i == result.Count - 1)
                     {
                         res =
                                     res + System.Environment.NewLine + p.card.kind.name + " " + p.card.adoption.subject.name
                                 + " от " + p.card.adoption.date + p.card.adoption.number + " - " + count + "раз(а)";
-                        count = 1;
-                        check = p.card.id;
                     }
                 }
+                session.Transaction.Rollback();
                 throw new Exception("Этот источник используется в " + result.Count + " НПА. Удаление не возможно.", 
                     new Exception("Полный список НПА:" + System.Environment.NewLine + res + System.Environment.NewLine));
             }

@@ -48,7 +48,7 @@ namespace ArmDll.DomainModel
             if (obj is Publication)
             {
                 var pub = (Publication)obj;
-                return (pub._id == _id && pub.source.kind == source.kind && pub.number == number && pub.source == source && pub.date.ToString() == date.ToString());
+                return (pub._id == _id && (pub.source == null || source == null || pub.source.kind == source.kind) && pub.number == number && pub.source == source && pub.date.ToString() == date.ToString());
             }
             return false;
         }

@@ -45,7 +45,7 @@ namespace ArmDll.DomainModel
 
         public override int GetHashCode()
         {
-            return id.GetHashCode();
+            return name == null ? 0 : name.GetHashCode();
         }
 
         public override string ToString()

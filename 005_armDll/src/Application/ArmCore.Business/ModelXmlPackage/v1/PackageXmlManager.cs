@@ -384,12 +384,12 @@ namespace ArmDll.ModelXmlPackage.v1
                 return;
             }
             if (stateMode == 0)
-                if (cardToBeSave.state.stateNpa == "проект")
+                if (cardToBeSave.state != null && cardToBeSave.state.stateNpa == "проект")
                 {
                     return;
                 }
             if (stateMode == 1)
-                if (cardToBeSave.state.stateNpa != "проект")
+                if (cardToBeSave.state != null && cardToBeSave.state.stateNpa != "проект")
                 {
                     return;
                 }

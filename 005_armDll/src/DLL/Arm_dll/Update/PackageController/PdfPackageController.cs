@@ -136,6 +136,8 @@ namespace ArmDll.ModelXmlPackage
                             cardsListToBeSend[i],
                             i);
                         Trace.WriteLine(sb.ToString());
+                        // пропущенная карточка не попадает в пакет и не отмечается отправленной
+                        cardsListToBeSend.RemoveAt(i--);
                     }
                     else if (cardToBeSave.adoption == null)
                     {
@@ -146,6 +148,7 @@ namespace ArmDll.ModelXmlPackage
                         sb.AppendFormat("cardToBeSave.name = '{0}'",cardToBeSave.name);
                        
                         Trace.WriteLine(sb.ToString());
+                        cardsListToBeSend.RemoveAt(i--);
 
                     }
                     else if (cardToBeSave.adoption.subject == null)
@@ -157,6 +160,7 @@ namespace ArmDll.ModelXmlPackage
                         sb.AppendFormat("cardToBeSave.name = '{0}'", cardToBeSave.name);
                         sb.AppendFormat("cardToBeSave.adoption.number = '{0}'", cardToBeSave.adoption.number);
                         Trace.WriteLine(sb.ToString());
+                        cardsListToBeSend.RemoveAt(i--);
                             
                     }
                     else if (cardToBeSave.adoption.subject.territory == null)
@@ -170,6 +174,7 @@ namespace ArmDll.ModelXmlPackage
                         sb.AppendFormat("cardToBeSave.adoption.number = '{0}'", cardToBeSave.adoption.number);
                         sb.AppendFormat("cardToBeSave.adoption.subject.name = '{0}'", cardToBeSave.adoption.subject.name);
                         Trace.WriteLine(sb.ToString());
+                        cardsListToBeSend.RemoveAt(i--);
 
                     }
                     else
@@ -282,8 +287,8 @@ namespace ArmDll.ModelXmlPackage
             }
 
             string packageName = createPackage(cardsListToBeSend);
-            if (sendToServer)
-                uploadToFTP(packageName);
+            if (sendToServer && !uploadToFTP(packageName))
+                throw new Exception("Пакет " + packageName + " не загружен на файловый сервер");
 
             if (saveLocal)
             {

@@ -38,9 +38,15 @@ namespace ArmDll.Services.ORM
                 s.BeginTransaction();
                 s.Save(l);
             }
+            catch
+            {
+                // неудачная запись не сохраняется
+                s.Transaction.Rollback();
+                throw;
+            }
             finally
             {
-                s.Transaction.Commit();
+                if (s.Transaction.IsActive) s.Transaction.Commit();
             }
 
         }
@@ -124,9 +130,14 @@ namespace ArmDll.Services.ORM
                 return updateStoredLinkById(s, id, text);
 
             }
+            catch
+            {
+                s.Transaction.Rollback();
+                throw;
+            }
             finally
             {
-                s.Transaction.Commit();
+                if (s.Transaction.IsActive) s.Transaction.Commit();
             }
         }
 
@@ -139,9 +150,14 @@ namespace ArmDll.Services.ORM
                 return delStoredLinkById(s, id);
 
             }
+            catch
+            {
+                s.Transaction.Rollback();
+                throw;
+            }
             finally
             {
-                s.Transaction.Commit();
+                if (s.Transaction.IsActive) s.Transaction.Commit();
             }
         }
 
