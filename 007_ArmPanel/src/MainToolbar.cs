@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using ArmDll.DataHandlers;
@@ -18,6 +19,8 @@ namespace ArmPanel.Toolbars
         Core.CommandBar _commandBar = null;
         Core.CommandBar _editionsBar = null;
         object missing = System.Type.Missing;
+        // кнопки держатся здесь: иначе сборщик мусора освобождает их вместе с обработчиками
+        List<Core.CommandBarButton> _buttons = new List<Core.CommandBarButton>();
 
         private static ArmWordManager manager
         {
@@ -53,6 +56,7 @@ namespace ArmPanel.Toolbars
         private Core.CommandBarButton addButton(Core.CommandBar bar, string caption, Core._CommandBarButtonEvents_ClickEventHandler click)
         {
             Core.CommandBarButton button = (Core.CommandBarButton)bar.Controls.Add(Core.MsoControlType.msoControlButton, missing, missing, missing, true);
+            _buttons.Add(button);
             button.Caption = caption;
             button.Style = Core.MsoButtonStyle.msoButtonCaption;
             button.Click += click;
@@ -64,7 +68,7 @@ namespace ArmPanel.Toolbars
         /// </summary>
         public void updateEditionsBtns()
         {
-            foreach (Core.CommandBarControl control in _editionsBar.Controls) control.Delete(true);
+            foreach (Core.CommandBarControl control in _editionsBar.Controls.Cast<Core.CommandBarControl>().ToList()) control.Delete(true);
             foreach (Edition edition in manager.CurrentCard.editions.OrderBy(e => e.date))
             {
                 Edition shown = edition;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using ArmPanel.Helpers;
 using Core = Microsoft.Office.Core;
@@ -12,6 +13,8 @@ namespace ArmPanel.Toolbars
     {
         Core.CommandBar _commandBar = null;
         object missing = Type.Missing;
+        // кнопки держатся здесь: иначе сборщик мусора освобождает их вместе с обработчиками
+        List<Core.CommandBarButton> _buttons = new List<Core.CommandBarButton>();
 
         public void create()
         {
@@ -30,6 +33,7 @@ namespace ArmPanel.Toolbars
         private void addButton(string caption, string image, Action<WordTextFormatter> format)
         {
             Core.CommandBarButton button = (Core.CommandBarButton)_commandBar.Controls.Add(Core.MsoControlType.msoControlButton, missing, missing, missing, true);
+            _buttons.Add(button);
             button.Caption = caption;
             button.Style = Core.MsoButtonStyle.msoButtonIconAndCaption;
             try

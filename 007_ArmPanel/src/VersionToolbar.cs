@@ -43,10 +43,12 @@ namespace ArmPanel.Toolbars
         #region Обработчики событий
         private void btnVersionClicked(Core.CommandBarButton ctrl, ref bool cancel)
         {
-            ArmVersionForm form = new ArmVersionForm();
-            if (DialogResult.OK == form.ShowDialog())
+            using (ArmVersionForm form = new ArmVersionForm())
             {
-                form.Close();
+                if (DialogResult.OK == form.ShowDialog())
+                {
+                    form.Close();
+                }
             }
         }
         #endregion

@@ -22,7 +22,14 @@ namespace ArmPanel.Helpers
         {
             foreach (string style in _styles)
             {
-                if (document.Styles[wordName(style)] != null) continue;
+                try
+                {
+                    if (document.Styles[wordName(style)] != null) continue;
+                }
+                catch (System.Runtime.InteropServices.COMException)
+                {
+                    // в Word нет стиля с таким именем
+                }
                 object type = WdStyleType.wdStyleTypeParagraph;
                 document.Styles.Add(wordName(style), ref type);
             }

@@ -142,11 +142,13 @@ namespace ArmPanel
 
             DateTime dt = addForm.calEditionDate.SelectionStart;
 
-            foreach (Edition npaEd in card.editions)
+            for (int i = 0; i < card.editions.Count; i++)
             {
-                if (dt == npaEd.date)
+                if (dt == card.editions[i].date)
                 {
                     dt = dt.AddSeconds(1);
+                    // новое время сверяется со всеми редакциями заново
+                    i = -1;
                 }
             }
 
@@ -196,25 +198,31 @@ namespace ArmPanel
                 }
                 ed.links.Clear();
 
-                foreach (Hyperlink hlk in document.Hyperlinks)
+                // сбой чтения гиперссылок не теряет ссылки, введенные в редакцию
+                try
                 {
-                    if (!string.IsNullOrEmpty(hlk.Address) && !string.IsNullOrEmpty(hlk.TextToDisplay))
+                    foreach (Hyperlink hlk in document.Hyperlinks)
                     {
-                        Link lnk = new Link();
-                        lnk.source = StringChecker.getGuidFromUrl(hlk.Address);
-
-                        if (lnk.source != null)
+                        if (!string.IsNullOrEmpty(hlk.Address) && !string.IsNullOrEmpty(hlk.TextToDisplay))
                         {
-                            lnk.description = hlk.ScreenTip;
-                            if (lnk.description == null)
-                                lnk.description = lnk.source;
+                            Link lnk = new Link();
+                            lnk.source = StringChecker.getGuidFromUrl(hlk.Address);
 
-                            ed.links.Add(lnk);
-                            lnk.edition = ed;
+                            if (lnk.source != null)
+                            {
+                                lnk.description = hlk.ScreenTip;
+                                if (lnk.description == null)
+                                    lnk.description = lnk.source;
+
+                                ed.links.Add(lnk);
+                                lnk.edition = ed;
+                            }
                         }
-                    }
 
+                    }
                 }
+                catch (System.Exception exc)
+                { Trace.WriteLine(exc.ToString()); }
                 foreach (Link lnk in vers)
                 {
                     lnk.edition = ed;
