@@ -69,7 +69,7 @@ namespace ArmDll.ModelXmlPackage.v1
 
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                return registryId == null ? 0 : registryId.GetHashCode();
             }
         }
 

@@ -15,6 +15,8 @@ as_pg "'$bin/initdb' -D '$dir/data' -A trust -U postgres --locale=C -E UTF8" >/d
 as_pg "'$bin/pg_ctl' -D '$dir/data' -o \"-h 127.0.0.1 -p $port -k '$dir'\" -l '$dir/log' -w start" >/dev/null
 sql() { psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -p "$port" "$@"; }
 sql -U postgres -d postgres -c "CREATE ROLE \"armUser\" LOGIN PASSWORD 'armUser'" -c "CREATE DATABASE \"ArmMunicipal\" OWNER \"armUser\""
+# dates in SQL text are read day-month-year, as a SQL Server in Russian reads them
+sql -U postgres -d postgres -c "ALTER DATABASE \"ArmMunicipal\" SET DateStyle = 'ISO, DMY'"
 sql -U armUser -d ArmMunicipal -f "$here/schema.sql"
 sql -U armUser -d ArmMunicipal -v types="$(cat "$first/Types.json")" -v kinds="$(cat "$first/Kinds.json")" \
   -v doc="$(base64 -w0 "$first/TEST.docx")" -f "$here/seed.sql"

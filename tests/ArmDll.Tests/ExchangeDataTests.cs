@@ -40,6 +40,17 @@ namespace ArmDll.Tests
             List<string> said = Dialogs.Answer(() => failed = Record.Exception(() => new ResponseController().fillDbCardFromXmlCard(new Card(), unreadable)));
             Assert.IsType<NullReferenceException>(failed);
             Assert.Contains("NullReferenceException", Assert.Single(said));
+
+            // additional information of a territory not in the database: its publications are read too
+            Card info = new Card { name = "Экспертное заключение о бюджете", kind = new Kind { name = "Экспертное заключение", type = new DomainModel.Type { name = "additionInfo" } } };
+            info.adoption.number = "3";
+            info.adoption.subject = new Subject { name = "Орган юстиции rp.999", kind = new Kind { name = "Орган юстиции", type = new DomainModel.Type { name = "additionInfoSubject" } },
+                territory = new Territory { code = "rp.999" } };
+            info.publications.Add(new Publication { number = "4", source = new Subject { name = "Вестник rp.999", kind = new Kind { name = "Газета" } } });
+            Card read = null;
+            Assert.Empty(Dialogs.Answer(() => read = new ResponseController().fillDbCardFromXmlCard(new Card(), info)));
+            Assert.Null(read.adoption.subject.territory);
+            Assert.Equal("Вестник rp.999", Assert.Single(read.publications).source.name);
         }
 
         [Fact]

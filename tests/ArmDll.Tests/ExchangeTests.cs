@@ -59,6 +59,10 @@ namespace ArmDll.Tests
             foreach (long id in ids) manager.addCardToPackage(new CardORMManager().load(id));
             string package = manager.serializePackage();
             Assert.True(controller.uploadToFTP(package));
+            // saved also as a file the user chose, over an older one
+            string chosen = Path.GetTempFileName();
+            controller.copyToDestinationFolder(package, chosen);
+            Assert.Equal(File.ReadAllBytes(ArmDll.Helpers.PathFinder.createPathToXmlDocument(package)), File.ReadAllBytes(chosen));
             manager.deleteOldPackageOnHdd(package);
             controller.setSendedStatusNpaInDb(ids);
 

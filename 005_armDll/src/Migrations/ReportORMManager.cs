@@ -48,7 +48,7 @@ namespace ArmDll.Services.ORM
         {
             ISession session = SessionManager.getSession();
             session.BeginTransaction();
-            string queryString = "select r.id from Report as r where r.date >= '"+ startDate.ToString("MM-dd-yyyy 00:00:00")+ "' and r.date <= '"+ endDate.ToString("MM-dd-yyyy 23:59:59") + "'";
+            string queryString = "select r.id from Report as r where r.date >= '"+ startDate.ToString("yyyyMMdd 00:00:00")+ "' and r.date <= '"+ endDate.ToString("yyyyMMdd 23:59:59") + "'";
             if(number !="")
                 queryString = queryString + " and r.id like :number";
             if(sender!="")

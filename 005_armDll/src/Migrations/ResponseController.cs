@@ -163,7 +163,7 @@ namespace ArmDll.ModelXmlPackage
                     }
                     else
                     {
-                        dbCard = fillDbCardFromXmlCard(dbCard, xmlCard);
+                        dbCard = fillDbCardFromXmlCard(dbCard, xmlCard, stateMode, withProjectEdition);
                         _cardOrmMgr.update(dbCard);
                     }
                     CreateLog(dbCard.id);
@@ -282,7 +282,7 @@ namespace ArmDll.ModelXmlPackage
                 dbCard.publications.Clear();
                 foreach (Publication publication in xmlCard.publications)
                 {
-                    Subject publicationSubj = _sbjOrmMgr.findPublicationSource(publication.source.name, publication.source.kind.name, subject.territory.code);
+                    Subject publicationSubj = _sbjOrmMgr.findPublicationSource(publication.source.name, publication.source.kind.name, subject.territory == null ? null : subject.territory.code);
                     if (publicationSubj == null)
                     {
                         publicationSubj = new Subject();
@@ -413,7 +413,7 @@ namespace ArmDll.ModelXmlPackage
                 dbCard.publications.Clear();
                 foreach (Publication publication in xmlCard.publications)
                 {
-                    Subject publicationSubj = _sbjOrmMgr.findPublicationSource(publication.source.name, publication.source.kind.name, subject.territory.code);
+                    Subject publicationSubj = _sbjOrmMgr.findPublicationSource(publication.source.name, publication.source.kind.name, subject.territory == null ? null : subject.territory.code);
                     if (publicationSubj == null)
                     {
                         publicationSubj = new Subject();

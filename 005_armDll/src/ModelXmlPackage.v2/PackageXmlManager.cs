@@ -386,11 +386,13 @@ namespace ArmDll.ModelXmlPackage.v2
             string filename = "";
             filename = PathFinder.GeneratePackageName(_filename);
             path = PathFinder.createPathToXmlDocument(filename);
-            XmlWriter w = new XmlTextWriter(path, Encoding.UTF8);
-            XmlSerializer serializer = new XmlSerializer(typeof(package));
-            serializer.Serialize(w, _pkg);
+            using (XmlWriter w = new XmlTextWriter(path, Encoding.UTF8))
+            {
+                XmlSerializer serializer = new XmlSerializer(typeof(package));
+                serializer.Serialize(w, _pkg);
 
-            w.Close();
+                w.Close();
+            }
 
             return filename;
         }
@@ -401,14 +403,16 @@ namespace ArmDll.ModelXmlPackage.v2
         /// <returns>Десериализованный объект пакета</returns>
         private package deserializePackage(string path)
         {
-            XmlTextReader r = new XmlTextReader(path);
-            r.DtdProcessing = DtdProcessing.Ignore;
-            r.XmlResolver = null;
-            XmlSerializer serializer = new XmlSerializer(typeof(package));
+            using (XmlTextReader r = new XmlTextReader(path))
+            {
+                r.DtdProcessing = DtdProcessing.Ignore;
+                r.XmlResolver = null;
+                XmlSerializer serializer = new XmlSerializer(typeof(package));
 
-            package pkg = (package)serializer.Deserialize(r);
-            r.Close();
-            return pkg;
+                package pkg = (package)serializer.Deserialize(r);
+                r.Close();
+                return pkg;
+            }
         }
 
         public override void deleteOldPackageOnHdd(string packageName)

@@ -87,7 +87,7 @@ namespace ArmDll.ModelXmlPackage.pdf
 
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                return registryId == null ? 0 : registryId.GetHashCode();
             }
         }
     }

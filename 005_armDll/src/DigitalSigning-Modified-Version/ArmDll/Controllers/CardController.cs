@@ -119,6 +119,7 @@ namespace ArmDll.Controllers
                         session.Transaction.Commit();
                         ad.Close();
                     }
+                    ad.Dispose();
                 }
                 if (state.Equals("проект"))
                 {

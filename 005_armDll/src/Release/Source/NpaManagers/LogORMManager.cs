@@ -20,7 +20,7 @@ namespace ArmDll.Services.ORM
         {
             NHibernate.ISession session = SessionManager.getSession();
             session.BeginTransaction();
-            IList result = session.CreateQuery("select log from Log as log where log.userId = " + userId + " and log.targetType = :targetType and log.action = :action and log.date >= '" + fromDate.ToString("MM-dd-yyyy 00:00:00") + "' and log.date <= '" + toDate.ToString("MM-dd-yyyy 23:59:59") + "'")
+            IList result = session.CreateQuery("select log from Log as log where log.userId = " + userId + " and log.targetType = :targetType and log.action = :action and log.date >= '" + fromDate.ToString("yyyyMMdd 00:00:00") + "' and log.date <= '" + toDate.ToString("yyyyMMdd 23:59:59") + "'")
                 .SetString("targetType", targetType ?? String.Empty)
                 .SetString("action", action ?? String.Empty)
                 .List();

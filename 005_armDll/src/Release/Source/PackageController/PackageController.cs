@@ -68,7 +68,7 @@ namespace ArmDll.ModelXmlPackage
         public void copyToDestinationFolder(string filename, string pathToCopy)
         {
             FileInfo packageFile = new FileInfo(PathFinder.createPathInSubfolder(PathFinder.PackagesDirectory, filename));
-            packageFile.CopyTo(pathToCopy);
+            packageFile.CopyTo(pathToCopy, true);
         }
 
         public void setSendedStatusNpaInDb(List<long> cardsListToBeSend)
@@ -325,7 +325,8 @@ namespace ArmDll.ModelXmlPackage
                     if (savingToLocalMachineRes == DialogResult.Cancel)
                     {
                         _packageXmlManager.deleteOldPackageOnHdd(filePath);
-                        return;
+                        // пакет, уже загруженный на сервер, отправлен и без копии у себя
+                        if (!sendToServer) return;
                     }
             }
             _packageXmlManager.deleteOldPackageOnHdd(filePath);
@@ -345,8 +346,8 @@ namespace ArmDll.ModelXmlPackage
             string filePath = this.createPackage(cardsListToBeSend, stateMode, withProjectEdit);
             
             //Отправка пакета на сервер
-            if (sendToServer)
-                this.uploadToFTP(filePath);
+            if (sendToServer && !this.uploadToFTP(filePath))
+                throw new Exception("Пакет " + filePath + " не загружен на файловый сервер");
 
             // Сохранить у себя
             if (saveLocal)
@@ -366,7 +367,8 @@ namespace ArmDll.ModelXmlPackage
                     if (savingToLocalMachineRes == DialogResult.Cancel)
                     {
                         _packageXmlManager.deleteOldPackageOnHdd(filePath);
-                        return;
+                        // пакет, уже загруженный на сервер, отправлен и без копии у себя
+                        if (!sendToServer) return;
                     }
             }
             _packageXmlManager.deleteOldPackageOnHdd(filePath);

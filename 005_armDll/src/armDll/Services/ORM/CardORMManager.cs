@@ -279,8 +279,8 @@ namespace ArmDll.Services.ORM
 
             ISession s = SessionManager.getSession();
             s.BeginTransaction();
-            string query ="select card from Card as card where card.kind.name = :kindName and card.adoption.date >= '" + dt1.ToString("yyyy-MM-dd 00:00:00")
-             + "' and card.adoption.date <= '" + card.adoption.date.ToString("yyyy-MM-dd 23:59:59")
+            string query ="select card from Card as card where card.kind.name = :kindName and card.adoption.date >= '" + dt1.ToString("yyyyMMdd 00:00:00")
+             + "' and card.adoption.date <= '" + card.adoption.date.ToString("yyyyMMdd 23:59:59")
              + "' and card.adoption.subject.territory.code = :territoryCode and card.adoption.number = :number"+
              " and card.registryId = '"+card.registryId+"'";
              IList list = s.CreateQuery(query)
@@ -390,12 +390,12 @@ namespace ArmDll.Services.ORM
             StringBuilder s = new StringBuilder("SELECT card.id from Card AS card " +
                 "WHERE card.state.deleted <> 1 " +
 
-               "AND card.adoption.date >= '" + date1.ToString("yyyy-MM-dd 00:00:00")
-               + "' AND card.adoption.date <= '" + date2.ToString("yyyy-MM-dd 23:59:59")
+               "AND card.adoption.date >= '" + date1.ToString("yyyyMMdd 00:00:00")
+               + "' AND card.adoption.date <= '" + date2.ToString("yyyyMMdd 23:59:59")
 
 
-                 + "' AND card.createTime >= '" + date11.ToString("yyyy-MM-dd 00:00:00") +
-               "' AND card.createTime <= '" + date12.ToString("yyyy-MM-dd 23:59:59")+"'");
+                 + "' AND card.createTime >= '" + date11.ToString("yyyyMMdd 00:00:00") +
+               "' AND card.createTime <= '" + date12.ToString("yyyyMMdd 23:59:59")+"'");
                
             if (territory != "")
             {

@@ -82,7 +82,7 @@ namespace ArmDll.ModelXmlPackage
         {
             FileInfo pathFrom = new FileInfo(PathFinder.createPathInSubfolder(PathFinder.PackagesDirectory,
                 filename));
-            pathFrom.CopyTo(pathToCopy);
+            pathFrom.CopyTo(pathToCopy, true);
         }
 
         /// <summary>
@@ -305,7 +305,8 @@ namespace ArmDll.ModelXmlPackage
                 if (Result == DialogResult.Cancel)
                 {
                     _packageXmlManager.deleteOldPackageOnHdd(packageName);
-                    return;
+                    // пакет, уже загруженный на сервер, отправлен и без копии у себя
+                    if (!sendToServer) return;
                 }
             }
             _packageXmlManager.deleteOldPackageOnHdd(packageName);

@@ -142,7 +142,7 @@ namespace ArmDll.Services.RegistryManagers
                 _key.SetValue("fileServerWcfPassword", StringChecker.cryptString(""));
 
             if (_key.GetValue("proxyAdress") == null)
-                _key.SetValue("proxyAdress", StringChecker.cryptString(""));
+                _key.SetValue("proxyAdress", "");
 
             if (_key.GetValue("proxyLogin") == null)
                 _key.SetValue("proxyLogin", StringChecker.cryptString(""));

@@ -131,9 +131,9 @@ namespace ArmDll.Services.ORM.SQLQuerys
 
 
             if (!cardCreateTimeMin.Equals(default(DateTime))) 
-                _query += " and Card.createTime >= '" + cardCreateTimeMin.ToString("MM-dd-yyyy 00:00:00") + "'";
+                _query += " and Card.createTime >= '" + cardCreateTimeMin.ToString("yyyyMMdd 00:00:00") + "'";
             if (!cardCreateTimeMax.Equals(default(DateTime))) 
-                _query += " and Card.createTime <= '" + cardCreateTimeMax.ToString("MM-dd-yyyy 23:59:59") + "'";
+                _query += " and Card.createTime <= '" + cardCreateTimeMax.ToString("yyyyMMdd 23:59:59") + "'";
         }
 
         private void addCardAdoptionDateQueryString()
@@ -142,9 +142,9 @@ namespace ArmDll.Services.ORM.SQLQuerys
             DateTime cardAdoptionDateMin = _findCardParameters.cardAdoptionDateMin;
 
             if (!cardAdoptionDateMin.Equals(default(DateTime))) 
-                _query += " and Adoption.date >= '" + cardAdoptionDateMin.ToString("MM-dd-yyyy 00:00:00") + "'";
+                _query += " and Adoption.date >= '" + cardAdoptionDateMin.ToString("yyyyMMdd 00:00:00") + "'";
             if (!cardAdoptionDateMax.Equals(default(DateTime))) 
-                _query += " and Adoption.date <= '" + cardAdoptionDateMax.ToString("MM-dd-yyyy 23:59:59") + "'";
+                _query += " and Adoption.date <= '" + cardAdoptionDateMax.ToString("yyyyMMdd 23:59:59") + "'";
         }
 
         private void addCardStateConformQueryString()
