@@ -68,7 +68,7 @@ namespace ArmDll.Controllers
                 {
                     _rOrmMgr.delete(report.id);
                 }
-                throw new Exception(ex.Message, ex.InnerException);
+                throw new Exception(ex.Message, ex);
             }
         }
 
