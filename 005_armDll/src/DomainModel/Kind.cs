@@ -137,7 +137,7 @@ namespace ArmDll.DomainModel
         /// <returns></returns>
         public override int GetHashCode()
         {
-            return this.id.GetHashCode();
+            return name == null ? 0 : name.GetHashCode();
         }
 
         /// <summary>

@@ -17,9 +17,17 @@ namespace ArmDll.Services.ORM
 
             ISession session = SessionManager.getSession();
             session.BeginTransaction();
-            session.Save(user);
-            session.Flush();
-            session.Transaction.Commit();
+            try
+            {
+                session.Save(user);
+                session.Flush();
+                session.Transaction.Commit();
+            }
+            catch
+            {
+                session.Transaction.Rollback();
+                throw;
+            }
         }
 
         public void updateUser(User user)

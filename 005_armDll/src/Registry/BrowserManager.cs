@@ -69,10 +69,12 @@ namespace ArmDll.Services.RegistryManagers
 
         private static bool OpenDefaultBrowser(string url, string browserDir)
         {
-            Process browserProcess = new Process();
-            browserProcess.StartInfo.FileName = browserDir;
-            browserProcess.StartInfo.Arguments = url;
-            browserProcess.Start();
+            using (Process browserProcess = new Process())
+            {
+                browserProcess.StartInfo.FileName = browserDir;
+                browserProcess.StartInfo.Arguments = url;
+                browserProcess.Start();
+            }
 
             return true;
         }

@@ -47,6 +47,7 @@ namespace ArmDll.Services.ORM
                 {
                     cardList += Environment.NewLine + item.name + ", " + item.adoption.date;
                 }
+                s.Transaction.Rollback();
                 throw new Exception("Этот источник используется в " + cards.Count + " НПА. Удаление не возможно."
                     , new Exception("Полный список:" + Environment.NewLine + cardList + Environment.NewLine));
             }

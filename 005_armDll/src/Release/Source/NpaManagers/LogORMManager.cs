@@ -32,7 +32,7 @@ namespace ArmDll.Services.ORM
         {
             NHibernate.ISession session = SessionManager.getSession();
             session.BeginTransaction();
-            IList result = session.CreateQuery("select log from Log as log where log.userId = " + userId ).List();
+            IList result = session.CreateQuery("select log from Log as log where log.userId = " + userId + " order by log.date").List();
             session.Transaction.Commit();
 
             if (result.Count == 0)

@@ -166,8 +166,16 @@ namespace ArmDll.Services.ORM
         {
             ISession s = SessionManager.getSession();
             s.BeginTransaction();
-            s.Update(s.Merge(card));
-            s.Transaction.Commit();
+            try
+            {
+                s.Update(s.Merge(card));
+                s.Transaction.Commit();
+            }
+            catch
+            {
+                s.Transaction.Rollback();
+                throw;
+            }
         }
 
         public List<long> getNotSendedNpa(long tId)

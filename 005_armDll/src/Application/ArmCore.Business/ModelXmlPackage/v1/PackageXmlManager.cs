@@ -612,13 +612,15 @@ namespace ArmDll.ModelXmlPackage.v1
 
         private package deserializePackage(string path)
         {
-            System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(path);
-            reader.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
-            reader.XmlResolver = null;
-            System.Xml.Serialization.XmlSerializer mySerializer = new System.Xml.Serialization.XmlSerializer(typeof(package));
-            var pkg = (package)mySerializer.Deserialize(reader);
-            reader.Close();
-            return pkg;
+            using (System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(path))
+            {
+                reader.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
+                reader.XmlResolver = null;
+                System.Xml.Serialization.XmlSerializer mySerializer = new System.Xml.Serialization.XmlSerializer(typeof(package));
+                var pkg = (package)mySerializer.Deserialize(reader);
+                reader.Close();
+                return pkg;
+            }
         }
 
         public override void deleteOldPackageOnHdd(string packageName)

@@ -67,9 +67,11 @@ namespace ArmDll.Services.FtpManagers
             FileServer client = getService();
             byte[] bytes = client.getFile(fileName, _login, _pass);
             string savePath = this.getFullPathForDownload(fileName);
-            FileStream fileStream = new FileStream(savePath, FileMode.Create, FileAccess.ReadWrite);
-            fileStream.Write(bytes, 0, bytes.Length);
-            fileStream.Close();
+            using (FileStream fileStream = new FileStream(savePath, FileMode.Create, FileAccess.ReadWrite))
+            {
+                fileStream.Write(bytes, 0, bytes.Length);
+                fileStream.Close();
+            }
             return savePath;
         }
 
@@ -118,7 +120,7 @@ namespace ArmDll.Services.FtpManagers
             }
             catch (Exception e)
             {
-                throw new Exception("Ошибка при удалении файла с сервера", e.InnerException);
+                throw new Exception("Ошибка при удалении файла с сервера", e);
             }
         }
 
