@@ -22,8 +22,7 @@ namespace ArmDll.Services.ORM
             request.Method = "RETR";
             using (FtpWebResponse response = (FtpWebResponse)request.GetResponse())
             {
-                Stream result = response.GetResponseStream();
-                return this.deserializePackage(result);
+                return this.deserializePackage(response.GetResponseStream());
             }
         }
         public void serializePackage(Updates pkg)
