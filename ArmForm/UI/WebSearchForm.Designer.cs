@@ -60,7 +60,7 @@ namespace ArmForm.UI
 			this.dtpAdoptionDateEnd = new System.Windows.Forms.DateTimePicker();
 			this.dtpAdoptionDateStart = new System.Windows.Forms.DateTimePicker();
 			this.groupBox9 = new System.Windows.Forms.GroupBox();
-			this.cbDistinct = new System.Windows.Forms.ComboBox();
+			this.cbDistrict = new System.Windows.Forms.ComboBox();
 			this.gbRegion = new System.Windows.Forms.GroupBox();
 			this.cbRegion = new System.Windows.Forms.ComboBox();
 			this.gbTerritory = new System.Windows.Forms.GroupBox();
@@ -377,7 +377,7 @@ namespace ArmForm.UI
 			// groupBox9
 			// 
 			this.groupBox9.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.groupBox9.Controls.Add(this.cbDistinct);
+			this.groupBox9.Controls.Add(this.cbDistrict);
 			this.groupBox9.Location = new System.Drawing.Point(742, 12);
 			this.groupBox9.Name = "groupBox9";
 			this.groupBox9.Size = new System.Drawing.Size(237, 222);
@@ -385,16 +385,16 @@ namespace ArmForm.UI
 			this.groupBox9.TabStop = false;
 			this.groupBox9.Text = "Округ:";
 			// 
-			// cbDistinct
+			// cbDistrict
 			// 
-			this.cbDistinct.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.cbDistinct.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.cbDistinct.FormattingEnabled = true;
-			this.cbDistinct.Location = new System.Drawing.Point(6, 19);
-			this.cbDistinct.Name = "cbDistinct";
-			this.cbDistinct.Size = new System.Drawing.Size(225, 21);
-			this.cbDistinct.TabIndex = 0;
-			this.cbDistinct.SelectedValueChanged += new System.EventHandler(this.cbDistinct_SelectedValueChanged);
+			this.cbDistrict.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			this.cbDistrict.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cbDistrict.FormattingEnabled = true;
+			this.cbDistrict.Location = new System.Drawing.Point(6, 19);
+			this.cbDistrict.Name = "cbDistrict";
+			this.cbDistrict.Size = new System.Drawing.Size(225, 21);
+			this.cbDistrict.TabIndex = 0;
+			this.cbDistrict.SelectedValueChanged += new System.EventHandler(this.cbDistrict_SelectedValueChanged);
 			// 
 			// gbRegion
 			// 
@@ -564,7 +564,7 @@ namespace ArmForm.UI
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.GroupBox groupBox9;
-		private System.Windows.Forms.ComboBox cbDistinct;
+		private System.Windows.Forms.ComboBox cbDistrict;
 		private System.Windows.Forms.GroupBox gbRegion;
 		private System.Windows.Forms.ComboBox cbRegion;
 		private System.Windows.Forms.GroupBox gbTerritory;

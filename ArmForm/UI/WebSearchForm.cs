@@ -142,7 +142,7 @@ namespace ArmForm.UI
 		{
 			this.Text = "Веб-поиск (общее количество документов в базе - " + srvDoc.GetDocumentTotal() + " )";
 			updateRegistry();
-			updateDistinct();
+			updateDistrict();
 		}
 
 
@@ -315,9 +315,9 @@ namespace ArmForm.UI
 
             Guid territoryGuid = new Guid("00000000-0000-0000-0000-000000000000");
             searchItem.IncludeTerritoryChildren = true;
-            if (cbDistinct.SelectedIndex != 0)
+            if (cbDistrict.SelectedIndex != 0)
             {
-                territoryGuid = new Guid(((comboBoxValue)cbDistinct.SelectedItem).id);
+                territoryGuid = new Guid(((comboBoxValue)cbDistrict.SelectedItem).id);
 
                 searchItem.TerritoryId = territoryGuid;
 
@@ -577,13 +577,13 @@ namespace ArmForm.UI
 		}
 
 
-		void updateDistinct()
+		void updateDistrict()
 		{
-			cbDistinct.Items.Clear();
+			cbDistrict.Items.Clear();
 
 			// добавляем пункт "все"
-			cbDistinct.Items.Add("Все");
-			cbDistinct.SelectedIndex = 0;
+			cbDistrict.Items.Add("Все");
+			cbDistrict.SelectedIndex = 0;
 
 			ru.scli.dostup1.wsDictionary.ResultCode resCode = ru.scli.dostup1.wsDictionary.ResultCode.Success;
 			string sData = srvDic.GetFederalDistrictList(out resCode);
@@ -597,7 +597,7 @@ namespace ArmForm.UI
 
 			foreach (wsDictionaryResponce.item item in pkg.iteams)
 			{
-				cbDistinct.Items.Add(new comboBoxValue()
+				cbDistrict.Items.Add(new comboBoxValue()
 				{
 					name = item.name,
 					id = item.id
@@ -613,11 +613,11 @@ namespace ArmForm.UI
 			cbRegion.Items.Add("Все");
 			cbRegion.SelectedIndex = 0;
 
-			if (cbDistinct.SelectedIndex != 0)
+			if (cbDistrict.SelectedIndex != 0)
 			{
 				gbRegion.Enabled = true;
 
-				string sData = srvDic.GetRegionsByDistrict(new Guid(((comboBoxValue)cbDistinct.SelectedItem).id));
+				string sData = srvDic.GetRegionsByDistrict(new Guid(((comboBoxValue)cbDistrict.SelectedItem).id));
                 if (sData == null)
                 {
                     return;
@@ -842,7 +842,7 @@ namespace ArmForm.UI
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void cbDistinct_SelectedValueChanged(object sender, EventArgs e)
+		private void cbDistrict_SelectedValueChanged(object sender, EventArgs e)
 		{
 			updateRegion();
 		}

@@ -55,7 +55,7 @@ namespace ArmDll.Tests
             WebSearchForm form = Open();
             Assert.EndsWith("документов в базе - 12", form.checkConnection(Session.CurrentSession.programmSettings.webSearchAdress));
             Assert.Equal(3, Find<ComboBox>(form, "cbRegistryId").Items.Count);
-            ComboBox districts = Find<ComboBox>(form, "cbDistinct");
+            ComboBox districts = Find<ComboBox>(form, "cbDistrict");
             districts.SelectedIndex = districts.Items.Cast<object>().ToList().FindIndex(d => d.ToString() == "Центральный федеральный округ");
             Assert.Equal(new[] { "Все", "Московская область", "Тульская область" }, Find<ComboBox>(form, "cbRegion").Items.Cast<object>().Select(r => r.ToString()));
 
