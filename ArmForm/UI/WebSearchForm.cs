@@ -464,13 +464,12 @@ namespace ArmForm.UI
 			new Thread(enableScroll).Start();
 		}
 
-		public delegate void MyDelegate();
 		void enableScroll()
 		{
 			Thread.Sleep(100);
-			dgvDocuments.BeginInvoke(new MyDelegate(en));
+			dgvDocuments.BeginInvoke(new MethodInvoker(showVerticalScrollBar));
 		}
-		void en()
+		void showVerticalScrollBar()
 		{
 			dgvDocuments.ScrollBars = ScrollBars.Vertical;
 		}
