@@ -164,8 +164,6 @@ namespace ArmForm.UI
 			// добавим в базу
 			StoredQuestion sq = new StoredQuestion();
 
-			
-			sq.textForChange.Text = "";
 			sq.textForChange.Text = dgvDocuments.SelectedRows[0].Cells["description"].Value.ToString();
 			string description = sq.textForChange.Text;
 			if (tag != null)
@@ -191,8 +189,7 @@ namespace ArmForm.UI
 			{
 				if (StoredLinksHelper.checkStoredLink(sq.textForChange.Text))
 				{
-					string title = sq.textForChange.Text;
-                    StoredLinksHelper.saveStoredLink(federalRegisterHyperLink, description, title);
+                    StoredLinksHelper.saveStoredLink(federalRegisterHyperLink, description, sq.textForChange.Text);
 
 					System.Windows.Forms.MessageBox.Show("Ссылка добавлена в избранные.");
 				}
@@ -313,7 +310,7 @@ namespace ArmForm.UI
             searchItem.AllowSynonyms = true;
             searchItem.IsCorrection = ru.scli.dostup.wsDocument.TernaryLogic.Undefined;
 
-            Guid territoryGuid = new Guid("00000000-0000-0000-0000-000000000000");
+            Guid territoryGuid = Guid.Empty;
             searchItem.IncludeTerritoryChildren = true;
             if (cbDistrict.SelectedIndex != 0)
             {
@@ -441,8 +438,7 @@ namespace ArmForm.UI
 				state += System.Environment.NewLine;
 				state += doc.conformName;
 
-				string description = "";
-				description = doc.adoptionDescription;
+				string description = doc.adoptionDescription;
 
 				description += System.Environment.NewLine;
 				description += System.Environment.NewLine;
@@ -495,9 +491,7 @@ namespace ArmForm.UI
 			settings.DtdProcessing = DtdProcessing.Prohibit;
 			settings.XmlResolver = null;
 
-			wsDocumentResponse result = (wsDocumentResponse)ser.Deserialize(XmlReader.Create(stream, settings));
-
-			return result;
+			return (wsDocumentResponse)ser.Deserialize(XmlReader.Create(stream, settings));
 		}
 
 		wsDictionaryResponce deserializeDicResponse(string data)
@@ -512,9 +506,7 @@ namespace ArmForm.UI
 			settings.DtdProcessing = DtdProcessing.Prohibit;
 			settings.XmlResolver = null;
 
-			wsDictionaryResponce result = (wsDictionaryResponce)ser.Deserialize(XmlReader.Create(stream, settings));
-
-			return result;
+			return (wsDictionaryResponce)ser.Deserialize(XmlReader.Create(stream, settings));
 		}
 
 		wsDataResponce deserializeDataResponse(string data)
@@ -529,9 +521,7 @@ namespace ArmForm.UI
 			settings.DtdProcessing = DtdProcessing.Prohibit;
 			settings.XmlResolver = null;
 
-			wsDataResponce result = (wsDataResponce)ser.Deserialize(XmlReader.Create(stream, settings));
-
-			return result;
+			return (wsDataResponce)ser.Deserialize(XmlReader.Create(stream, settings));
 		}
 		#endregion
 
