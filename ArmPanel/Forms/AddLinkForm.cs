@@ -54,8 +54,8 @@ namespace ArmPanel.Forms
             {
                 if (critTab.Visible)
                 {
-                    IList nPdas = critTab.findNpda();
-                    resTab.fillGrid(nPdas);
+                    IList cards = critTab.findNpda();
+                    resTab.fillGrid(cards);
                     SetShowSearchResultsMode();
                 }
                 else
@@ -91,14 +91,14 @@ namespace ArmPanel.Forms
             var ids = resTab.getListOfSelectedCards();
             if (ids.Count == 0) return;
             Card card = new CardORMManager().load(ids[0]);
-            string temp = card.kind.name + " от " + card.adoption.date;
-            temp += " №" + card.adoption.number;
-            temp += " " + card.adoption.subject.name;
-            temp += Environment.NewLine;
-            temp += Environment.NewLine;
-            temp += card.name;
+            string description = card.kind.name + " от " + card.adoption.date;
+            description += " №" + card.adoption.number;
+            description += " " + card.adoption.subject.name;
+            description += Environment.NewLine;
+            description += Environment.NewLine;
+            description += card.name;
 
-            link.description = temp;
+            link.description = description;
             link.source = card.registryId.ToString();
             link.type = card.kind.type;
             federalRegisterHyperLink = "http://registry.example:8111/content/act/" 

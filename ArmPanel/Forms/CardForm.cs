@@ -188,9 +188,9 @@ namespace ArmPanel.Forms
 			mainCardAttributesControl1.gbNpaCard.Enabled = false;
 		}
 
-        public void pdfDS(string data, string size)
+        public void showPdfInfo(string loadDate, string size)
         {
-            pdfAttributesControl1.pdfDateLoad.Text = data;
+            pdfAttributesControl1.pdfDateLoad.Text = loadDate;
             pdfAttributesControl1.pdfFileSize.Text = size;
         }
 
@@ -198,27 +198,27 @@ namespace ArmPanel.Forms
         {
             try
             {
-                string soddingPath = string.Empty;
+                string pdfPath = string.Empty;
 
-                if (string.IsNullOrEmpty(soddingPath))
+                if (string.IsNullOrEmpty(pdfPath))
                 {
                     pdfAttributesControl1.openPdf.InitialDirectory = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                     DialogResult result = pdfAttributesControl1.openPdf.ShowDialog();
 
                     if (result == DialogResult.OK)
                     {
-                        soddingPath = pdfAttributesControl1.openPdf.FileName;
+                        pdfPath = pdfAttributesControl1.openPdf.FileName;
                     }
                 }
 
-                if (!string.IsNullOrEmpty(soddingPath))
+                if (!string.IsNullOrEmpty(pdfPath))
                 {
-                    PdfController.UploadPdfFromFile(_card, soddingPath);
+                    PdfController.UploadPdfFromFile(_card, pdfPath);
                     
-                    long pdfFileSize = new FileInfo(soddingPath).Length;
+                    long pdfFileSize = new FileInfo(pdfPath).Length;
                     string pdfLoadDate = "не добавлен";
                     
-                    this.pdfDS(pdfLoadDate, pdfFileSize.ToString());
+                    this.showPdfInfo(pdfLoadDate, pdfFileSize.ToString());
 
                     pdfAttributesControl1.panelSetOfPdfControls.BringToFront();
                     pdfAttributesControl1.panelSetOfPdfControls.Visible = true;
@@ -238,8 +238,7 @@ namespace ArmPanel.Forms
 
                 FileInfo fInfo = new FileInfo(System.IO.Path.GetTempFileName());
                 string baseOfTmpFile = fInfo.Name.Substring(0, fInfo.Name.Length - fInfo.Extension.Length);
-                string fName = "{0}{1}";
-                string pdfFileName = string.Format(fName, baseOfTmpFile, ".pdf");
+                string pdfFileName = string.Format("{0}{1}", baseOfTmpFile, ".pdf");
                 string pathToPdfFile = System.IO.Path.Combine(fInfo.DirectoryName, pdfFileName);
 
                 using (FileStream fs = new FileStream(pathToPdfFile, FileMode.Create))
