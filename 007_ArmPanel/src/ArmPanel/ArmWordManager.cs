@@ -51,8 +51,8 @@ namespace ArmPanel
 
         public void SwithOffDefPanels()
         {
-           _apk.CommandBars["Task Pane"].Visible = false;
-            foreach (CommandBar bar in _apk.CommandBars)
+           _application.CommandBars["Task Pane"].Visible = false;
+            foreach (CommandBar bar in _application.CommandBars)
             {
                 bar.Enabled = false;
             }
@@ -165,9 +165,9 @@ namespace ArmPanel
 
             string savedFileName;
 
-            if (_apk.Documents.Count > 0)
+            if (_application.Documents.Count > 0)
             {
-                savedFileName = saveCurDoc(_apk.ActiveDocument, ed.fileExt);
+                savedFileName = saveCurDoc(_application.ActiveDocument, ed.fileExt);
                 ed.SetupDataFromFilename(savedFileName);
 
             }
@@ -180,9 +180,9 @@ namespace ArmPanel
 
         public void fillHyperlinkTableInEdition(Edition ed) 
         {
-            if (_apk.Documents.Count > 0)
+            if (_application.Documents.Count > 0)
             {
-                fillHyperlinkTableInEdition(ed, _apk.ActiveDocument);
+                fillHyperlinkTableInEdition(ed, _application.ActiveDocument);
             }        
         }
 

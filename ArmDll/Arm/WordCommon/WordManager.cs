@@ -11,7 +11,7 @@ namespace Arm.WordCommon
 {
     public class WordManager
     {
-		protected Microsoft.Office.Interop.Word.Application _apk;
+		protected Microsoft.Office.Interop.Word.Application _application;
 		public ArmDll.DomainModel.Card CurrentCard { get; set; }
 
 		public ArmDll.DomainModel.Edition CurrentEdition { get; set; }
@@ -31,14 +31,14 @@ namespace Arm.WordCommon
 			get { return WordManager.mapCards; }
 		}
 
-		public WordManager(Microsoft.Office.Interop.Word.Application apk)
+		public WordManager(Microsoft.Office.Interop.Word.Application application)
 		{
-			this._apk = apk;
+			this._application = application;
 		}
 
 		public int DocumentsCount
 		{
-			get { return _apk.Application.Documents.Count; }
+			get { return _application.Application.Documents.Count; }
 		}
 
 
@@ -46,49 +46,49 @@ namespace Arm.WordCommon
 		public void createNewDoc()
 		{
 			closeAltiveDocument();
-			object t = System.Reflection.Missing.Value;
-			_apk.Documents.Add(ref t, ref t, ref t, ref t);
+			object missing = System.Reflection.Missing.Value;
+			_application.Documents.Add(ref missing, ref missing, ref missing, ref missing);
 		}
 
 		public void quitWord()
 		{
-			object t = System.Reflection.Missing.Value;
-			object f = false;
-			_apk.Quit(ref f, ref t, ref t);
-			_apk = null;
+			object missing = System.Reflection.Missing.Value;
+			object saveChanges = false;
+			_application.Quit(ref saveChanges, ref missing, ref missing);
+			_application = null;
 		}
 
 		public void closeAltiveDocument()
 		{
-			object t = System.Reflection.Missing.Value;
-			object f = false;
-			if (_apk.Documents.Count != 0)
+			object missing = System.Reflection.Missing.Value;
+			object saveChanges = false;
+			if (_application.Documents.Count != 0)
 			{
-				_apk.ActiveDocument.Close(ref f, ref t, ref t);
+				_application.ActiveDocument.Close(ref saveChanges, ref missing, ref missing);
 			}
 		}
 
 		public void openExistingDocument(string путь_к_документу)
 		{
 			this.closeAltiveDocument();
-			object t = System.Reflection.Missing.Value;
-			object s = путь_к_документу;
-			_apk.Documents.Open(ref s,
-				ref t,
-				ref t,
-				ref t,
-				ref t,
-				ref t,
-				ref t,
-				ref t,
-				ref t,
-				ref t,
-				ref t,
-				ref t,
-				ref t,
-				ref t,
-				ref t,
-				ref t);
+			object missing = System.Reflection.Missing.Value;
+			object fileName = путь_к_документу;
+			_application.Documents.Open(ref fileName,
+				ref missing,
+				ref missing,
+				ref missing,
+				ref missing,
+				ref missing,
+				ref missing,
+				ref missing,
+				ref missing,
+				ref missing,
+				ref missing,
+				ref missing,
+				ref missing,
+				ref missing,
+				ref missing,
+				ref missing);
 		}
 
 		public static string saveCurDoc(Document doc, string format)
@@ -155,9 +155,7 @@ namespace Arm.WordCommon
 				sb.AppendFormat("fileName = {0}, ", fileName.ToString());
 				sb.AppendFormat("fileFormat = {0}, ", fileFormat.ToString());
 
-				string str = sb.ToString();
-
-				throw new ApplicationException(str, err);
+				throw new ApplicationException(sb.ToString(), err);
 			}
 		}
 
@@ -229,9 +227,7 @@ namespace Arm.WordCommon
 				sb.AppendFormat("fileName = {0}, ", fileName.ToString());
 				sb.AppendFormat("fileFormat = {0}, ", fileFormat.ToString());
 
-				string str = sb.ToString();
-
-				throw new ApplicationException(str, err);
+				throw new ApplicationException(sb.ToString(), err);
 			}
 
 			return путь_к_документу;
@@ -240,12 +236,12 @@ namespace Arm.WordCommon
 		public int GetCurrentEditionId()
 		{
 			System.Diagnostics.Trace.WriteLine("GetCurrentEditionId start", "edition/card");
-			if (this._apk.Documents.Count == 0)
+			if (this._application.Documents.Count == 0)
 			{
 				System.Diagnostics.Trace.WriteLine("no documents", "edition/card");
 				return 0;
 			}
-			Document activeDocument = this._apk.ActiveDocument;
+			Document activeDocument = this._application.ActiveDocument;
 			if (activeDocument == null)
 			{
 				System.Diagnostics.Trace.WriteLine("ActiveDocument == null", "edition/card");
@@ -257,14 +253,14 @@ namespace Arm.WordCommon
 				System.Diagnostics.Trace.WriteLine("no map for document", "edition/card");
 				return 0;
 			}
-			int num = WordManager.Document_to_EditionId[activeDocument];
-			if (num == 0)
+			int editionId = WordManager.Document_to_EditionId[activeDocument];
+			if (editionId == 0)
 			{
 				System.Diagnostics.Trace.WriteLine("no edition for document", "edition/card");
 				return 0;
 			}
 			System.Diagnostics.Trace.WriteLine("GetCurrentEditionId success", "edition/card");
-			return num;
+			return editionId;
 		}
 
 		public int GetCurrentCardId()
@@ -276,14 +272,14 @@ namespace Arm.WordCommon
 				System.Diagnostics.Trace.WriteLine("no card for edition", "edition/card");
 				return 0;
 			}
-			int num = WordManager.EditionId_to_CardId[currentEditionId];
-			if (num == 0)
+			int cardId = WordManager.EditionId_to_CardId[currentEditionId];
+			if (cardId == 0)
 			{
 				System.Diagnostics.Trace.WriteLine("no card for document", "edition/card");
 				return 0;
 			}
 			System.Diagnostics.Trace.WriteLine("GetCurrentCardId success", "edition/card");
-			return num;
+			return cardId;
 		}
 	}
 }
