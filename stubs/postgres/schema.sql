@@ -1,4 +1,4 @@
--- Stand-in for SQL Server: the tables of the EF model (004_GenerateARMMunicipalDB/.../DataBase)
+-- Stand-in for SQL Server: the tables of the EF model (GenerateARMMunicipalDB/DataBase)
 -- in PostgreSQL types, and the T-SQL shims that the project's own SQL needs.
 CREATE TABLE Type (id bigserial PRIMARY KEY, name varchar(50) NOT NULL);
 CREATE TABLE Kind (id bigserial PRIMARY KEY, name text NOT NULL, typeId bigint REFERENCES Type(id));

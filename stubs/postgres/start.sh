@@ -5,7 +5,7 @@
 #   pg_ctl -D FOLDER/data stop   (as the postgres user when run as root)
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
-first="$here/../../004_GenerateARMMunicipalDB/src/FirstInfo"
+first="$here/../../GenerateARMMunicipalDB/FirstInfo"
 port="${ARM_PG_PORT:-54329}"
 bin="$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -1)"
 dir="$(mktemp -d)"
