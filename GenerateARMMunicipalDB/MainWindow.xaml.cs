@@ -52,7 +52,7 @@ namespace GenerateARMMunicipalDB
             MainGrid.MouseLeftButtonDown += layoutRoot_MouseLeftButtonDown;
         }
 
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void btnCreate_Click(object sender, RoutedEventArgs e)
         {
             _previousCursor = Mouse.OverrideCursor;
             Mouse.OverrideCursor = Cursors.Wait;
@@ -223,7 +223,7 @@ namespace GenerateARMMunicipalDB
             return builder.ConnectionString;
         }
 
-        private void Button_Click_2(object sender, RoutedEventArgs e)
+        private void btnExit_Click(object sender, RoutedEventArgs e)
         {
             Environment.Exit(0);
         }
