@@ -49,7 +49,7 @@ namespace GenerateARMMunicipalDB
         {
             InitializeComponent();
             WindowStartupLocation = WindowStartupLocation.CenterScreen;
-            MainGrid.MouseLeftButtonDown += layoutRoot_MouseLeftButtonDown;
+            MainGrid.MouseLeftButtonDown += MainGrid_MouseLeftButtonDown;
         }
 
         private void btnCreate_Click(object sender, RoutedEventArgs e)
@@ -199,7 +199,7 @@ namespace GenerateARMMunicipalDB
             types = JsonConvert.DeserializeObject<List<Type>>(File.ReadAllText(Environment.CurrentDirectory + "\\FirstInfo\\Types.json"));
         }
 
-        private void layoutRoot_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void MainGrid_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             DragMove();
         }
