@@ -114,7 +114,7 @@ namespace ArmDll.Controllers
                     {
                         ISession session = SessionManager.getSession();
                         session.BeginTransaction();
-                        Card _cardUpdateyEdition = (Card)session.Load(typeof(Card), id);
+                        Card _cardUpdateyEdition = session.Load<Card>(id);
                         _cardUpdateyEdition.adoption.date = Convert.ToDateTime(ad.cbEdition.Text);
                         session.Transaction.Commit();
                         ad.Close();
@@ -125,7 +125,7 @@ namespace ArmDll.Controllers
                 {
                     ISession session = SessionManager.getSession();
                     session.BeginTransaction();
-                    Card _cardUpdateyEdition = (Card)session.Load(typeof(Card), id);
+                    Card _cardUpdateyEdition = session.Load<Card>(id);
                     _cardUpdateyEdition.adoption.date = _cardOrmMgr.getDataFirstEdition(_card);
                     session.Transaction.Commit();
                 }

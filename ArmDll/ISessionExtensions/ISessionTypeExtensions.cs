@@ -9,7 +9,7 @@ namespace ArmDll.ISessionExtensions
     {
         public static ArmDll.DomainModel.Type getType(this ISession s, Int64 Id)
         {
-            ArmDll.DomainModel.Type type = (ArmDll.DomainModel.Type)s.Load(typeof(ArmDll.DomainModel.Type), Id);
+            ArmDll.DomainModel.Type type = s.Load<ArmDll.DomainModel.Type>(Id);
             return type;
         }
 

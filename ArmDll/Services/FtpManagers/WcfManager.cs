@@ -89,7 +89,7 @@ namespace ArmDll.Services.FtpManagers
         private FileServer getService()
         {
             FileServer server = new FileServer();
-            server.Proxy = (IWebProxy)this._proxy;
+            server.Proxy = this._proxy;
             server.Url = _url + "//fileServer";
             ServicePointManager.Expect100Continue = false;
             return server;

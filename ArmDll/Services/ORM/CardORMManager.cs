@@ -32,7 +32,7 @@ namespace ArmDll.Services.ORM
             }
             try
             {
-                Card card = (Card)s.Load(typeof(Card), cardId);
+                Card card = s.Load<Card>(cardId);
                 if (isSelfTransaction)
                 {
                     s.Transaction.Commit();
@@ -252,7 +252,7 @@ namespace ArmDll.Services.ORM
             Card cd = null;
             foreach (long cId in cardsList)
             {
-                cd = (Card)s.Load(typeof(Card), cId);
+                cd = s.Load<Card>(cId);
                 cd.state.wasSend = true;
                 s.Update(cd);
             }
@@ -263,7 +263,7 @@ namespace ArmDll.Services.ORM
         {
             ISession s = SessionManager.getSession();
             s.BeginTransaction();
-            Card card = (Card)s.Load(typeof(Card), cardId);
+            Card card = s.Load<Card>(cardId);
             card.state.conform = conform;
             card.state.stateNpa = state;
             card.state.serverProcessed = serverProcessed;

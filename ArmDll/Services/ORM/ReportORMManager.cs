@@ -30,7 +30,7 @@ namespace ArmDll.Services.ORM
         {
             ISession session = SessionManager.getSession();
             session.BeginTransaction();
-            Report report = (Report)session.Load(typeof(Report), reportId);
+            Report report = session.Load<Report>(reportId);
             session.Transaction.Commit();
             return report;
         }
@@ -39,7 +39,7 @@ namespace ArmDll.Services.ORM
             ISession session = SessionManager.getSession();
             session.BeginTransaction();
 
-            Report report = (Report)session.Load(typeof(Report), reportId);
+            Report report = session.Load<Report>(reportId);
             session.Delete(report);
             session.Transaction.Commit();
         }

@@ -14,9 +14,9 @@ namespace ArmDll.Services.ORM
         {
             var session = SessionManager.getSession();
             session.BeginTransaction();
-            DomainModel.Subject Subject = (DomainModel.Subject)session.Load(typeof(DomainModel.Subject), id);
+            Subject subject = session.Load<Subject>(id);
             session.Transaction.Commit();
-            return Subject;
+            return subject;
         }
         public void save(Subject sbj)
         {

@@ -28,7 +28,7 @@ namespace ArmDll.Services.ORM
         {
             var session = SessionManager.getSession();
             session.BeginTransaction();
-            ArmDll.DomainModel.Territory t = (DomainModel.Territory)session.Load(typeof(DomainModel.Territory), territoryId);
+            ArmDll.DomainModel.Territory t = session.Load<Territory>(territoryId);
             session.Transaction.Commit();
             return t;
         }

@@ -43,9 +43,9 @@ namespace ArmDll.Services.ORM
         {
             ISession session = SessionManager.getSession();
             session.BeginTransaction();
-            User User = (User)session.Load(typeof(User), userId);
+            User user = session.Load<User>(userId);
             session.Transaction.Commit();
-            return User;
+            return user;
         }
 
         public void deleteUser(int usrId)
