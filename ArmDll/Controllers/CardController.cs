@@ -95,13 +95,13 @@ namespace ArmDll.Controllers
                     throw new Exception("Нельзя выставлять статус 'готов к выгрузке' для документов без ЭЦП, т.к. это запрещено в настройках системы.");
                 }
 
-                Card _card = _cardOrmMgr.load(id);
+                Card card = _cardOrmMgr.load(id);
 
-                if (!string.IsNullOrEmpty(_card.state.stateNpa) && _card.state.stateNpa.Equals("проект") && !state.Equals("проект"))
+                if (!string.IsNullOrEmpty(card.state.stateNpa) && card.state.stateNpa.Equals("проект") && !state.Equals("проект"))
                 {
                     selectAdopDate ad = new selectAdopDate();
 
-                    foreach (var e in _card.editions)
+                    foreach (var e in card.editions)
                     {
                         ad.cbEdition.Items.Add(e.date);
                         ad.cbEdition.Text = e.date.ToString();
@@ -114,8 +114,8 @@ namespace ArmDll.Controllers
                     {
                         ISession session = SessionManager.getSession();
                         session.BeginTransaction();
-                        Card _cardUpdateyEdition = session.Load<Card>(id);
-                        _cardUpdateyEdition.adoption.date = Convert.ToDateTime(ad.cbEdition.Text);
+                        Card cardToUpdate = session.Load<Card>(id);
+                        cardToUpdate.adoption.date = Convert.ToDateTime(ad.cbEdition.Text);
                         session.Transaction.Commit();
                         ad.Close();
                     }
@@ -125,8 +125,8 @@ namespace ArmDll.Controllers
                 {
                     ISession session = SessionManager.getSession();
                     session.BeginTransaction();
-                    Card _cardUpdateyEdition = session.Load<Card>(id);
-                    _cardUpdateyEdition.adoption.date = _cardOrmMgr.getDataFirstEdition(_card);
+                    Card cardToUpdate = session.Load<Card>(id);
+                    cardToUpdate.adoption.date = _cardOrmMgr.getDataFirstEdition(card);
                     session.Transaction.Commit();
                 }
 

@@ -22,15 +22,15 @@ namespace ArmDll.Controllers
             //если карточка не пуста
             if (cardId != 0)
             {
-                using (var s = Services.ORM.SessionManager.getSession())
+                using (var session = Services.ORM.SessionManager.getSession())
                 {	
                     //выгрузим карточку из базы
-                    var _card = CardORMManager.load(s, cardId);
+                    var card = CardORMManager.load(session, cardId);
 
                     //отсортируем редакции по убыванию
                     SortedList<DateTime, Edition> sortedList = new SortedList<DateTime, Edition>();
 
-                    foreach (Edition e in _card.editions)
+                    foreach (Edition e in card.editions)
                     {
                         while (sortedList.ContainsKey(e.date))
                          {		
@@ -59,14 +59,14 @@ namespace ArmDll.Controllers
         //этот метод вызывается, когда панель просигналит, что она загрузилась
         public static void panelLoaded()
         {
-            int user_id = PanelManager.getUserId();
+            int userId = PanelManager.getUserId();
             
-            if (0 == user_id)
+            if (0 == userId)
             {
                 throw new Exception("Не авторизированный пользователь. Панель не будет запущена");
             }
 
-            Session.CurrentSession.loggedUser = new UserORMManager().loadUser(user_id);
+            Session.CurrentSession.loggedUser = new UserORMManager().loadUser(userId);
 
             //выключим автостарт панели
             PanelManager.swithOffAutostart();

@@ -28,7 +28,7 @@ namespace ArmDll.Controllers
                 newProxy.UseDefaultCredentials = false;
             }
             UpdateManager updateManager = new UpdateManager(newProxy);
-            _u = updateManager.downloadChanges();
+            _updates = updateManager.downloadChanges();
         }
 
         #endregion
@@ -40,13 +40,13 @@ namespace ArmDll.Controllers
         /// <returns>string возвращает строку или пустую строку</returns>
         public string checkNewBuild()
         {
-            if (_u == null)
+            if (_updates == null)
             {
                 return string.Empty;
             }
             int currVerNum = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Major * 10 + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Minor;
             int currBuildNum = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Build * 10 + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Revision;
-            foreach (VersionBlock vb in _u.versions)
+            foreach (VersionBlock vb in _updates.versions)
             {
                 if (vb.number == currVerNum)
                 {
@@ -68,13 +68,13 @@ namespace ArmDll.Controllers
         /// <returns>string возвращает строку или пустую строку</returns>
         public string checkNewVersion()
         {
-            if (_u == null)
+            if (_updates == null)
             {
                 return string.Empty;
             }
             int currVerNum = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Major * 10 + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Minor;
             int currBuildNum = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Build * 10 + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Revision;
-            foreach (VersionBlock vb in _u.versions)
+            foreach (VersionBlock vb in _updates.versions)
             {
                 if (vb.number > currVerNum)
                 {
@@ -88,7 +88,7 @@ namespace ArmDll.Controllers
 
         #region поля
 
-        private Updates _u;
+        private Updates _updates;
 
         #endregion
     }

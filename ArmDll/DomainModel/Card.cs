@@ -54,8 +54,8 @@ namespace ArmDll.DomainModel
 
         public Edition getEdition(DateTime editionDate)
         {
-            int deditionNumber = bringEditionsToListType().BinarySearch(new Edition(editionDate));
-            return deditionNumber < 0 ? null : _editions[deditionNumber];
+            int editionIndex = bringEditionsToListType().BinarySearch(new Edition(editionDate));
+            return editionIndex < 0 ? null : _editions[editionIndex];
         }
 
         public Card()

@@ -181,11 +181,11 @@ namespace ArmDll.ModelXmlPackage
                     {
                         int progress = (int)((double)(i + 1) / (double)cardsListToBeSend.Count * 100);
 
-                        string s = "Обрабатывается муниципалитет " + cardToBeSave.adoption.subject.territory.code
+                        string msg = "Обрабатывается муниципалитет " + cardToBeSave.adoption.subject.territory.code
                                 + " документ " + (i) + " из " + cardsListToBeSend.Count
                                 + " ( id = " + cardsListToBeSend[i].ToString() + " )";
 
-                        _progressForm.Invoke(_progressForm.setProgressAndText, progress, s);
+                        _progressForm.Invoke(_progressForm.setProgressAndText, progress, msg);
                               
                         RegistrationManager.checkKey(cardToBeSave.adoption.subject.territory.code,
                             cardToBeSave.adoption.date);

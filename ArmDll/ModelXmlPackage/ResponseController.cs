@@ -265,10 +265,10 @@ namespace ArmDll.ModelXmlPackage
 
                 foreach (Edition ed in xmlCard.editions)
                 {
-                    bool fl = false;
+                    bool exists = false;
                     foreach (Edition dbEd in dbCard.editions)
-                        if (dbEd.date == ed.date) { fl = true; break; }
-                    if (!fl)
+                        if (dbEd.date == ed.date) { exists = true; break; }
+                    if (!exists)
                     {
                         foreach (Link link in ed.links)
                         {
@@ -396,10 +396,10 @@ namespace ArmDll.ModelXmlPackage
                         continue;
                     if (xmlCard.state.stateNpa != "проект" && !withProjectEdition && stateMode == 2 && ed.date < xmlCard.adoption.date)
                         continue;
-                    bool fl = false;
+                    bool exists = false;
                     foreach (Edition dbEd in dbCard.editions)
-                        if (dbEd.date == ed.date) { fl = true; break; }
-                    if (!fl)
+                        if (dbEd.date == ed.date) { exists = true; break; }
+                    if (!exists)
                     {
                         foreach (Link link in ed.links)
                         {
@@ -454,14 +454,14 @@ namespace ArmDll.ModelXmlPackage
         public List<string> donloadPackagesFromServer()
         {
             List<string> fileList = _wcfManager.getListOfFileNamesOnFtp(".xml");
-            List<string> _pathesToFiles = new List<string>();
-            _pathesToFiles.AddRange(getOldPackages());
+            List<string> pathesToFiles = new List<string>();
+            pathesToFiles.AddRange(getOldPackages());
             foreach (string s in fileList)
             {
-                _pathesToFiles.Add(_wcfManager.download(s));
+                pathesToFiles.Add(_wcfManager.download(s));
                 _wcfManager.deleteFileOnFtp(s);
             }
-            return _pathesToFiles;
+            return pathesToFiles;
         }
 
         public void deleteLoadedFile(string filePath)

@@ -73,12 +73,12 @@ namespace ArmDll.Services.ORM
 
         public Card viewcard(long cardId)
         {
-            ArmDatabase.ArmMunicipalDataContext _db = new ArmDatabase.ArmMunicipalDataContext(ServerListController.getServerConnection().connectionString);
+            ArmDatabase.ArmMunicipalDataContext db = new ArmDatabase.ArmMunicipalDataContext(ServerListController.getServerConnection().connectionString);
 
 			Card card = new Card();
 			using (var ts = new TransactionScope())
 			{
-					card = _db.Cards.Where(c => c.id == cardId).Select(c => new Card()
+					card = db.Cards.Where(c => c.id == cardId).Select(c => new Card()
 				{
 					id = c.id,
 					name = c.name,
@@ -249,12 +249,12 @@ namespace ArmDll.Services.ORM
         {
             ISession s = SessionManager.getSession();
             s.BeginTransaction();
-            Card cd = null;
+            Card card = null;
             foreach (long cId in cardsList)
             {
-                cd = s.Load<Card>(cId);
-                cd.state.wasSend = true;
-                s.Update(cd);
+                card = s.Load<Card>(cId);
+                card.state.wasSend = true;
+                s.Update(card);
             }
             s.Transaction.Commit();
         }
@@ -283,11 +283,11 @@ namespace ArmDll.Services.ORM
 
         public Card findCard(Card card)
         {
-            DateTime dt1 = card.adoption.date.AddYears(-1);
+            DateTime dateFrom = card.adoption.date.AddYears(-1);
 
             ISession s = SessionManager.getSession();
             s.BeginTransaction();
-            string query ="select card from Card as card where card.kind.name = :kindName and card.adoption.date >= '" + dt1.ToString("yyyyMMdd 00:00:00")
+            string query ="select card from Card as card where card.kind.name = :kindName and card.adoption.date >= '" + dateFrom.ToString("yyyyMMdd 00:00:00")
              + "' and card.adoption.date <= '" + card.adoption.date.ToString("yyyyMMdd 23:59:59")
              + "' and card.adoption.subject.territory.code = :territoryCode and card.adoption.number = :number"+
              " and card.registryId = '"+card.registryId+"'";
@@ -390,45 +390,45 @@ namespace ArmDll.Services.ORM
             return list;
         }
 
-        public static IList findCardsByDate(DateTime date1, DateTime date2, 
-            DateTime date11, DateTime date12, string territory, string number, string name, string kind)
+        public static IList findCardsByDate(DateTime adoptionDateFrom, DateTime adoptionDateTo, 
+            DateTime createTimeFrom, DateTime createTimeTo, string territory, string number, string name, string kind)
         {
             ISession session = SessionManager.getSession();
             session.BeginTransaction();
-            StringBuilder s = new StringBuilder("SELECT card.id from Card AS card " +
+            StringBuilder hql = new StringBuilder("SELECT card.id from Card AS card " +
                 "WHERE card.state.deleted <> 1 " +
 
-               "AND card.adoption.date >= '" + date1.ToString("yyyyMMdd 00:00:00")
-               + "' AND card.adoption.date <= '" + date2.ToString("yyyyMMdd 23:59:59")
+               "AND card.adoption.date >= '" + adoptionDateFrom.ToString("yyyyMMdd 00:00:00")
+               + "' AND card.adoption.date <= '" + adoptionDateTo.ToString("yyyyMMdd 23:59:59")
 
 
-                 + "' AND card.createTime >= '" + date11.ToString("yyyyMMdd 00:00:00") +
-               "' AND card.createTime <= '" + date12.ToString("yyyyMMdd 23:59:59")+"'");
+                 + "' AND card.createTime >= '" + createTimeFrom.ToString("yyyyMMdd 00:00:00") +
+               "' AND card.createTime <= '" + createTimeTo.ToString("yyyyMMdd 23:59:59")+"'");
                
             if (territory != "")
             {
                 string code = TerritoryORMManager.findCodeByName(territory);
-                TerritoryORMManager ManagerTerritory = new TerritoryORMManager();
-            DomainModel.Territory t = ManagerTerritory.findTerritory(code);
-                s.Append(" and card.adoption.subject.territory = '" + t.id +"'");
+                TerritoryORMManager territoryManager = new TerritoryORMManager();
+            DomainModel.Territory t = territoryManager.findTerritory(code);
+                hql.Append(" and card.adoption.subject.territory = '" + t.id +"'");
             }
 
             if (kind != "")
             {
                 long kindID = KindORMManager.findKindId(kind);
-                s.Append(" and card.kind=" + kindID);
+                hql.Append(" and card.kind=" + kindID);
             }
 
             if (number != "")
-                s.Append(" and card.adoption.number = :number");
+                hql.Append(" and card.adoption.number = :number");
             if (name != "")
-            s.Append(" and card.name = :name");
+            hql.Append(" and card.name = :name");
 
 
             // всегда сортируем по дате и времени
-            s.Append(" order by card.adoption.date, card.createTime desc");
+            hql.Append(" order by card.adoption.date, card.createTime desc");
 
-            IQuery query = session.CreateQuery(s.ToString());
+            IQuery query = session.CreateQuery(hql.ToString());
             if (number != "")
                 query.SetString("number", number);
             if (name != "")

@@ -106,9 +106,9 @@ namespace ArmDll.Services.ORM
         {
             ISession session = SessionManager.getSession();
             session.BeginTransaction();
-            System.Collections.IList UserList = session.CreateQuery("select user from User as user").List();
+            System.Collections.IList users = session.CreateQuery("select user from User as user").List();
             session.Transaction.Commit();
-            return UserList;
+            return users;
         }
 
 

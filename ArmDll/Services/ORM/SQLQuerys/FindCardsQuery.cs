@@ -16,7 +16,7 @@ namespace ArmDll.Services.ORM.SQLQuerys
         {
             _findCardParameters = findCardParameters;
 
-            joinCardStateAdoptionEditionQueryQueryString();
+            joinCardStateAdoptionEditionQueryString();
             addTerritoryQueryString();
             addCardNameQueryString();
             addCardTypeQueryString();
@@ -39,7 +39,7 @@ namespace ArmDll.Services.ORM.SQLQuerys
             addOrderByCardId();
         }
 
-        private void joinCardStateAdoptionEditionQueryQueryString()
+        private void joinCardStateAdoptionEditionQueryString()
         {
             _query =
                 @"SELECT    Card.id                            
