@@ -96,7 +96,7 @@ namespace ArmDll.ModelXmlPackage
                     return String.Empty;
                 }
 
-                _packageXmlManager.Init("Packages", _changedAddInfo);
+                _packageXmlManager.Init(PathFinder.PackagesDirectory, _changedAddInfo);
                 _cardORMManager = new CardORMManager();
 
 
@@ -193,7 +193,7 @@ namespace ArmDll.ModelXmlPackage
                     return String.Empty;
                 }
 
-                _packageXmlManager.Init("Packages", _changedAddInfo);
+                _packageXmlManager.Init(PathFinder.PackagesDirectory, _changedAddInfo);
                 _cardORMManager = new CardORMManager();
 
 

@@ -118,7 +118,7 @@ namespace ArmDll.ModelXmlPackage
                     Trace.WriteLine("_packageXmlManager==null");
                     return String.Empty;
                 }
-                _packageXmlManager.Init("Packages", _changedAddInfo);
+                _packageXmlManager.Init(PathFinder.PackagesDirectory, _changedAddInfo);
                 _cardORMManager = new CardORMManager();
 
                 for (int i = 0; i < cardsListToBeSend.Count; i++)

@@ -472,8 +472,7 @@ namespace ArmDll.ModelXmlPackage
 
         public string[] getOldPackages()
         {
-            string[] files = Directory.GetFiles(Directory.CreateDirectory(PathFinder.createPathInSubfolder(_wcfManager.filesDirectory, "")).FullName);
-            return files;
+            return Directory.GetFiles(Directory.CreateDirectory(PathFinder.createPathInSubfolder(_wcfManager.filesDirectory, "")).FullName);
         }
 
         public void CreateLog(long cardId)

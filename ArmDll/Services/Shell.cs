@@ -57,17 +57,16 @@ namespace ArmDll.Services
         public static string[] getAllOfficeLinks()
         {
             string pathToWordStartMenu = PathFinder.getPathToWordStartMenu();
-            string[] t = Directory.GetFiles(pathToWordStartMenu, "*.lnk");
-            return t;
+            return Directory.GetFiles(pathToWordStartMenu, "*.lnk");
         }
 
         static private string locateWordPath()
         {
             if (string.IsNullOrEmpty(Session.CurrentSession.programmSettings.EditorShortcut)) return null;
             // сначала определяем все возможные ссылки для ворда и у полного пути забираем только имя файла без расширения
-            string[] t = getAllOfficeLinks();
+            string[] links = getAllOfficeLinks();
             Regex rx = new Regex(Session.CurrentSession.programmSettings.EditorShortcut, RegexOptions.IgnoreCase);
-            foreach (string s in t)
+            foreach (string s in links)
             {
                 if (!rx.IsMatch(Path.GetFileNameWithoutExtension(s)))
                 {

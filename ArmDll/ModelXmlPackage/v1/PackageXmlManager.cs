@@ -103,7 +103,7 @@ namespace ArmDll.ModelXmlPackage.v1
 
                         edition.signature = editionBlock.signature.document;
                         edition.card = card;
-                        if (editionBlock.card.effectDate != Convert.ToDateTime("0001-01-01T00:00:00"))
+                        if (editionBlock.card.effectDate != DateTime.MinValue)
                         {
                             edition.effectDate = editionBlock.card.effectDate;
                         }
@@ -280,7 +280,7 @@ namespace ArmDll.ModelXmlPackage.v1
                 }
                 else
                 {
-                    editionBlock.card.effectDate = Convert.ToDateTime("0001-01-01T00:00:00");
+                    editionBlock.card.effectDate = DateTime.MinValue;
                 }
                 var resr = DateTime.Today;
                 resr = resr.AddYears(-200);
@@ -506,7 +506,7 @@ namespace ArmDll.ModelXmlPackage.v1
                 }
                 else
                 {
-                    editionBlock.card.effectDate = Convert.ToDateTime("0001-01-01T00:00:00");
+                    editionBlock.card.effectDate = DateTime.MinValue;
                 }
                 var resr = DateTime.Today;
                 resr = resr.AddYears(-200);

@@ -120,10 +120,10 @@ namespace ArmDll.ModelXmlPackage.v2
                         edition.signature = items.signature.document;
                         edition.card = fragment;
 
-                        if (items.card.effectDate != Convert.ToDateTime("0001-01-01T00:00:00"))
+                        if (items.card.effectDate != DateTime.MinValue)
                             edition.effectDate = items.card.effectDate;
                         else
-                            edition.effectDate = Convert.ToDateTime("1753-01-01T00:00:00");
+                            edition.effectDate = Edition.MinDate;
 
                         fragment.editions.Add(edition);
 
@@ -225,10 +225,10 @@ namespace ArmDll.ModelXmlPackage.v2
                 xmlEdit.refDocID = doc_refDocID;
                 xmlEdit.card.editionDate = edit.date;
 
-                if (edit.effectDate != Convert.ToDateTime("1753-01-01T00:00:00"))
+                if (edit.effectDate != Edition.MinDate)
                     xmlEdit.card.effectDate = edit.effectDate;
                 else
-                    xmlEdit.card.effectDate = Convert.ToDateTime("0001-01-01T00:00:00");
+                    xmlEdit.card.effectDate = DateTime.MinValue;
 
                 xmlEdit.content.document = edit.wordDocument;
                 xmlEdit.content.type = edit.fileExt;
@@ -328,10 +328,10 @@ namespace ArmDll.ModelXmlPackage.v2
                 xmlEdit.refDocID = doc_refDocID;
                 xmlEdit.card.editionDate = edit.date;
 
-                if (edit.effectDate != Convert.ToDateTime("1753-01-01T00:00:00"))
+                if (edit.effectDate != Edition.MinDate)
                     xmlEdit.card.effectDate = edit.effectDate;
                 else
-                    xmlEdit.card.effectDate = Convert.ToDateTime("0001-01-01T00:00:00");
+                    xmlEdit.card.effectDate = DateTime.MinValue;
 
                 xmlEdit.content.document = edit.wordDocument;
                 xmlEdit.content.type = edit.fileExt;

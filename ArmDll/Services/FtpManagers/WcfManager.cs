@@ -58,8 +58,7 @@ namespace ArmDll.Services.FtpManagers
         public string checkConnection()
         {
             FileServer client = getService();
-            string s = client.HelloWorld(_login, _pass);
-            return s;
+            return client.HelloWorld(_login, _pass);
         }
 
         public string download(string fileName)

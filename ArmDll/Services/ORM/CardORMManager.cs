@@ -363,9 +363,7 @@ namespace ArmDll.Services.ORM
         /// <returns>Документ или null</returns>
         public static Card getDocumentFromDB(string regId)
         {
-            Card localCard = findCardByRegId(regId);
-
-            return localCard;
+            return findCardByRegId(regId);
         }
 
         public DateTime getDataFirstEdition(Card card)

@@ -62,8 +62,7 @@ namespace ArmDll.Services.ORM
                 return null;
             }   
 
-            ISession s = _sessionFactory.OpenSession();
-            return s;
+            return _sessionFactory.OpenSession();
         }
 
         static public void CloseSessionFactory()

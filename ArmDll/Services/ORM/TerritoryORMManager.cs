@@ -85,10 +85,9 @@ namespace ArmDll.Services.ORM
 
         public static List<Territory> getTerritories(ISession s)
         {
-            List<ArmDll.DomainModel.Territory> list = s.CreateQuery("select territory from Territory as territory")
+            return s.CreateQuery("select territory from Territory as territory")
                 .List<ArmDll.DomainModel.Territory>()
                  as List<ArmDll.DomainModel.Territory>;
-            return list;
         }
 
         public static Territory findTerritory(ISession s, string code)

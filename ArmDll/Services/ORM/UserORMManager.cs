@@ -74,8 +74,7 @@ namespace ArmDll.Services.ORM
             session.BeginTransaction();
 
 
-            IList<User> users = new List<User>();
-            users = session.CreateQuery("select user from User as user where user.login=:login and user.password=:password").SetString("login", login).SetString("password", password).List<User>();
+            IList<User> users = session.CreateQuery("select user from User as user where user.login=:login and user.password=:password").SetString("login", login).SetString("password", password).List<User>();
             session.Transaction.Commit();
             if (users.Count == 0)
             {
@@ -89,8 +88,7 @@ namespace ArmDll.Services.ORM
             ISession session = SessionManager.getSession();
             session.BeginTransaction();
 
-            IList<User> users = new List<User>();
-            users = session.CreateQuery("select user from User as user where user.login=:login").SetString("login", login).List<User>();
+            IList<User> users = session.CreateQuery("select user from User as user where user.login=:login").SetString("login", login).List<User>();
             session.Transaction.Commit();
 
             if (users.Count == 0)

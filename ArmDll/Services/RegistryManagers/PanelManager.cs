@@ -23,18 +23,13 @@ namespace ArmDll.Services.RegistryManagers
         {
             RegistryKey key = openPanelSubKey();
 
-            object o = key.GetValue("user_id", "0");
-            string user_id_str = o.ToString();
-                
-            return Convert.ToInt32(user_id_str);
+            return Convert.ToInt32(key.GetValue("user_id", "0").ToString());
         }
 
         public static Int64 getCardId()
         {
             RegistryKey key = openPanelSubKey();
-            object o = key.GetValue("card_id", "0");
-            string card_id_str = o.ToString();
-            return Convert.ToInt64(card_id_str);
+            return Convert.ToInt64(key.GetValue("card_id", "0").ToString());
         }
 
         public static void swithOffAutostart()
