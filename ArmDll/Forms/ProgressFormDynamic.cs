@@ -8,14 +8,12 @@ namespace ArmDll.Forms
     public class ProgressFormDynamic : Form
     {
         private System.Windows.Forms.ProgressBar progressBar1;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Panel pBackground;
         private System.Windows.Forms.Label message;
 
-        public delegate void quit();
-        public quit quitForm;
-        public delegate void progressAndTextDelegat(int i, string t);
-        public progressAndTextDelegat setProgressAndText;
+        public MethodInvoker quitForm;
+        public Action<int, string> setProgressAndText;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -38,7 +36,7 @@ namespace ArmDll.Forms
         private void InitializeComponent()
         {
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
             this.pBackground = new System.Windows.Forms.Panel();
             this.message = new System.Windows.Forms.Label();
             this.pBackground.SuspendLayout();
@@ -52,20 +50,20 @@ namespace ArmDll.Forms
             this.progressBar1.Size = new System.Drawing.Size(447, 23);
             this.progressBar1.TabIndex = 0;
             // 
-            // button1
+            // btnCancel
             // 
-            this.button1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(240)))), ((int)(((byte)(240)))));
-            this.button1.FlatAppearance.BorderColor = System.Drawing.Color.Gainsboro;
-            this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.button1.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.button1.ForeColor = System.Drawing.Color.DimGray;
-            this.button1.Location = new System.Drawing.Point(351, 50);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(107, 35);
-            this.button1.TabIndex = 2;
-            this.button1.Text = "Отмена";
-            this.button1.UseVisualStyleBackColor = false;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnCancel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(240)))), ((int)(((byte)(240)))), ((int)(((byte)(240)))));
+            this.btnCancel.FlatAppearance.BorderColor = System.Drawing.Color.Gainsboro;
+            this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnCancel.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.btnCancel.ForeColor = System.Drawing.Color.DimGray;
+            this.btnCancel.Location = new System.Drawing.Point(351, 50);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(107, 35);
+            this.btnCancel.TabIndex = 2;
+            this.btnCancel.Text = "Отмена";
+            this.btnCancel.UseVisualStyleBackColor = false;
+            this.btnCancel.Click += new System.EventHandler(this.button1_Click);
             // 
             // pBackground
             // 
@@ -73,7 +71,7 @@ namespace ArmDll.Forms
             this.pBackground.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pBackground.Controls.Add(this.message);
             this.pBackground.Controls.Add(this.progressBar1);
-            this.pBackground.Controls.Add(this.button1);
+            this.pBackground.Controls.Add(this.btnCancel);
             this.pBackground.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pBackground.ForeColor = System.Drawing.Color.DimGray;
             this.pBackground.Location = new System.Drawing.Point(0, 0);
@@ -117,8 +115,8 @@ namespace ArmDll.Forms
         {
             InitializeComponent();
 
-            quitForm = new quit(closeDynForm);
-            setProgressAndText = new progressAndTextDelegat(setValues);
+            quitForm = new MethodInvoker(closeDynForm);
+            setProgressAndText = new Action<int, string>(setValues);
         }
 
         
@@ -128,16 +126,16 @@ namespace ArmDll.Forms
             Close();
         }
 
-        private void setValues(int i, string t)
+        private void setValues(int progress, string text)
         {
-            progressBar1.Value = i;
-            message.Text = t;
+            progressBar1.Value = progress;
+            message.Text = text;
         }
 
         private void button1_Click(object sender, EventArgs e)
         {
             message.Text = "Выполняется отмена операции...";
-            button1.Enabled = false;
+            btnCancel.Enabled = false;
             abort = true;
         }
     }

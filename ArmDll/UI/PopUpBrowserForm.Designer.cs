@@ -45,7 +45,7 @@ namespace ArmDll.UI
             this.btWbClose.TabIndex = 29;
             this.btWbClose.Text = "Х";
             this.btWbClose.UseVisualStyleBackColor = false;
-            this.btWbClose.Click += new System.EventHandler(this.button3_Click);
+            this.btWbClose.Click += new System.EventHandler(this.btWbClose_Click);
             // 
             // webBrowser1
             // 

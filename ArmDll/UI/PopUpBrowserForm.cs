@@ -47,7 +47,7 @@ namespace ArmDll.UI
             this.StartPosition = FormStartPosition.CenterParent;
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void btWbClose_Click(object sender, EventArgs e)
         {
             Close();
         }
