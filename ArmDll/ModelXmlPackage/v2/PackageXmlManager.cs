@@ -66,106 +66,105 @@ namespace ArmDll.ModelXmlPackage.v2
         /// <returns>НПА из пакета</returns>
         private List<Card> getAllCardsFromXmlPackage(string path)
         {
-            package _pkg = deserializePackage(path);
-            return getAllCardsFromPackage(_pkg);
+            return getAllCardsFromPackage(deserializePackage(path));
         }
 
         private List<Card> getAllCardsFromPackage(package pkg)
         {
             List<Card> cards = new List<Card>();
-            foreach (package.legalDocumentBlock p in pkg.legalDocument)
+            foreach (package.legalDocumentBlock legalDocBlock in pkg.legalDocument)
             {
                 Card fragment = new Card();
 
-                Adoption a = new Adoption();
-                a.subject = new Subject();
-                a.subject.kind = new Kind();
-                a.subject.kind.type = new DomainModel.Type();
-                a.subject.territory = new Territory();
-                a.subject.territory.code = p.territory;
+                Adoption adoption = new Adoption();
+                adoption.subject = new Subject();
+                adoption.subject.kind = new Kind();
+                adoption.subject.kind.type = new DomainModel.Type();
+                adoption.subject.territory = new Territory();
+                adoption.subject.territory.code = legalDocBlock.territory;
 
-                State _state = new State();
+                State state = new State();
                 fragment.kind = new Kind();
                 fragment.kind.type = new DomainModel.Type();
 
-                a.date = p.adoptionDate;
-                a.subject.name = p.adoptionSubject;
-                a.subject.kind.name = p.adoptionKindSubject;
-                a.number = p.adoptionNumber;
+                adoption.date = legalDocBlock.adoptionDate;
+                adoption.subject.name = legalDocBlock.adoptionSubject;
+                adoption.subject.kind.name = legalDocBlock.adoptionKindSubject;
+                adoption.number = legalDocBlock.adoptionNumber;
 
-                fragment.name = p.name;
-                fragment.createTime = p.createTime;
+                fragment.name = legalDocBlock.name;
+                fragment.createTime = legalDocBlock.createTime;
 
-                fragment.isBasic = p.card.documentType2 == "0";
+                fragment.isBasic = legalDocBlock.card.documentType2 == "0";
 
 
-                _state.conform = p.card.documentConform;
-                _state.stateNpa = p.card.documentState;
-                _state.isNormative = p.card.documentType1 == "1";
-                _state.wasSend = true;
-                _state.serverProcessed = true;
-                fragment.registryId = new Guid(p.registryId);
-                foreach (package.editionBlock items in pkg.edition)
+                state.conform = legalDocBlock.card.documentConform;
+                state.stateNpa = legalDocBlock.card.documentState;
+                state.isNormative = legalDocBlock.card.documentType1 == "1";
+                state.wasSend = true;
+                state.serverProcessed = true;
+                fragment.registryId = new Guid(legalDocBlock.registryId);
+                foreach (package.editionBlock editionBlock in pkg.edition)
                 {
-                    if (items.refDocID.Equals(p))
+                    if (editionBlock.refDocID.Equals(legalDocBlock))
                     {
                         Edition edition = new Edition();
 
-                        edition.date = items.card.editionDate;
-                        edition.WriteDocumentBody(items.content.document);
-                        if (items.content.type != null)
-                            edition.fileExt = items.content.type;
+                        edition.date = editionBlock.card.editionDate;
+                        edition.WriteDocumentBody(editionBlock.content.document);
+                        if (editionBlock.content.type != null)
+                            edition.fileExt = editionBlock.content.type;
                         else
                             edition.fileExt = ".doc";
-                        edition.signature = items.signature.document;
+                        edition.signature = editionBlock.signature.document;
                         edition.card = fragment;
 
-                        if (items.card.effectDate != DateTime.MinValue)
-                            edition.effectDate = items.card.effectDate;
+                        if (editionBlock.card.effectDate != DateTime.MinValue)
+                            edition.effectDate = editionBlock.card.effectDate;
                         else
                             edition.effectDate = Edition.MinDate;
 
                         fragment.editions.Add(edition);
 
-                        foreach (package.editionBlock.LinkBlock link in items.links)
+                        foreach (package.editionBlock.LinkBlock linkBlock in editionBlock.links)
                         {
-                            Link l = new Link();
-                            l.source = link.source;
-                            l.description = link.description;
-                            l.type = new DomainModel.Type();
-                            l.type.name = link.linkType;
-                            l.edition = edition;
-                            edition.links.Add(l);
+                            Link link = new Link();
+                            link.source = linkBlock.source;
+                            link.description = linkBlock.description;
+                            link.type = new DomainModel.Type();
+                            link.type.name = linkBlock.linkType;
+                            link.edition = edition;
+                            edition.links.Add(link);
                         }
                     }
                 }
-                foreach (package.additionBlock items in pkg.addition)
+                foreach (package.additionBlock additionBlock in pkg.addition)
                 {
-                    if (items.refDocID.Equals(p))
+                    if (additionBlock.refDocID.Equals(legalDocBlock))
                     {
                         Publication publication = new Publication();
 
-                        publication.date = items.card.date;
+                        publication.date = additionBlock.card.date;
                         publication.source = new Subject();
-                        publication.source.name = items.card.additionSource;
+                        publication.source.name = additionBlock.card.additionSource;
                         publication.source.kind = new Kind();
-                        publication.source.kind.name = items.card.additionType;
-                        publication.number = string.IsNullOrEmpty(items.card.number) ?
-                            "нет" : items.card.number;
+                        publication.source.kind.name = additionBlock.card.additionType;
+                        publication.number = string.IsNullOrEmpty(additionBlock.card.number) ?
+                            "нет" : additionBlock.card.number;
 
                         publication.card = fragment;
                         fragment.publications.Add(publication);
                     }
 
                 }
-                if (p.npaKindType == null) p.npaKindType = "card";
-                fragment.kind.type.name = p.npaKindType;
-                fragment.kind.name = p.docKind;
-                a.subject.kind.type.name = p.npaKindType + "Subject";
-                _state.card = fragment;
-                a.card = fragment;
-                fragment.adoption = a;
-                fragment.state = _state;
+                if (legalDocBlock.npaKindType == null) legalDocBlock.npaKindType = "card";
+                fragment.kind.type.name = legalDocBlock.npaKindType;
+                fragment.kind.name = legalDocBlock.docKind;
+                adoption.subject.kind.type.name = legalDocBlock.npaKindType + "Subject";
+                state.card = fragment;
+                adoption.card = fragment;
+                fragment.adoption = adoption;
+                fragment.state = state;
 
                 cards.Add(fragment);
 
