@@ -208,24 +208,24 @@ namespace ArmDll.ModelXmlPackage
             startProgressBar();
             try
             {
-                PackageXmlManager _packageXmlManager = CreatePdfPackageManager();
-                using (NHibernate.ISession s = _packageXmlManager.NHibernateSession)
+                PackageXmlManager packageManager = CreatePdfPackageManager();
+                using (NHibernate.ISession s = packageManager.NHibernateSession)
                 {
                     try
                     {
-                        List<Card> cardForLoad = _packageXmlManager.getAllCardsFromPackage(filename);
+                        List<Card> cardForLoad = packageManager.getAllCardsFromPackage(filename);
                         for (int i = 0; i < cardForLoad.Count; i++)
                         {
-                            Card CFL = cardForLoad[i];
+                            Card card = cardForLoad[i];
                             int progress = (int)((double)(i + 1) / (double)cardForLoad.Count * 100);
 
-                            string progressText = "Обрабатывается карточка " + CFL.adoption.subject.territory.code
+                            string progressText = "Обрабатывается карточка " + card.adoption.subject.territory.code
                                     + " документ " + (i) + " из " + cardForLoad.Count
-                                    + " ( id = " + CFL.id.ToString() + " )";
+                                    + " ( id = " + card.id.ToString() + " )";
 
                             _progressForm.Invoke(_progressForm.setProgressAndText, progress, progressText);
 
-                            s.Save(CFL);
+                            s.Save(card);
                             s.Flush();
                         }
                     }
