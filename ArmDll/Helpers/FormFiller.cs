@@ -10,7 +10,7 @@ namespace ArmDll.Helpers
 {
     public  class FormFiller
     {
-        public void fillCardRows(DataGridView CurrentView, IList inLineList, int list, int count)
+        public void fillCardRows(DataGridView CurrentView, IList inLineList, int page, int count)
         {
             CurrentView.Rows.Clear();
             if (inLineList.Count == 0) return;
@@ -19,8 +19,8 @@ namespace ArmDll.Helpers
             List<long> notSignedCardsId = cardOrmManager.getNotSignDocs();
             for (int i = 0; i < count; i++)
             {
-                if (list*count + i == inLineList.Count) return;
-                curCard = cardOrmManager.viewcard((long)inLineList[list*count + i]);
+                if (page*count + i == inLineList.Count) return;
+                curCard = cardOrmManager.viewcard((long)inLineList[page*count + i]);
                 bool signedCard=true;
                 if (notSignedCardsId.Contains(curCard.id))
                     signedCard = false;
@@ -99,7 +99,7 @@ namespace ArmDll.Helpers
             GC.Collect();
         }
 
-        public void fillAktsRows(DataGridView CurrentView, IList inLineList, int list, int count)
+        public void fillAktsRows(DataGridView CurrentView, IList inLineList, int page, int count)
         {
             CurrentView.Rows.Clear();
 
@@ -108,8 +108,8 @@ namespace ArmDll.Helpers
            
             for (int i = 0; i < count; i++)
             {
-                if (list*count + i == inLineList.Count) return;
-                curReport = ormManager.load((long)inLineList[list*count + i]);
+                if (page*count + i == inLineList.Count) return;
+                curReport = ormManager.load((long)inLineList[page*count + i]);
                 
                 string description = "Акт №" + curReport.id + " от " +curReport.date.ToString()+ " о приеме-передаче ";
                 description += curReport.cards.Count+" документов между ";
