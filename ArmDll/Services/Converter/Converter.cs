@@ -8,12 +8,7 @@ namespace ArmDll.Services.Converter
     {
         public static byte[] LoadBytesFromFile(string path)
         {
-            // Создаем массив размером с длину файла
-            var buffer = new byte[File.ReadAllBytes(path).Length];
-            // Читаем из файла
-            buffer = File.ReadAllBytes(path);
-
-            return buffer;
+            return File.ReadAllBytes(path);
         }
 
         public static string CreateFileFromBytes(byte[] inputArray, string extension)
