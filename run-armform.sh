@@ -6,7 +6,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build Arm.sln -v q -nologo
-out=006_ArmForm/bin/Debug/net48
+out=ArmForm/bin/Debug/net48
 # the program and the Word host of the add-in (stubs/wordhost) both read the database
 for dir in "$out" stubs/wordhost/bin/Debug/net48; do
   cp stubs/postgres/bin/Debug/net48/*.dll "$dir/"
