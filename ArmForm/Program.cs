@@ -24,8 +24,8 @@ namespace ArmForm
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
                 string path = PathFinder.GetLogFileName();
-                TextWriterTraceListener myListener = new TextWriterTraceListener(path, "myListener");
-                Trace.Listeners.Add(myListener);
+                TextWriterTraceListener logListener = new TextWriterTraceListener(path, "myListener");
+                Trace.Listeners.Add(logListener);
                 Trace.WriteLine(String.Format("{0}: {1}", DateTime.Now.ToString("s", CultureInfo.InvariantCulture), "Запуск панели начался"));
                 Trace.Flush();
                 try {
