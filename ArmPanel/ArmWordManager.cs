@@ -23,9 +23,9 @@ namespace ArmPanel
     {
         public ISession NHibernateSession { get; set; }
 
-        private MainToolbar _mt;
-        private StylesToolbar _st;
-        private VersionToolbar _vt;
+        private MainToolbar _mainToolbar;
+        private StylesToolbar _stylesToolbar;
+        private VersionToolbar _versionToolbar;
 
         private Microsoft.Office.Interop.Word.Document _doc;
 
@@ -41,12 +41,12 @@ namespace ArmPanel
         
         public void addToolbars()
         {
-            _mt = new MainToolbar();
-            _mt.create();
-            _st = new StylesToolbar();
-            _st.create();
-            _vt = new VersionToolbar();
-            _vt.create();
+            _mainToolbar = new MainToolbar();
+            _mainToolbar.create();
+            _stylesToolbar = new StylesToolbar();
+            _stylesToolbar.create();
+            _versionToolbar = new VersionToolbar();
+            _versionToolbar.create();
         }
 
         public void SwithOffDefPanels()
@@ -77,9 +77,9 @@ namespace ArmPanel
             sb.AppendFormat("Document created {0}", Doc.FullName);
             Trace.WriteLine(sb.ToString());
 
-            _mt.create();
-            _st.create();
-            _vt.create();
+            _mainToolbar.create();
+            _stylesToolbar.create();
+            _versionToolbar.create();
         }
 
         void DocumentChange_EventHandler()
@@ -88,7 +88,7 @@ namespace ArmPanel
 
         internal void updateEditionsBtns()
         {
-            _mt.updateEditionsBtns();
+            _mainToolbar.updateEditionsBtns();
         }
 
         internal void addEditionSelected(CommandBarButton Ctrl, ref bool CancelDefault)
@@ -128,8 +128,7 @@ namespace ArmPanel
             Card npaCard = CardORMManager.load(NHibernateSession, idCard);
             
             
-            Edition newEdition = addEditionToCard(npaCard, isCard);
-            return newEdition;   
+            return addEditionToCard(npaCard, isCard);   
         }
 
         internal Edition addEditionToCard(Card card, bool isCard)
@@ -140,25 +139,25 @@ namespace ArmPanel
 
             if (addForm.DialogResult != DialogResult.OK) return null;
 
-            DateTime dt = addForm.calEditionDate.SelectionStart;
+            DateTime editionDate = addForm.calEditionDate.SelectionStart;
 
             for (int i = 0; i < card.editions.Count; i++)
             {
-                if (dt == card.editions[i].date)
+                if (editionDate == card.editions[i].date)
                 {
-                    dt = dt.AddSeconds(1);
+                    editionDate = editionDate.AddSeconds(1);
                     // новое время сверяется со всеми редакциями заново
                     i = -1;
                 }
             }
 
-            Edition ed = new Edition(dt);
+            Edition ed = new Edition(editionDate);
             ed.isEdited = true;
 
             if (addForm.checkBoxEffectDate.Checked)
                 ed.effectDate = addForm.monthCalendarEffectDate.SelectionStart;
             else
-                ed.effectDate = System.Convert.ToDateTime("1753-01-01T00:00:00");
+                ed.effectDate = Edition.MinDate;
 
             fillHyperlinkTableInEdition(ed);
             ed.fileExt = ArmDll.Session.CurrentSession.programmSettings.fileExt;
@@ -190,11 +189,11 @@ namespace ArmPanel
         {
             try
             {
-                List<Link> vers = new List<Link>();
+                List<Link> typedLinks = new List<Link>();
                 foreach (Link link in ed.links)
                 {
                     if (link.type != null)
-                        vers.Add(link);
+                        typedLinks.Add(link);
                 }
                 ed.links.Clear();
 
@@ -223,7 +222,7 @@ namespace ArmPanel
                 }
                 catch (System.Exception exc)
                 { Trace.WriteLine(exc.ToString()); }
-                foreach (Link lnk in vers)
+                foreach (Link lnk in typedLinks)
                 {
                     lnk.edition = ed;
                     ed.links.Add(lnk);

@@ -11,7 +11,7 @@ namespace ArmPanel.Helpers
     {
         Document currentDocument;
 
-        private object _null = Missing.Value;
+        private object _missing = Missing.Value;
 
         //конструктор
         public WordTextFormatter(Document документ)
